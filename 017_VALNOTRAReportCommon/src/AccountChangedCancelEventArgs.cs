@@ -1,0 +1,23 @@
+using System.ComponentModel;
+
+using VALNOTRA.Report.Model;
+namespace VALNOTRA.Report.Common
+{
+    /// <summary>
+    /// Raised before a valid account is removed; a handler sets Cancel and CancelMessage to veto
+    /// the removal.
+    /// </summary>
+    public class AccountChangedCancelEventArgs : CancelEventArgs
+    {
+        public VALNOTRAAccountBase Account { get; private set; }
+        public string CancelMessage { get; set; }
+
+        /// <summary>
+        /// Starts uncancelled, so removal proceeds unless a handler objects.
+        /// </summary>
+        public AccountChangedCancelEventArgs(VALNOTRAAccountBase account) : base(false)
+        {
+            Account = account;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace VALNOTRA.Report.Common.UIModel
+{
+    public enum DateRangeType
+    {
+        /// <summary>
+        /// Custom is 0, so a default-initialized value means a custom range.
+        /// </summary>
+        Custom = 0,
+        LastDay,
+        LastThreeDays,
+        LastSevenDays,
+        LastThirtyDays
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace VALNOTRA.Report.Model.VALNOTRAQihuModel
+{
+    /// <summary>
+    /// Groups keyword IDs under an Id and a Name.
+    /// </summary>
+    public class VALNOTRAMonitorFolder
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public long[] KeywordIds { get; set; }
+
+    }
+}
