@@ -20,6 +20,13 @@ namespace VALNOTRA.Common
         Running = 1,
 
         /// <summary>
+        /// Names the callers use for a running thread.
+        /// </summary>
+        Started = Running,
+        Loading = Running,
+        Processing = Running,
+
+        /// <summary>
         /// The execution of the thread has completed.
         /// </summary>
         Completed = 4,

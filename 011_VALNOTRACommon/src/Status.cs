@@ -11,6 +11,7 @@ namespace VALNOTRA.Common
         Paused = 23,
         PlanBudgetHasRunOut = 24,
         AccountBudgetHasRunOut = 25,
+        Suspend = Paused,
     }
 
     public enum UnitStatus
@@ -18,6 +19,7 @@ namespace VALNOTRA.Common
         Normal = 31,
         UnitPaused = 32,
         PlanPaused = 33,
+        Suspend = UnitPaused,
     }
 
     public enum WordMatchType
@@ -27,6 +29,12 @@ namespace VALNOTRA.Common
         PhraseCoreContainMatch = 3,
         PhraseSynonymyContainMatch = 4,
         PhraseExactContainMatch = 5,
+        Exact = ExactMatch,
+        Abroad = AbroadMatch,
+        Broad = AbroadMatch,
+        PhraseCore = PhraseCoreContainMatch,
+        PhraseSynonyms = PhraseSynonymyContainMatch,
+        PhraseExact = PhraseExactContainMatch,
     }
 
     public enum WordStatus

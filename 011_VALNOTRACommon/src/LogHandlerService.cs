@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 
-namespace VALNOTRA.Update
+namespace VALNOTRA.Common
 {
     public static class LogHandlerService
     {
