@@ -1,5 +1,4 @@
 using System.Drawing;
-using SE.Common;
 
 namespace VALNOTRA.Report.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SE.Common;
 
 namespace VALNOTRA.Report.Model.Validate
 {
