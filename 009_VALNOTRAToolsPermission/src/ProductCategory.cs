@@ -40,7 +40,12 @@ namespace VALNOTRATools.Permission
         /// <summary>
         /// 百度数据报表
         /// </summary>
-        BaiduDataReport = 8
+        BaiduDataReport = 8,
+
+        /// <summary>
+        /// 数据报表（报表工具所用的名字）
+        /// </summary>
+        JingZhunTong = BaiduDataReport
     }
 
     public enum AccountCategory
@@ -58,6 +63,12 @@ namespace VALNOTRATools.Permission
        /// <summary>
         /// 搜狗
         /// </summary>
-        Sogou=3
+        Sogou=3,
+
+        /// <summary>
+        /// 旧名：360、搜狗
+        /// </summary>
+        Google = Qihu,
+        Soso = Sogou
     }
 }
