@@ -10,7 +10,10 @@ using DocumentFormat.OpenXml.Packaging;
 
 namespace VALNOTRA.Excel
 {
+    // Microsoft.Office.Interop.Excel 不由NuGet提供：未定义 OFFICE_INTEROP 时，经Excel(COM)读取的代码不参与编译
+#if OFFICE_INTEROP
     using Excel = Microsoft.Office.Interop.Excel;
+#endif
 
     /// <summary>
     /// Excel工具类
@@ -123,10 +126,12 @@ namespace VALNOTRA.Excel
             {
                 result = GetSheetNamesX(filePath);
             }
+#if OFFICE_INTEROP
             else
             {
                 result = GetSheetNames(filePath);
             }
+#endif
             return result;
         }
 
@@ -158,6 +163,7 @@ namespace VALNOTRA.Excel
             }
         }
 
+#if OFFICE_INTEROP
         private static List<string> GetSheetNames(string path)
         {
             // The third argument opens the workbook read-only. The workbook is left open in the
@@ -238,6 +244,7 @@ namespace VALNOTRA.Excel
             }
             return worksheets;
         }
+#endif
         /// <summary>
         /// 读取CSV文件
         /// </summary>
@@ -310,6 +317,7 @@ namespace VALNOTRA.Excel
             }
         }
 
+#if OFFICE_INTEROP
         /// <summary>
         /// 从起始行（depict --描述,titleIndex）读取表头，接着读数据
         /// </summary>
@@ -478,5 +486,6 @@ namespace VALNOTRA.Excel
         }
 
         #endregion
+#endif
     }
 }

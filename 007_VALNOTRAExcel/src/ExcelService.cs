@@ -13,7 +13,6 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using VALNOTRA.Excel.ImportExportExcel;
-using KinnSoft.Excel.OfficeOpenXml;
 
 namespace VALNOTRA.Excel
 {
@@ -647,10 +646,12 @@ namespace VALNOTRA.Excel
 			{
 				dt = ExcelHelper.ReadCSV(filePath);
 			}
+#if OFFICE_INTEROP
 			else
 			{
 				dt = ExcelHelper.ReadExcel(filePath, sheetName, titleIndex, dataFromIndex, dataToIndex);
 			}
+#endif
 
 			// A table with no rows is returned as read, with no column filtering or renaming.
 			if (dt != null && dt.Rows.Count > 0)
@@ -821,13 +822,14 @@ namespace VALNOTRA.Excel
 				{
 					// The package is opened, saved and closed again for every table, so each sheet
 					// is written to disk before the next one starts.
-					var excel = new ExcelPackage(new FileInfo(exportFile));
+					var excel = SpreadsheetDocument.Open(exportFile, true);
 
-					var ws = excel.Workbook.Worksheets[index]; //操作已有的某个表
-					ws.Name = tables.Keys.ElementAt(index - 1); //修改表的名称
+					var sheet = excel.WorkbookPart.Workbook.Descendants<Sheet>().ElementAt(index - 1); //操作已有的某个表
+					sheet.Name = tables.Keys.ElementAt(index - 1); //修改表的名称
+					var ws = ((WorksheetPart)excel.WorkbookPart.GetPartById(sheet.Id)).Worksheet;
 					for (int i = 0; i < needColumns.Count; i++)
 					{
-						ws.Rows[1].Cells[i + 1].Value = needColumns.ElementAt(i).Key;
+						SetCellText(ws, 1, i + 1, needColumns.ElementAt(i).Key);
 
 					}
 					for (int i = 0; i < table.Rows.Count; i++)
@@ -838,7 +840,7 @@ namespace VALNOTRA.Excel
 							// Data starts on row 2 because row 1 holds the headers. Every value is
 							// written as its ToString() text, so numbers and dates arrive as
 							// strings.
-							ws.Rows[i + 2].Cells[j + 1].Value = table.Rows[i][needColumns[columnName]].ToString();
+							SetCellText(ws, i + 2, j + 1, table.Rows[i][needColumns[columnName]].ToString());
 						}
 					}
 					excel.Save(); //保存
@@ -851,6 +853,47 @@ namespace VALNOTRA.Excel
 				index++;
 			}
 
+		}
+
+		/// <summary>
+		/// 写入已有工作表的单元格（行、列从1开始）：没有的行和单元格按顺序插入，已有单元格保留其格式
+		/// </summary>
+		private static void SetCellText(Worksheet ws, int rowIndex, int columnIndex, string text)
+		{
+			var sheetData = ws.GetFirstChild<SheetData>() ?? ws.AppendChild(new SheetData());
+			var row = sheetData.Elements<Row>().FirstOrDefault(r => r.RowIndex != null && r.RowIndex.Value >= rowIndex);
+			if (row == null || row.RowIndex.Value != rowIndex)
+			{
+				var newRow = new Row() { RowIndex = (uint)rowIndex };
+				row = row == null ? sheetData.AppendChild(newRow) : sheetData.InsertBefore(newRow, row);
+			}
+			var newCell = CreateTextCell(columnIndex, rowIndex, text);
+			foreach (Cell cell in row.Elements<Cell>())
+			{
+				int index = GetColumnIndex(cell.CellReference.Value);
+				if (index == columnIndex)
+				{
+					newCell.StyleIndex = cell.StyleIndex;
+					row.ReplaceChild(newCell, cell);
+					return;
+				}
+				if (index > columnIndex)
+				{
+					row.InsertBefore(newCell, cell);
+					return;
+				}
+			}
+			row.AppendChild(newCell);
+		}
+
+		private static int GetColumnIndex(string cellReference)
+		{
+			int index = 0;
+			foreach (char c in cellReference.TakeWhile(char.IsLetter))
+			{
+				index = index * 26 + (char.ToUpperInvariant(c) - 'A' + 1);
+			}
+			return index;
 		}
 	}
 }
