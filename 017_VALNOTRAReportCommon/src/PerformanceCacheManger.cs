@@ -60,7 +60,7 @@ namespace VALNOTRA.Report.Common
         /// Creates an empty entry for an unseen account and type before reading, so later calls
         /// find it and the lookup itself reports what is missing through lostDates.
         /// </summary>
-        public static List<VALNOTRAPerformanceObject> GetPerformance(long accountId, VALNOTRAModelType type, IEnumerable<long> ids, DateTime startDate, DateTime endDate, out List<DateTime> lostDates)
+        public static List<VALNOTRAPerformanceObject> GetPerformance(long accountId, VALNOTRAModelType type, IEnumerable<long> ids, DateTime startDate, DateTime endDate, ref List<DateTime> lostDates)
         {
             var obj = perfCache.FirstOrDefault(p => p.AccountId == accountId && p.ModelType == type);
             if (obj == null)

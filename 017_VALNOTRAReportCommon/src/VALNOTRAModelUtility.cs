@@ -1445,43 +1445,43 @@ namespace VALNOTRA.Report.Common
                     {
                         // There are seven schedule entries, Week 1 to 7, each with 24 hourly flags
                         // set to 1. This enables every hour of every day.
-                        Week = 1,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.一,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 2,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.二,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 3,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.三,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 4,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.四,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 5,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.五,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 6,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.六,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     },
                     new VALNOTRA.Report.Model.VALNOTRAQihuModel.QihuSchedule()
                     {
-                        Week = 7,
+                        Week = VALNOTRA.Report.Model.VALNOTRAQihuModel.Week.七,
                         Hour = new int[] { 1,1,1,1,1,1,1,1,1,1,1,1, 
                             1,1,1,1,1,1,1,1,1,1,1,1 }
                     }

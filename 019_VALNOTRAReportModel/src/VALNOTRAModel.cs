@@ -10,7 +10,22 @@ namespace VALNOTRA.Report.Model
     {
         Baidu = 1, //百度
         Qihu = 2,  //奇虎
-        Sogou = 3   //搜狗
+        Sogou = 3,  //搜狗
+
+        // 调用方使用的别名（与上面的值相同）
+        BaiduEngine = Baidu,
+        BaiduSearch = Baidu,
+        百度 = Baidu,
+        QihuEngine = Qihu,
+        Qihu360 = Qihu,
+        Sanliu = Qihu,
+        Quhu = Qihu,
+        // DBUpgradeHelper 的 SosoSearch 分支建的是奇虎的表
+        SosoSearch = Qihu,
+        // PermissionConnector 把 Google、Soso 对应到授权的第 2、3 类账户（奇虎、搜狗）
+        Google = Qihu,
+        Soso = Sogou,
+        SogouEngine = Sogou
     }
 
     /// <summary>
@@ -23,6 +38,12 @@ namespace VALNOTRA.Report.Model
         Unit = 3,
         Keyword = 4,
         Ad = 5,
+
+        // 调用方使用的别名
+        VALNOTRAAccount = Account,
+        VALNOTRAPlan = Plan,
+        AdGroup = Unit,
+        Creativity = Ad
     }
 
     /// <summary>
@@ -113,6 +134,28 @@ namespace VALNOTRA.Report.Model
         /// 创意
         /// </summary>
         SogouAd = (int)VALNOTRAModelType.Ad * 10 + (int)SearchEngineType.Sogou,
+
+        // 调用方使用的中文别名（值与上面的相同）
+        百度账户 = BaiduAccount,
+        百度推广计划 = BaiduPlan,
+        百度推广单元 = BaiduUnit,
+        百度关键词 = BaiduKeyword,
+        百度创意 = BaiduAd,
+        奇虎账户 = QihuAccount,
+        奇虎推广计划 = QihuPlan,
+        奇虎推广组 = QihuUnit,
+        奇虎关键词 = QihuKeyword,
+        奇虎创意 = QihuAd,
+        QihuCreative = QihuAd,
+
+        /// <summary>
+        /// 不分引擎的类别节点：类型*10 + 0，与各引擎的值不重复（switch 中与引擎值并列）
+        /// </summary>
+        Cat_推广账户 = (int)VALNOTRAModelType.Account * 10,
+        Cat_推广计划 = (int)VALNOTRAModelType.Plan * 10,
+        Cat_推广单元 = (int)VALNOTRAModelType.Unit * 10,
+        Cat_关键词 = (int)VALNOTRAModelType.Keyword * 10,
+        Cat_创意 = (int)VALNOTRAModelType.Ad * 10,
     }
 
     #region 百度实体属性
@@ -256,6 +299,17 @@ namespace VALNOTRA.Report.Model
         /// 删除
         /// </summary>
         Deleted = 3,
+
+        // 调用方使用的别名（值存入数据库，不能改）
+        NotModified = Normal,
+        Fresh = Normal,
+        无 = Normal,
+        Changed = Updateded,
+        已修改 = Updateded,
+        New = NewCreated,
+        新建 = NewCreated,
+        Delete = Deleted,
+        已删除 = Deleted
     }
 
     /// <summary>
@@ -289,7 +343,10 @@ namespace VALNOTRA.Report.Model
         PcDisplayUrl,
         MobileDestinationUrl,
         MobileDisplayUrl,
-        Paused
+        Paused,
+
+        // 奇虎创意只有一个访问URL
+        DestinationUrl = PcDestinationUrl
     }
     #endregion
 
@@ -363,7 +420,14 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 账户的预算已下线
         /// </summary>
-        AccountBudgetHasRunOut = 25
+        AccountBudgetHasRunOut = 25,
+
+        // 调用方使用的中文别名
+        账户已暂停 = Normal,
+        推广计划审核中 = Pending,
+        暂停 = Paused,
+        推广计划达到预算 = PlanBudgetHasRunOut,
+        账户达到预算 = AccountBudgetHasRunOut
     }
 
     /// <summary>
@@ -377,7 +441,12 @@ namespace VALNOTRA.Report.Model
         /// </summary>
         Normal = 31,
         UnitPaused = 32,
-        PlanPaused = 33
+        PlanPaused = 33,
+
+        // 调用方使用的中文别名
+        有效 = Normal,
+        暂停 = UnitPaused,
+        推广计划暂停 = PlanPaused
     }
 
     /// <summary>
@@ -433,7 +502,19 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 出价较低—移动展现无效
         /// </summary>
-        InvalidMobileSearch = 50
+        InvalidMobileSearch = 50,
+
+        // 调用方使用的中文别名
+        有效 = Normal,
+        暂停 = Paused,
+        不宜推广 = NotSuitable,
+        搜索无效 = InvalidSearch,
+        待激活 = ToBeActivated,
+        审核中 = Reviewing,
+        不宜推广加待激活 = LowSearchVolume,
+        计算机搜索无效加待激活 = InvalidPartSearch,
+        计算机搜索无效 = InvalidPCSearch,
+        移动搜索无效 = InvalidMobileSearch
     }
 
     /// <summary>
@@ -464,7 +545,19 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 短语匹配-精确包含匹配
         /// </summary>
-        PhraseExactContainMatch = 5
+        PhraseExactContainMatch = 5,
+
+        // 调用方使用的别名：API 的 matchType 1 精确、3 广泛；matchType 2 时 phraseType 1 同义、2 精确、3 核心
+        精确 = ExactMatch,
+        广泛 = AbroadMatch,
+        短语_核心包含 = PhraseCoreContainMatch,
+        短语_同义包含 = PhraseSynonymyContainMatch,
+        短语_精确包含 = PhraseExactContainMatch,
+        Exact = ExactMatch,
+        PhraseWord = AbroadMatch,
+        PhrasePhrase1 = PhraseSynonymyContainMatch,
+        PhrasePhrase2 = PhraseExactContainMatch,
+        PhrasePhrase3 = PhraseCoreContainMatch
     }
 
     /// <summary>
@@ -480,7 +573,15 @@ namespace VALNOTRA.Report.Model
         Disapproved = 53,
         ToBeActivated = 54,
         UnderReview = 55,
-        InvalidPartSearch = 56
+        InvalidPartSearch = 56,
+
+        // 调用方使用的中文别名
+        有效 = Eligible,
+        暂停 = CreativePaused,
+        不宜推广 = Disapproved,
+        待激活 = ToBeActivated,
+        审核中 = UnderReview,
+        部分状态有效 = InvalidPartSearch
     }
     #endregion
 
@@ -491,7 +592,11 @@ namespace VALNOTRA.Report.Model
     {
         NoLimit = 0,
         ByDay = 1,
-        ByWeek = 2
+        ByWeek = 2,
+
+        None = NoLimit,
+        Day = ByDay,
+        Week = ByWeek
     }
     /// <summary>
     /// 账户预算类型
@@ -517,7 +622,15 @@ namespace VALNOTRA.Report.Model
         /// </summary>
         exact = 1,
         broad = 2,
-        phrase = 3
+        phrase = 3,
+
+        // 调用方使用的别名
+        精确 = exact,
+        广泛 = broad,
+        短语 = phrase,
+        e = exact,
+        b = broad,
+        p = phrase
     }
 
     /// <summary>
@@ -533,7 +646,11 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 优选
         /// </summary>
-        Optimization = 2
+        Optimization = 2,
+
+        // 调用方使用的中文别名
+        轮替 = Loop,
+        优选 = Optimization
     }
 
     /// <summary>
@@ -549,7 +666,11 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 优选
         /// </summary>
-        Optimization = 1
+        Optimization = 1,
+
+        // 调用方使用的中文别名
+        轮替 = Loop,
+        优选 = Optimization
     }
 
     /// <summary>
@@ -585,7 +706,21 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 计划不在推广期内
         /// </summary>
-        PlanOutDateRange = 5
+        PlanOutDateRange = 5,
+
+        // 调用方使用的别名（中文为推广后台的状态文字）
+        有效 = Normal,
+        Effective = Normal,
+        推广计划暂停 = Paused,
+        Pause = Paused,
+        帐户预算不足 = AccountBudgetHasRunOut,
+        NoAccountBudget = AccountBudgetHasRunOut,
+        推广计划预算不足 = PlanBudgetHasRunOut,
+        NoPlanBudget = PlanBudgetHasRunOut,
+        不在推广日期 = PlanOutDate,
+        InValidDate = PlanOutDate,
+        不在推广时段 = PlanOutDateRange,
+        InValidSchedule = PlanOutDateRange
     }
     /// <summary>
     /// 奇虎单元状态
@@ -605,7 +740,13 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 计划暂停
         /// </summary>
-        PlanPaused = 2
+        PlanPaused = 2,
+
+        // 调用方使用的别名
+        有效 = Normal,
+        Effective = Normal,
+        推广组暂停 = UnitPaused,
+        推广计划暂停 = PlanPaused
     }
     /// <summary>
     /// 奇虎关键词状态
@@ -640,7 +781,19 @@ namespace VALNOTRA.Report.Model
         /// <summary>
         /// 搜索无效
         /// </summary>
-        InvalidSearch = 5
+        InvalidSearch = 5,
+
+        // 调用方使用的别名
+        有效 = Normal,
+        Valid = Normal,
+        暂停 = Paused,
+        待审核 = ToBeReview,
+        Pending = ToBeReview,
+        审核中 = Reviewing,
+        审核拒绝 = ReviewFailed,
+        Reject = ReviewFailed,
+        搜索无效 = InvalidSearch,
+        Invalid = InvalidSearch
     }
 
     /// <summary>
@@ -668,6 +821,19 @@ namespace VALNOTRA.Report.Model
         /// 修改后重新提交，审核中
         /// </summary>
         UpdatePending = 4,
+
+        // 调用方使用的别名
+        有效 = Enable,
+        Valid = Enable,
+        暂停 = Pause,
+        Paused = Pause,
+        PauseByUser = Pause,
+        待审核 = Pending,
+        Checking = Pending,
+        审核拒绝 = Reject,
+        DisEnable = Reject,
+        修改待审核 = UpdatePending,
+        ModifyPending = UpdatePending
     }
 
     /// <summary>

@@ -137,8 +137,8 @@ namespace VALNOTRA.Report.Model.Validate
 
 
     /// <summary>
-    /// The whole-object check covers only Name and DestinationUrl. Description1, PcDestinationUrl
-    /// and PcDisplayUrl are checked only when asked for by property number.
+    /// The whole-object check covers only Name and DestinationUrl (checked by the PcDestinationUrl
+    /// rule). Description1 and PcDisplayUrl are checked only when asked for by property number.
     /// </summary>
     class QihuAdValidator : VALNOTRAObjectBaseValidator
     {

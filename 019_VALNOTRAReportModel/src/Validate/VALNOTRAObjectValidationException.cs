@@ -19,6 +19,10 @@ namespace VALNOTRA.Report.Model.Validate
 		{
 		}
 
+		public VALNOTRAObjectValidationException(IEnumerable<VALNOTRAObjectValidationResult> validationErrors) : this(validationErrors, null, null)
+		{
+		}
+
 		public VALNOTRAObjectValidationException(IEnumerable<VALNOTRAObjectValidationResult> validationErrors, string message, Exception inner) : base(message, inner)
 		{
 			ValidationErrors = validationErrors;
@@ -28,7 +32,7 @@ namespace VALNOTRA.Report.Model.Validate
 		{
 			get
 			{
-				// Only the four-argument constructor sets ValidationErrors; when it is null or
+				// Only the constructors taking a result list set ValidationErrors; when it is null or
 				// empty, the base message is returned.
 				if (ValidationErrors != null && ValidationErrors.Any())
 				{
