@@ -93,7 +93,7 @@ namespace VALNOTRA.Report.UI.Control
                         // assign it.
                         List<ApiFailure> errs = null;
                         QihuApiUpdate updater = new QihuApiUpdate(accountInfo.Name, accountInfo.ParentID, accountInfo.APIKey, accountInfo.AccsessToken);
-                        var excludes = updater.GetExcludeIp(ref errs);
+                        var excludes = updater.GetExcludeIp(out errs);
                         // Excluded IPs are taken only when the call reported no failures.
                         // Otherwise accountInfo keeps whatever it came back with.
                         if (errs.Count == 0)

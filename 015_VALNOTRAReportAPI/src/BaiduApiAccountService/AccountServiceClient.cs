@@ -3,6 +3,7 @@ namespace VALNOTRA.Report.API.BaiduApiAccountService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class AccountServiceClient : System.ServiceModel.ClientBase<AccountService>, AccountService {
         public AccountServiceClient() {
+            this.Endpoint.Behaviors.Add(new VALNOTRA.Report.API.BaiduSoapHeaderBehavior());
         }
         
         public AccountServiceClient(string endpointConfigurationName) : 

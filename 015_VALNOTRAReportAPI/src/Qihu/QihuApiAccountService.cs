@@ -66,7 +66,7 @@ namespace VALNOTRA.Report.API.Qihu
         /// <summary>
         /// 获取账户信息
         /// </summary>
-        public QihuAccountInfo GetAccountInfo(string accessToken, ref int QuotaRemain)
+        public QihuAccountInfo GetAccountInfo(string accessToken, out int QuotaRemain)
         {
             try
             {

@@ -6,6 +6,22 @@ namespace VALNOTRA.Report.API.Qihu
     /// </summary>
     public static class QihuApiConfig
     {
+        /// <summary>
+        /// 设置 QihuApiUrl（如 http://127.0.0.1:8600/qihu）时，下列地址中的 https://api.e.360.cn 换成它。
+        /// </summary>
+        static QihuApiConfig()
+        {
+            var apiUrl = System.Configuration.ConfigurationManager.AppSettings["QihuApiUrl"];
+            if (string.IsNullOrEmpty(apiUrl))
+            {
+                return;
+            }
+            foreach (var field in typeof(QihuApiConfig).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+            {
+                field.SetValue(null, ((string)field.GetValue(null)).Replace("https://api.e.360.cn", apiUrl.TrimEnd('/')));
+            }
+        }
+
         //账户服务
         /// <summary>
         /// 用户登录

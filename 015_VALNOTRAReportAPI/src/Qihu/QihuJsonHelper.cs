@@ -8,7 +8,7 @@ namespace VALNOTRA.Report.API.Qihu
     /// <summary>
     /// JSON helpers for the search API replies, built on ServiceStack.Text.
     /// </summary>
-    public class QihuJsonHelper
+    public static class QihuJsonHelper
     {
         public static object LockObject = new object();
 
@@ -45,7 +45,7 @@ namespace VALNOTRA.Report.API.Qihu
         /// Builds a JSON array from each item's ToString. For example, {1,2} gives "[1,2]", or
         /// "[\"1\",\"2\"]" with toStringElement. A null collection gives an empty string, not "[]".
         /// </summary>
-        public static string ToJsonArrayString<T>(IEnumerable<T> collection, bool toStringElement = false)
+        public static string ToJsonArrayString<T>(this IEnumerable<T> collection, bool toStringElement = false)
         {
             if (collection != null)
             {
