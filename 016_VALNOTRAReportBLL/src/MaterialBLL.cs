@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using VALNOTRA.Report.DAL;
 using VALNOTRA.Report.Model;
-using VALNOTRA.Report.Common.Utils;
 using VALNOTRA.Report.API.Baidu;
 using VALNOTRA.Report.API.Qihu;
 using VALNOTRA.Report.Model.Validate;

@@ -9,11 +9,9 @@ using VALNOTRA.Report.Model;
 using VALNOTRA.Report.API.Baidu;
 using VALNOTRA.Report.Common;
 using VALNOTRA.Report.Common.UIModel;
-using VALNOTRA.Report.Common.Log;
 using VALNOTRA.Report.DAL;
 using VALNOTRA.Report.BLL.DataDownloader;
 using VALNOTRA.Report.Model.Validate;
-using VALNOTRA.Report.BLL.DataUploader;
 using VALNOTRA.Report.BLL.MaterialDownloader;
 using API = VALNOTRA.Report.API;
 
@@ -67,9 +65,9 @@ namespace VALNOTRA.Report.BLL
 
                         var validateResults = new List<VALNOTRAObjectValidationResult>();
 
-                        // API errors come back through the ref list. Any error aborts the sync
+                        // API errors come back through the out list. Any error aborts the sync
                         // before local data is changed.
-                        var newInfo = accountService.GetAccountInfo(ref exceptions);
+                        var newInfo = accountService.GetAccountInfo(out exceptions);
                         if (exceptions != null && exceptions.Any())
                         {
                             foreach (var ex in exceptions)

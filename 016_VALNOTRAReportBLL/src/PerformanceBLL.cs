@@ -5,7 +5,6 @@ using VALNOTRA.Report.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VALNOTRA.Report.BLL.Util;
 using System.Collections.Concurrent;
 
 namespace VALNOTRA.Report.BLL

@@ -1,6 +1,5 @@
 using VALNOTRA.Report.Common;
 using VALNOTRA.Report.DAL;
-using VALNOTRA.Report.IDAL;
 using VALNOTRA.Report.Model;
 using System;
 using System.Collections.Generic;

@@ -198,7 +198,7 @@ namespace VALNOTRA.Report.DAL
         public static string GetSqlForAccountData(SearchEngineType searchEngineType)
         {
             var builder = new StringBuilder();
-            if (searchEngineType == SearchEngineType.BaiduSearch)
+            if (searchEngineType == SearchEngineType.Baidu)
             {
                 builder.Append("CREATE TABLE IF NOT EXISTS tblBaiduTuiguangPlan(LocalStatus tinyint not null,LastUpdateTime integer not null,Id bigint primary key not null,Status int not null,Pause int not null,Name text,Budget float,RegionTarget text,Schedule text,ShowProb int,DeviceType int,PriceRatio float,ExcludeIp text,NegativeWords text,ExactNegativeWords text,BudgetOfflineTime text);");
                 builder.Append("CREATE TABLE IF NOT EXISTS tblBaiduTuiguangUnit(LocalStatus tinyint not null,LastUpdateTime integer not null,Id bigint primary key not null,PlanId bigint not null,Status int not null,Pause int not null,Name text,UnitPrice float,NegativeWords text,ExactNegativeWords text);");
@@ -224,9 +224,9 @@ namespace VALNOTRA.Report.DAL
                 builder.Append("CREATE TABLE if NOT EXISTS tblBaiduSKDownloadRecord ( Date integer primary key not null , PerfType INTEGER NOT NULL );");
 
             }
-            else if (searchEngineType == SearchEngineType.SosoSearch)
+            else if (searchEngineType == SearchEngineType.Qihu)
             {
-                // The tables for SosoSearch use their own names, while the Perf tables share names
+                // The tables for Qihu use their own names, while the Perf tables share names
                 // with the Baidu branch and differ in columns; the two sets only work apart
                 // because each account has its own database.
                 builder.Append("CREATE TABLE IF NOT EXISTS tblValnotraTuiguangPlan(LocalStatus tinyint not null,LastUpdateTime integer not null,Id bigint primary key not null,Status int not null,Pause int not null,Name text,Budget float,RegionTarget text,Schedule text,ShowProb int,DeviceType int,MPriceFactor float,startDate integer,endDate integer,extendAdType text);");
@@ -245,6 +245,8 @@ namespace VALNOTRA.Report.DAL
                 // platforms cannot be handled by one typed mapping.
                 builder.Append("CREATE TABLE if NOT EXISTS tblQihuSearchKeyword(Id INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT,Date integer not null,AccountId integer not null,AccountName text,PlanName text,PlanId bigint,UnitName text,UnitId bigint,KeywordName text,KeywordId bigint,SearchKeyword text,Price float,MatchType text,Impression int,Clicks int,Cost float,CPC float,ClickTime integer,RefUrl text,RedirectUrl text,ClientIp text, Province text,City text,BrowserType text );");
                 builder.Append("CREATE TABLE if NOT EXISTS tblQihuSKDownloadRecord ( Date integer primary key not null , PerfType INTEGER NOT NULL );");
+                // 关键词汇总效果（QihuSyncMaterialDal.SvaeQihu360Perf 写入），Id 为关键词ID
+                builder.Append("CREATE TABLE if NOT EXISTS tblPerformance(AccountId bigint not null,Id bigint primary key not null,Views int,Clicks int,TotalCost float);");
                 return builder.ToString();
             }
             return builder.ToString();

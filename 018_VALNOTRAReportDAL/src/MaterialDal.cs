@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.SQLite;
-using VALNOTRA.Common;
 using VALNOTRA.Report.DAL.Comm;
 using VALNOTRA.Report.Model;
+using VALNOTRABaiduModel = VALNOTRA.Report.Model.VALNOTRABaiduModel;
+using VALNOTRAQihuModel = VALNOTRA.Report.Model.VALNOTRAQihuModel;
 
 namespace VALNOTRA.Report.DAL
 {
@@ -723,10 +724,14 @@ namespace VALNOTRA.Report.DAL
       {
         if (searchEngineType == SearchEngineType.Baidu)
         {
-          // Only the first engine's account row is removed. Any other engine still returns true.
+          // Only the account row is removed. Any other engine still returns true.
           // The account's plans and children are not touched here.
           string sql = "delete from tblBaiduTuiguangAccount where Id=" + accountId + "; ";
           SqlLiteHelper.ExecuteNonQuery(sql);
+        }
+        else if (searchEngineType == SearchEngineType.Qihu)
+        {
+          SqlLiteHelper.ExecuteNonQuery("delete from tblQihu360TuiguangAccount where Id=@Id;", new SQLiteParameter("@Id", DbType.Int64) { Value = accountId });
         }
         return true;
       }

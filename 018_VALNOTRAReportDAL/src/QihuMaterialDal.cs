@@ -1,5 +1,3 @@
-using VALNOTRA.Common;
-using VALNOTRA.Report.Common.Security;
 using VALNOTRA.Report.DAL.Interface;
 using VALNOTRA.Report.Model;
 using VALNOTRA.Report.Model.VALNOTRAQihuModel;

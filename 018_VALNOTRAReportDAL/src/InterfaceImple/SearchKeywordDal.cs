@@ -43,17 +43,18 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                 }
 
                 // data is expected to be a List<SearckKeyword>, because the as-cast gives null for
-                // any other type. An empty list produces an empty transaction.
+                // any other type. An empty list only clears that day.
                 List<SearckKeyword> listData = data as List<SearckKeyword>;
                 List<SqlPara> listSql = new List<SqlPara>();
+                // 同一天重新下载时，先删除该天已保存的搜索词（Id 自增，replace into 不会覆盖旧行）
+                listSql.Add(new SqlPara { Sql = "delete from [" + TableName + "] where Date=strftime('%s',@Date);", Parameters = new[] { new SQLiteParameter("@Date", DbType.String) { Value = date.ToString("yyyy-MM-dd") } } });
                 foreach (SearckKeyword searckKeyword in listData)
                 {
                     //每一条搜索词 插入SQL
                     SqlPara para = new SqlPara();
                     // Date and ClickTime are stored as Unix seconds, and strftime('%s', ...) reads
-                    // the text as UTC. Date is therefore always a multiple of 86400. replace into
-                    // overwrites an existing row only when one of the table's unique constraints
-                    // conflicts.
+                    // the text as UTC. Date is therefore always a multiple of 86400. The day's earlier
+                    // rows are deleted first (above), so a second download of a day replaces them.
                     para.Sql = "replace into [" + TableName + "](Date,AccountId,AccountName,PlanName,PlanId,UnitName,UnitId,KeywordName,KeywordId,SearchKeyword,Price,MatchType,Impression,Clicks,Cost,CPC,ClickTime,RefUrl,RedirectUrl,ClientIp, Province,City,BrowserType) values(strftime('%s','" + date.ToString("yyyy-MM-dd") + "'),@AccountId,@AccountName,@PlanName,@PlanId,@UnitName,@UnitId,@KeywordName,@KeywordId,@SearchKeyword,@Price,@MatchType,@Impression,@Clicks,@Cost,@CPC,strftime('%s','" + searckKeyword.ClickTime.ToString("yyyy-MM-dd HH:mm:ss") + "'),@RefUrl,@RedirectUrl,@ClientIp, @Province,@City,@BrowserType);";
                     List<SQLiteParameter> listParas = new List<SQLiteParameter>();
                     listParas.Add(new SQLiteParameter("@AccountId", DbType.Int64) { Value = accountId });

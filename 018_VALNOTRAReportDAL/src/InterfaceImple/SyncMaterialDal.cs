@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.Linq;
 using Dapper;
 using VALNOTRA.Common;
-using VALNOTRA.Report.Common.Log;
 using VALNOTRA.Report.DAL.Comm;
 using VALNOTRA.Report.Model;
 using VALNOTRA.Report.DAL.Interface;
