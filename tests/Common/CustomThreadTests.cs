@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using System.Windows.Forms;
+using System.Collections.Concurrent;
 using VALNOTRA.Common;
 using Xunit;
 
@@ -9,34 +9,50 @@ namespace Backend.Tests.Common
     public class CustomThreadTests
     {
         [Fact]
-        public void CompletionIsReportedOnTheStartingUiThread()
+        public void CompletionIsReportedOnTheStartingThreadThroughItsContext()
         {
-            int uiThread = 0, workThread = 0, callbackThread = 0;
-            CustomThreadResult result = null;
-            CustomThread thread = null;
-            Thread ui = new Thread(() =>
+            // A UI thread's context runs posted callbacks on that thread; this one does the same with a queue it pumps.
+            BlockingCollection<Action> queue = new BlockingCollection<Action>();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new QueueContext(queue));
+            try
             {
-                uiThread = Thread.CurrentThread.ManagedThreadId;
-                using (Form form = new Form { ShowInTaskbar = false })
+                int starter = Thread.CurrentThread.ManagedThreadId, workThread = 0, callbackThread = 0;
+                CustomThreadResult result = null;
+                CustomThread thread = CustomThread.Start("work", () => workThread = Thread.CurrentThread.ManagedThreadId, r =>
                 {
-                    form.Load += (s, e) => thread = CustomThread.Start("work", () => workThread = Thread.CurrentThread.ManagedThreadId, r =>
-                    {
-                        callbackThread = Thread.CurrentThread.ManagedThreadId;
-                        result = r;
-                        form.Close();
-                    });
-                    Application.Run(form);
-                }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(TimeSpan.FromSeconds(30)));
+                    callbackThread = Thread.CurrentThread.ManagedThreadId;
+                    result = r;
+                });
+                Action posted;
+                Assert.True(queue.TryTake(out posted, TimeSpan.FromSeconds(30)));
+                posted();
 
-            Assert.NotEqual(uiThread, workThread);
-            Assert.Equal(uiThread, callbackThread);
-            Assert.False(result.IsCancelled);
-            Assert.Null(result.Exception);
-            Assert.Equal(CustomThreadStatus.Completed, thread.Status);
+                Assert.NotEqual(starter, workThread);
+                Assert.Equal(starter, callbackThread);
+                Assert.False(result.IsCancelled);
+                Assert.Null(result.Exception);
+                Assert.Equal(CustomThreadStatus.Completed, thread.Status);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        private class QueueContext : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> queue;
+
+            public QueueContext(BlockingCollection<Action> queue)
+            {
+                this.queue = queue;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                queue.Add(() => d(state));
+            }
         }
 
         [Fact]
