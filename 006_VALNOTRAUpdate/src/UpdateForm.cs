@@ -13,6 +13,7 @@ using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Net.Sockets;
+using VALNOTRA.Common;
 
 namespace VALNOTRA.Update {
     using System.Windows.Forms;
