@@ -25,6 +25,7 @@ using VALNOTRA.Report.UI.Control.Project;
 using System.Linq;
 using VALNOTRA.Report.Common.UIModel;
 using VALNOTRA.Report.Permission;
+using VALNOTRATools.Permission;
 
 namespace VALNOTRA.Report.UI
 {

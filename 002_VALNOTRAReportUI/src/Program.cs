@@ -20,6 +20,8 @@ namespace VALNOTRA.Report.UI
         [STAThread]
         static void Main()
         {
+            // Mono: the first HttpUtility call would otherwise switch the process config to web.config.
+            System.Web.Util.HttpEncoder.Current = System.Web.Util.HttpEncoder.Default;
             // Skins are registered before any form is created, so they apply from the first
             // window.
             DevExpress.UserSkins.OfficeSkins.Register();
@@ -92,7 +94,7 @@ namespace VALNOTRA.Report.UI
         public void Activate()
         {
             DevExpress.XtraEditors.Controls.Localizer.Active = XtraEditorsLocalizer.Instance;
-            DevExpress.XtraBars.Localization.BarLocalizer.Active = VeldaBex.Concert.StringManagement.DevExpress.XtraBarsLocalizer.Instance;
+            DevExpress.XtraBars.Localization.BarLocalizer.Active = XtraBarsLocalizer.Instance;
             DevExpress.XtraGrid.Localization.GridLocalizer.Active = XtraGridLocalizer.Instance;
             DevExpress.XtraNavBar.NavBarLocalizer.Active = XtraNavBarLocalizer.Instance;
             DevExpress.XtraLayout.Localization.LayoutLocalizer.Active = XtraLayoutLocalizer.Instance;

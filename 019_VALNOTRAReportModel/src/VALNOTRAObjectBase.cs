@@ -9,7 +9,10 @@ namespace VALNOTRA.Report.Model
     {
         public long ID { get; set; }
         public string Name { get; set; }
-        public long AccountId { get; set; }
+        /// <summary>
+        /// 所属账户的ID（账户自身即为其ID）
+        /// </summary>
+        public virtual long AccountId { get; set; }
 
         /// <summary>
         /// 上级对象的ID（计划为账户ID，单元为计划ID，关键词和创意为单元ID）
@@ -50,6 +53,17 @@ namespace VALNOTRA.Report.Model
         public bool? IsExpired { get; set; }
         public DateTime? AuthorizedDate { get; set; }
         public DateTime? ExpiredDate { get; set; }
+
+        public override long AccountId
+        {
+            get { return ID; }
+            set { ID = value; }
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     /// <summary>

@@ -28,37 +28,84 @@ namespace DevExpress.XtraGrid
     {
         public const int InvalidRowHandle = int.MinValue;
         internal readonly DataGridView Grid;
+        DataGridView detailGrid;
+        GridView detailView;
         object dataSource;
-        BaseView mainView;
+        BaseView mainView, focusedView;
         public GridControl()
         {
             Grid = new GridSurface { Dock = DockStyle.Fill };
             Controls.Add(Grid);
+            Grid.Enter += (s, e) => focusedView = mainView;
+            Grid.MouseDown += (s, e) => focusedView = mainView;
+            Grid.CurrentCellChanged += (s, e) => RefreshDetail();
             ViewCollection = new DXCollection<BaseView>();
             RepositoryItems = new RepositoryItemCollection();
+            LevelTree = new GridLevelTree();
+            LevelTree.Nodes.Changed += ShowDetail;
         }
         public DXCollection<BaseView> ViewCollection { get; private set; }
         public RepositoryItemCollection RepositoryItems { get; private set; }
+        /// <summary>Master-detail: the first node's LevelTemplate shows the focused master row's RelationName list below the main view.</summary>
+        public GridLevelTree LevelTree { get; private set; }
         public BaseView MainView
         {
             get { return mainView; }
             set { mainView = value; if (value != null) value.Attach(this); }
         }
-        /// <summary>The view the user works in: the main view (detail views are not shown by the stand-in).</summary>
-        public BaseView FocusedView { get { return mainView; } }
+        /// <summary>The view the user last worked in: the main view, or the detail view once its rows were clicked or focused.</summary>
+        public BaseView FocusedView { get { return focusedView ?? mainView; } }
         public object DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; if (mainView != null) mainView.OnDataSourceChanged(); }
+            set { dataSource = value; RefreshDataSource(); }
         }
-        public void RefreshDataSource() { if (mainView != null) mainView.OnDataSourceChanged(); }
+        public void RefreshDataSource() { if (mainView != null) mainView.OnDataSourceChanged(); RefreshDetail(); }
         public void BeginInit() { }
-        public void EndInit() { if (mainView != null) mainView.OnDataSourceChanged(); }
+        public void EndInit() { RefreshDataSource(); }
+
+        void ShowDetail()
+        {
+            GridLevelNode node = LevelTree.Nodes.FirstOrDefault(n => n.LevelTemplate is GridView);
+            if (node == null || detailGrid != null) return;
+            detailGrid = new GridSurface { Dock = DockStyle.Fill };
+            detailGrid.Enter += (s, e) => focusedView = detailView;
+            detailGrid.MouseDown += (s, e) => focusedView = detailView;
+            var split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            Controls.Remove(Grid);
+            split.Panel1.Controls.Add(Grid);
+            split.Panel2.Controls.Add(detailGrid);
+            Controls.Add(split);
+            detailView = (GridView)node.LevelTemplate;
+            string relation = node.RelationName;
+            detailView.DetailSource = () =>
+            {
+                var master = mainView as GridView;
+                object row = master == null ? null : master.GetFocusedRow();
+                PropertyDescriptor p = row == null ? null : TypeDescriptor.GetProperties(row).Find(relation, false);
+                return p == null ? null : p.GetValue(row);
+            };
+            detailView.AttachTo(this, detailGrid);
+        }
+
+        void RefreshDetail() { if (detailView != null) detailView.OnDataSourceChanged(); }
 
         class GridSurface : DataGridView
         {
             public GridSurface() { DoubleBuffered = true; }
         }
+    }
+
+    public class GridLevelNode
+    {
+        public DevExpress.XtraGrid.Views.Base.BaseView LevelTemplate { get; set; }
+        public string RelationName { get; set; }
+    }
+
+    public class GridLevelTree
+    {
+        public GridLevelTree() { Nodes = new DXCollection<GridLevelNode>(); }
+        public DXCollection<GridLevelNode> Nodes { get; private set; }
     }
 }
 
@@ -286,6 +333,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             set { control = value; if (value != null && value.MainView == this) Attach(value); }
         }
 
+        /// <summary>Set on a detail view: its rows are this list instead of the GridControl's DataSource.</summary>
+        internal Func<object> DetailSource { get; set; }
+
+        internal override void Attach(GridControl value)
+        {
+            AttachTo(value, value.Grid);
+        }
+
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
@@ -293,11 +348,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler DoubleClick, Click;
         public event KeyEventHandler KeyDown;
 
-        internal override void Attach(GridControl value)
+        internal void AttachTo(GridControl value, DataGridView surface)
         {
-            if (grid == value.Grid) return;
+            if (grid == surface) return;
             control = value;
-            grid = value.Grid;
+            grid = surface;
             grid.VirtualMode = true;
             grid.ReadOnly = true;
             grid.AllowUserToAddRows = grid.AllowUserToDeleteRows = grid.AllowUserToResizeRows = false;
@@ -338,7 +393,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         #region data and rows
         internal override void OnDataSourceChanged()
         {
-            object ds = control == null ? null : control.DataSource;
+            object ds = DetailSource != null ? DetailSource() : control == null ? null : control.DataSource;
             source = ds as IList ?? (ds is IEnumerable ? ((IEnumerable)ds).Cast<object>().ToList() : (IList)new object[0]);
             if (Columns.Count == 0) PopulateColumns();
             else OnColumnsChanged();

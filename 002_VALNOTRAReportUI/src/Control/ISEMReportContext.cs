@@ -12,7 +12,7 @@ namespace VALNOTRA.Report.UI.Control
         /// <summary>
         /// 报告窗体
         /// </summary>
-        Control ReportControl { get; }
+        System.Windows.Forms.Control ReportControl { get; }
         /// <summary>
         /// 报告模块类型
         /// </summary>

@@ -119,7 +119,8 @@ namespace VALNOTRA.Report.UI.Control
 
         public void Close()
         {
-            currentControler.SaveLayout();
+            if (currentControler != null)
+                currentControler.SaveLayout();
         }
         #endregion
 

@@ -9,7 +9,12 @@ namespace VALNOTRA.Report.Common.UIModel
         LastDay,
         LastThreeDays,
         LastSevenDays,
-        LastThirtyDays
+        LastThirtyDays,
+        Yesteday = LastDay,
+        Recent3Days = LastThreeDays,
+        Recent7Days = LastSevenDays,
+        Recent30Days = LastThirtyDays,
+        CustomPeroid = Custom
 
     }
 }

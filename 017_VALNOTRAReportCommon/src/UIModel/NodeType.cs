@@ -7,6 +7,9 @@ namespace VALNOTRA.Report.Common.UIModel
     {
         Account = 0,
         SingleAccountProject = 1,
-        MultiAccountProject = 2
+        MultiAccountProject = 2,
+        ACCOUNT_NODE = Account,
+        SINGLE_PROJECT_NODE = SingleAccountProject,
+        CROSS_PROJECT_NODE = MultiAccountProject
     }
 }

@@ -6,6 +6,8 @@ namespace VALNOTRA.Report.Common.UIModel
     public enum ProjectType
     {
         SingleAccount = 0,
-        MultiAccount = 1
+        MultiAccount = 1,
+        Single = SingleAccount,
+        MuliAccount = MultiAccount
     }
 }

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace VALNOTRA.Report.UI.Control.Project
 {
+    using Common = VALNOTRA.Report.Common;
+
     public class ProjectEditForm : System.Windows.Forms.Form
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using VALNOTRA.Report.UI.Classes;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,11 +13,9 @@ using VALNOTRA.Report.Common.UIModel;
 using VALNOTRA.Report.Common.UIModel.ReportModel;
 using VALNOTRA.Report.Common;
 using VALNOTRA.Report.Model;
-using VALNOTRA.Report.UI.Classes.Common;
 using VALNOTRATools.Permission;
 using VALNOTRA.Report.UI.Control.Common;
 using DevExpress.XtraGrid.Views.Base;
-using VALNOTRA.Report.UI.Classes.ReportTemplate.Export;
 
 
 namespace VALNOTRA.Report.UI.Control.ReportControl

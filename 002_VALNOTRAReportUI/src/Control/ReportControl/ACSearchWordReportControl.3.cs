@@ -19,13 +19,9 @@ using VALNOTRA.Report.API;
 using VALNOTRA.Report.Common;
 using VALNOTRA.Report.Common.UIModel;
 using VALNOTRA.Report.Common.UIModel.ReportModel;
-using VALNOTRA.Report.Common.Utils;
 using VALNOTRA.Report.Model;
-using VALNOTRA.Report.UI.Common;
 using VALNOTRA.Report.UI.Control.Common;
 using VALNOTRA.Report.UI.Control.Custom;
-using VALNOTRA.Report.UI.Control.Dialog;
-using VALNOTRA.Report.UI.Control.Print;
 
 namespace VALNOTRA.Report.UI.Control.ReportControl
 {
