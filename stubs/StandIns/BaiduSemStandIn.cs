@@ -1,10 +1,13 @@
 // Stand-in (not product code) for the Baidu SEM API v3 SOAP services that part 015 calls
 // (AccountService, CampaignService, AdgroupService, KeywordService, CreativeService, BulkJobService,
-// ReportService), answered in the XmlSerializer shapes of 015's proxies. Endpoints (from the
+// ReportService) and the keyword preview of part 003 (RankService.getPreview: for each keyword a result
+// page built by ResultPageBuilder, listing the ads that bid on it, see Preview), answered in the
+// XmlSerializer shapes of 015's and 003's proxies. Endpoints (from the
 // program's .config, see stubs/data/baidu/client-endpoints.config):
 //   http://127.0.0.1:<port>/baidu/sms/v3/<Service>      SOAP 1.1
 //   http://127.0.0.1:<port>/baidu/files/<id>/<name>     bulk material files (gzip CSV) and report CSVs
-// Data: stubs/data/baidu/accounts.json (accounts with their campaigns > adgroups > keywords, creatives).
+// Data: stubs/data/baidu/accounts.json (accounts with their campaigns > adgroups > keywords, creatives),
+// stubs/data/baidu/competitors.json (other advertisers of the preview: name, domain, description, bid per keyword).
 // It is read once per server; adds, updates and deletes change the copy in memory only.
 using System;
 using System.Collections.Concurrent;
@@ -15,6 +18,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -58,7 +62,13 @@ namespace StandIns
         private readonly StandInServer server;
         private readonly object sync = new object();
         private JObject data;
+        private JObject competitors;
         private long lastId;
+
+        /// <summary>
+        /// 每个账户的预览配额（每个关键词用去1，ResHeader 的 rquota 为剩余）
+        /// </summary>
+        private const int PreviewQuota = 1000;
         private readonly ConcurrentDictionary<string, byte[]> files = new ConcurrentDictionary<string, byte[]>();
 
         public BaiduSemStandIn(StandInServer server)
@@ -92,9 +102,10 @@ namespace StandIns
             string operation = body.Name.LocalName.Replace("Request", string.Empty);
             var failures = new List<XElement>();
             var answer = new List<XElement>();
+            JObject account;
             lock (sync)
             {
-                JObject account = FindAccount(auth);
+                account = FindAccount(auth);
                 if (account == null)
                 {
                     failures.Add(Failure(8206, "用户名、密码或token错误", 0));
@@ -106,7 +117,8 @@ namespace StandIns
             }
             var envelope = new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap.NamespaceName),
                 new XElement(Soap + "Header", new XElement(Common + "ResHeader", new XAttribute("xmlns", Common.NamespaceName),
-                    failures, new XElement(Common + "status", failures.Count == 0 ? 0 : 2))),
+                    failures, new XElement(Common + "rquota", account == null ? 0 : (int?)account["rquota"] ?? PreviewQuota),
+                    new XElement(Common + "status", failures.Count == 0 ? 0 : 2))),
                 new XElement(Soap + "Body", new XElement(V3 + (operation + "Response"), new XAttribute("xmlns", V3.NamespaceName), answer)));
             StandInServer.Reply(context, 200, "text/xml; charset=utf-8", envelope.ToString(SaveOptions.DisableFormatting));
             return true;
@@ -163,6 +175,9 @@ namespace StandIns
                 case "getReportFileUrl":
                     answer.Add(new XElement("reportFilePath", server.BaseUrl + "baidu/files/" + arg("reportId") + "/report.csv"));
                     return;
+                case "getPreview":
+                    Preview(account, body, answer, failures);
+                    return;
             }
             string verb = new[] { "add", "update", "delete" }.FirstOrDefault(v => operation.StartsWith(v));
             Level level;
@@ -215,6 +230,40 @@ namespace StandIns
                     answer.Add(ToXml(level.Element, target, level.ParentId, ParentOf(target)));
                 }
             }
+        }
+
+        /// <summary>
+        /// 推广预览：每个关键词一页（device 0 PC、1 移动）。广告为各账户中与该词相同且未暂停的关键词
+        /// （取其单元第一个未暂停的创意，显示账户的域名）和 competitors.json 中出价于该词的对手，按出价从高到低。
+        /// </summary>
+        private void Preview(JObject account, XElement body, List<XElement> answer, List<XElement> failures)
+        {
+            var keywords = body.Elements().Where(e => e.Name.LocalName == "keyWords").Select(e => (string)e).ToList();
+            int device = (int)body.Elements().First(e => e.Name.LocalName == "device");
+            if (keywords.Count == 0 || (device != 0 && device != 1))
+            {
+                failures.Add(keywords.Count == 0 ? Failure(90191801, "The request keyword number is zero", 0) : Failure(90191803, "The request device code is neither 0(PC) nor 1(MOBILE)", 0));
+                return;
+            }
+            competitors = competitors ?? JObject.Parse(File.ReadAllText(Path.Combine(server.DataFolder, "baidu", "competitors.json")));
+            Func<JToken, bool> live = t => !((bool?)t["pause"] ?? false);
+            foreach (string keyword in keywords)
+            {
+                var own = from a in data["accounts"].OfType<JObject>()
+                          from c in a["campaigns"].OfType<JObject>().Where(live)
+                          from g in (c["adgroups"] ?? new JArray()).OfType<JObject>().Where(live)
+                          from k in (g["keywords"] ?? new JArray()).OfType<JObject>().Where(live)
+                          let creative = (g["creatives"] ?? new JArray()).OfType<JObject>().FirstOrDefault(live)
+                          where (string)k["keyword"] == keyword && creative != null
+                          select new { bid = (double)k["price"], ad = new PageAd { Title = Regex.Replace((string)creative["title"], "{[^}]*}", keyword),
+                              Description = (string)creative["description1"] + (string)creative["description2"], Domain = (string)a["regDomain"] } };
+                var others = from o in competitors["competitors"]
+                             where o["bids"][keyword] != null
+                             select new { bid = (double)o["bids"][keyword], ad = new PageAd { Title = (string)o["name"], Description = (string)o["description"], Domain = (string)o["domain"] } };
+                var ads = own.Concat(others).OrderByDescending(x => x.bid).Select(x => x.ad).ToList();
+                answer.Add(new XElement("previewInfos", new XElement("keyword", keyword), new XElement("html", ResultPageBuilder.Build(keyword, device == 1, ads))));
+            }
+            account["rquota"] = ((int?)account["rquota"] ?? PreviewQuota) - keywords.Count;
         }
 
         private static JObject Find(JObject account, string list, string idField, string id)
