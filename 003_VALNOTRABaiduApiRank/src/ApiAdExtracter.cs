@@ -87,14 +87,14 @@ namespace VALNOTRA.BaiduApiRank
             try
             {
                 // Any device value other than 1 selects the PC parser.
-                AdParserType adType = AdParserType.MobileBaidu;
+                AdParserType adType = AdParserType.BaiduMobileAd;
                 if (device == 1)
                 {
-                    adType = AdParserType.MobileBaidu;
+                    adType = AdParserType.BaiduMobileAd;
                 }
                 else
                 {
-                    adType = AdParserType.PCBaidu;
+                    adType = AdParserType.BaiduAllAd;
                 }
                 var resultData = AdParserFactory.GetInstance().GetParserResult(adType, keyword, html);
                 return resultData;
