@@ -93,6 +93,15 @@ namespace DevExpress.XtraGrid
         class GridSurface : DataGridView
         {
             public GridSurface() { DoubleBuffered = true; }
+
+            /// <summary>A right-click on a selected row keeps the selection (Mono's DataGridView resets it to that row).</summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                int row = HitTest(e.X, e.Y).RowIndex;
+                var keep = e.Button == MouseButtons.Right && row >= 0 && Rows[row].Selected ? SelectedRows.Cast<DataGridViewRow>().ToList() : new List<DataGridViewRow>();
+                base.OnMouseDown(e);
+                foreach (DataGridViewRow r in keep) r.Selected = true;
+            }
         }
     }
 
