@@ -21,6 +21,7 @@ using VALNOTRA.Report.Common.UIModel.ReportModel;
 using VALNOTRA.Report.Model;
 using VALNOTRA.Report.UI.Control;
 using VALNOTRA.Report.UI.Control.Custom;
+using VALNOTRA.Report.UI.Control.Navigation;
 using VALNOTRA.Report.UI.Control.Project;
 using VALNOTRA.Report.UI.Control.ReportControl;
 using VALNOTRA.Report.UI.Control.Sync;
@@ -211,6 +212,36 @@ namespace Backend.Tests.ReportUI
         public void ClosingWithNoNodeEverSelected_SavesWithoutError()
         {
             new ReportControlManager().Close();
+        }
+
+        [Fact]
+        public void RenamingTheFocusedProject_TheReportHeaderTakesTheNewName()
+        {
+            DataProject project = new DataProject { Id = 903, Name = "旧项目名", PlanIdData = new List<PlanIdData> { new PlanIdData { AccountId = 6101001, SearchType = SearchEngineType.Baidu, PlanIds = new long[] { 7001 } } } };
+            CacheManager.ResetProjectCache(new[] { project });
+            try
+            {
+                using (var host = new Form())
+                {
+                    ACSearchWordReportControl report = OpenReport(host, new NavigationNode(fixture.Baidu));
+                    var navigation = new VALNOTRANavigationControl { Dock = DockStyle.Left };
+                    host.Controls.Add(navigation);
+                    // as MainForm joins them: the focused node refreshes the report tabs
+                    navigation.FocusedNodeChanged += node => ReportControlManager.Default.RefreshTabControl(new ReportLoadCondition { CurrentNode = node, IsForceRefresh = false });
+                    navigation.RefreshControl();
+                    TreeList tree = Ui.Get<TreeList>(navigation, "treeList");
+                    tree.FocusedNode = tree.Nodes[0].Nodes[0];
+                    Assert.Equal("单账户项目：旧项目名", Ui.Get<Label>(report, "labelProject").Text);
+
+                    project.Name = "新项目名";   // 编辑项目: the dialog renames the project in place, then its node is refreshed
+                    navigation.RefreshNavigationNode(new NavigationNode(project));
+                    Assert.Equal("单账户项目：新项目名", Ui.Get<Label>(report, "labelProject").Text);
+                }
+            }
+            finally
+            {
+                CacheManager.ResetProjectCache(null);
+            }
         }
 
         [Fact]

@@ -60,9 +60,11 @@ namespace VALNOTRA.Report.UI.Control
         public void RefreshData(ReportLoadCondition newCondition)
         {
             // Reloads when forced, when the report has never loaded, or when the node differs from
-            // its last condition, as judged by ReportLoadCondition.Equals.
+            // its last condition, as judged by ReportLoadCondition.Equals, or is another node object
+            // (a refreshed node: a project renamed in place still equals the last condition by name).
             if (newCondition.IsForceRefresh || this.SelectedReportControl.CurrentCondition == null ||
-                    !this.SelectedReportControl.CurrentCondition.Equals(newCondition))
+                    !this.SelectedReportControl.CurrentCondition.Equals(newCondition) ||
+                    this.SelectedReportControl.CurrentCondition.CurrentNode != newCondition.CurrentNode)
             {
                 this.SelectedReportControl.RefreshData(newCondition);
             }

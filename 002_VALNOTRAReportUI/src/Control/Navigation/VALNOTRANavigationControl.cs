@@ -175,7 +175,7 @@ namespace VALNOTRA.Report.UI.Control.Navigation
         }
 
         /// <summary>
-        /// 用编辑后的项目（或账户）替换同一 ID 的节点
+        /// 用编辑后的项目（或账户）替换同一 ID 的节点；它是选中的节点时再通知一次（如报告随改名更新）
         /// </summary>
         public void RefreshNavigationNode(NavigationNode node)
         {
@@ -185,6 +185,11 @@ namespace VALNOTRA.Report.UI.Control.Navigation
                 item.Node = node;
             }
             RefreshTree();
+            NavigationItem focused = treeList.GetDataRecordByNode(treeList.FocusedNode) as NavigationItem;
+            if (focused != null && focused.ID == key)
+            {
+                OnFocusedNodeChanged();
+            }
         }
 
         private void RefreshTree()
