@@ -9,6 +9,16 @@ namespace VALNOTRA.Medical.Material
         OneMonth,
         ThreeMonth,
         All,
-        PreDay
+        PreDay,
+        /// <summary>
+        /// 自定义时间（不带日期）
+        /// </summary>
+        CustomTime,
+        // 调用方使用的名称（与上面同值）
+        Week = OneWeek,
+        LastWeek = OneWeek,
+        LastMonth = OneMonth,
+        LastThreeMonth = ThreeMonth,
+        Today = PreDay
     }
 }
