@@ -5,6 +5,9 @@
 //                                      column (bdfs blocks, parsed as Right).
 //   Mobile (AdParserType.BaiduMobileAd): the first MobileTopSlots ads above the results (ec_wise_pp,
 //                                      parsed as TopAbove), the rest below them (ec_wise_im, parsed as Right).
+//   Medical (BuildMedical; AdParserType.BaiduPcMedical / BaiduMobileMedical): every ad as one block in one
+//                                      list (parsed as TopLeft, rank in order), the hospital name (Title) as the
+//                                      anchor text that the medical rules read as title and display URL.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -51,6 +54,24 @@ namespace StandIns
                 page.Append(Block(mobile, false, i - top, ads[i]));
             }
             page.Append("</div>\n</body>\n</html>");
+            return page.ToString();
+        }
+
+        /// <summary>
+        /// The medical page for the keyword with the ads in rank order (Title = the hospital name).
+        /// </summary>
+        public static string BuildMedical(string keyword, bool mobile, IList<PageAd> ads)
+        {
+            var page = new StringBuilder();
+            page.AppendFormat("<html>\n<head><title>{0}_百度搜索</title></head>\n<body>\n<div id=\"results\">\n", Html(keyword));
+            foreach (PageAd ad in ads)
+            {
+                page.AppendFormat(mobile
+                    ? "<div class=\"zxsh-item\"><a class=\"zxsh-title\" href=\"#\"><div>{0}</div></a>\n<div class=\"zxsh-abs\">{1}</div>\n<div class=\"zxsh-btns\"><span>电话咨询</span></div></div>\n"
+                    : "<div class=\"pagelist-head\"><a data-click=\"{{}}\" href=\"#\">{0}</a><span>推广</span></div>\n<div class=\"pagelist-creative\">{1}</div>\n<div class=\"pagelist-item\">预约挂号</div>\n",
+                    Html(ad.Title), Html(ad.Description));
+            }
+            page.Append(mobile ? "</div>\n</body>\n</html>" : "<div class=\"ecl-health-pagelist-pager\">1</div>\n</div>\n</body>\n</html>");
             return page.ToString();
         }
 
