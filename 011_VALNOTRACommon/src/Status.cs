@@ -35,6 +35,11 @@ namespace VALNOTRA.Common
         PhraseCore = PhraseCoreContainMatch,
         PhraseSynonyms = PhraseSynonymyContainMatch,
         PhraseExact = PhraseExactContainMatch,
+        精确 = ExactMatch,
+        广泛 = AbroadMatch,
+        短语 = PhraseCoreContainMatch,
+        短语精确 = PhraseExactContainMatch,
+        短语同义词 = PhraseSynonymyContainMatch,
     }
 
     public enum WordStatus

@@ -7,5 +7,6 @@ namespace VALNOTRA.Internal.Common
         /// </summary>
         Normal = 1,
         AccountSpeed = 2,
+        NotSpeed = Normal,
     }
 }

@@ -10,5 +10,7 @@ namespace VALNOTRA.Internal.Common
         /// </summary>
         CommonConfig = 1,
         TimerPowerOffConfig = 2,
+        Common = CommonConfig,
+        PowerOff = TimerPowerOffConfig,
     }
 }

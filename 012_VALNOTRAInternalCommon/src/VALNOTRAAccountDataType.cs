@@ -16,5 +16,7 @@ namespace VALNOTRA.Internal.Common
         /// 属于自己的
         /// </summary>
         Medical,
+        BaiduStandard = TuiGuang,
+        BaiduMedical = Medical,
     }
 }

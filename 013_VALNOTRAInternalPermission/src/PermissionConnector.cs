@@ -26,7 +26,7 @@ namespace VALNOTRA.Internal.Permission
             AccountInfo infoResult = null;
             CommonCenter.RunRetryAction(() => infoResult = PermissionHost.Service.VerifyPermissionByName(
                 accountName
-                , ProductCategory.VALNOTRA
+                , ProductCategory.BaiduMedicalBidding
                 , AccountCategory.Baidu)
                 , 2);         
             return infoResult;
@@ -93,14 +93,14 @@ namespace VALNOTRA.Internal.Permission
                     PermissionHost.Service.RecordPermission(
                         accountId: account.ID
                         , accountName: account.Name
-                        , myProduct: ProductCategory.VALNOTRA
+                        , productCategory: ProductCategory.BaiduMedicalBidding
                         , accountCategory: AccountCategory.Baidu
-                        , IP: ip
-                        , macAddress: MAC
-                        , signature: signature
-                        , loginPlace: ipSource
-                        , productVer: productVer
-                        , verifyResult: string.Empty);
+                        , ip: ip
+                        , mac: MAC
+                        , machineName: signature
+                        , area: ipSource
+                        , versions: productVer
+                        , remark: string.Empty);
                 }
             }
             catch (Exception ex)

@@ -44,7 +44,7 @@ namespace VALNOTRA.Internal.Common.Common
         {
             _commonConfig = new CommonConfig();
             _commonConfig.IsSkipAutoBidException = true;
-            _commonConfig.PerformanceTimeRange = Medical.Material.PerformanceTimeRange.Week;
+            _commonConfig.PerformanceTimeRange = Medical.Material.PerformanceTimeRange.OneWeek;
             _commonConfig.PriceEffectTime = 30;
             _commonConfig.PriceFallPercentage = 30f;
         }

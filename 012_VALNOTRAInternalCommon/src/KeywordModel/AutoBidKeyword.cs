@@ -214,7 +214,7 @@ namespace VALNOTRA.Internal.Common.KeywordModel
         /// <param name="task"></param>
         /// <param name="word"></param>
         /// <returns></returns>
-        public static AutoBidKeyword ConvertFromWord(VALNOTRAAccountData account, Common.TaskModel.AutoBidTask task, VALNOTRAWordData word)
+        public static AutoBidKeyword ConvertFromWord(VALNOTRAAccountData account, TaskModel.AutoBidTask task, VALNOTRAWordData word)
         {
             // Every position and position type starts at -1 so the display shows "-" until a
             // ranking has been fetched.

@@ -8,6 +8,7 @@ namespace VALNOTRA.Internal.Common.KeywordModel
         Nomal,
         WaitingReview,
         Review,
+        OriginalStatus = Nomal,
     }
     /// <summary>
     /// The numbers are explicit and have gaps, with no 0, 1 or 4. An uninitialised value is 0 and
@@ -212,6 +213,33 @@ namespace VALNOTRA.Internal.Common.KeywordModel
         /// 无效检索
         /// </summary>
         LimitSearchInvalid,
+        // 调用方使用的新代码（接在末尾，已有的值不变）
+        Unknown,
+        AccountOffline,
+        PriceReachedMax,
+        RankTimeout,
+        TargetPositionUnreachable,
+        QualityTooLow,
+        LoginFailed,
+        ApiQuotaExceeded,
+
+        // 调用方使用的名称
+        None = Nomal,
+        UnitPaused = AdgroupPaused,
+        KeywordPaused = PauseKeyword,
+        KeywordNotFound = KeywordIdNotExist,
+        MedicalKeywordStatusAuditAgainToFixed = KeywordIdNotExist,
+        PlanStatusUnitDeleted = UnitIdNotExist,
+        PlanStatusUserDeleted = PlanIdNotExist,
+        KeywordInvalid = KeywordNotSuitable,
+        BudgetInsufficient = AccountBudgetOut,
+        RegionNotCovered = InvalidArea,
+        PriceReachedMin = OverTheMinLimited,
+        RankFailed = PositionFailed,
+        NoAdvertisement = NoImpression,
+        UpdatePriceFailed = UploadFailed,
+        SearchVolumeTooLow = KeywordLowSearchVolume,
+        NetworkError = NetworkBroken,
     }
 
     /// <summary>
@@ -243,5 +271,21 @@ namespace VALNOTRA.Internal.Common.KeywordModel
         /// 获取实时排名中
         /// </summary>
         GetRanking,
+        /// <summary>
+        /// 不参与竞价
+        /// </summary>
+        IgnoreBid,
+        流量来源获取成功,
+        流量来源获取失败,
+
+        // 调用方使用的名称
+        BidNormal = Original,
+        初始状态 = Original,
+        Bidding = Biding,
+        Success = Succeeded,
+        FailedToBid = Failed,
+        Finished = Failed,
+        WaitingInquire = GetRanking,
+        流量来源获取中 = GetRanking,
     }
 }

@@ -48,7 +48,7 @@ namespace VALNOTRA.Internal.Common.TaskModel
                 else
                 {
                     // For task nodes the task must be non-null. The constructors do not check it.
-                    if (Task.TaskStatus == ProEnum.AutoBidTaskStatus.Waiting)
+                    if (Task.TaskStatus == TaskStatus.Waiting)
                     {
                         if (Task.IsAutoBidScheduleEnabled)
                         {

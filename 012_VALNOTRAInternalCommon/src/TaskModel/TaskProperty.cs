@@ -1,5 +1,3 @@
-using VALNOTRA.Common.Log2File;
-
 namespace VALNOTRA.Internal.Common.TaskModel
 {
     /// <summary>
@@ -118,7 +116,19 @@ namespace VALNOTRA.Internal.Common.TaskModel
           /// <summary>
         /// 指定出价精度
         /// </summary>
-        AssignedPrecision
+        AssignedPrecision,
+
+        // 界面使用的属性名（名称即数据库列名，各取独立的值）
+        Name,
+        TaskSpeed,
+        TaskRegionParentId,
+        TaskRegionChildId,
+        TaskDevice,
+        TaskLeftRank,
+        TaskLeftMaxBidOrAddition,
+        TaskStrategyOverlimitedPrice,
+        TaskStrategyOPtimizedPrice,
+        TaskIsReview,
 
     }
 
@@ -138,7 +148,22 @@ namespace VALNOTRA.Internal.Common.TaskModel
         /// <summary>
         /// 从计划同步到推广下
         /// </summary>
-        SyncingWord
+        SyncingWord,
+        /// <summary>
+        /// 竞价结束
+        /// </summary>
+        BidFinished,
+
+        // 界面使用的名称
+        Waiting = Original,
+        NotRunning = Original,
+        Uninitialized = Original,
+        Stop = Original,
+        就绪 = Original,
+        Runing = Bidding,
+        IsRunning = Bidding,
+        正在运行 = Bidding,
+        运行中 = Bidding,
     }
 
     /// <summary>
@@ -153,6 +178,11 @@ namespace VALNOTRA.Internal.Common.TaskModel
         /// <summary>
         /// 指定次数出价
         /// </summary>
-        AssignTimes
+        AssignTimes,
+
+        // 界面使用的名称
+        EveryDay = AssignTimeSlot,
+        Period = AssignTimeSlot,
+        Circle = AssignTimes,
     }
 }
