@@ -1,4 +1,5 @@
 using System;
+using VALNOTRA.Internal.Common.Cookie;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -26,11 +27,6 @@ namespace VALNOTRA.CrawlerEngine.Service
 
         private static readonly CrawlerService Instance = new CrawlerService();
 
-        /// <summary>
-        /// 各账户的Cookie（账户Id → Cookie）
-        /// </summary>
-        private readonly Dictionary<long, string> cookies = new Dictionary<long, string>();
-
         private int pendingCount;
         private int completedCount;
 
@@ -49,20 +45,9 @@ namespace VALNOTRA.CrawlerEngine.Service
         public Func<string, string> GetNewCookieHandler { get; set; }
 
         /// <summary>
-        /// 账户没有Cookie时调用：让账户可用（登录），成功时其Cookie应已由 SetCookie 交来
+        /// 账户没有Cookie时调用：让账户可用（登录），成功时其Cookie在 CookieManager 里
         /// </summary>
         public Func<long, bool> GetCookieHandler { get; set; }
-
-        /// <summary>
-        /// 设置账户的Cookie（登录之后）
-        /// </summary>
-        public void SetCookie(long accountId, string cookie)
-        {
-            lock (cookies)
-            {
-                cookies[accountId] = cookie;
-            }
-        }
 
         /// <summary>
         /// 更新解析规则（远程配置）
@@ -125,7 +110,6 @@ namespace VALNOTRA.CrawlerEngine.Service
                 string newCookie = GetNewCookieHandler == null ? null : GetNewCookieHandler(cookie);
                 if (newCookie != null)
                 {
-                    SetCookie(request.AccountId, newCookie);
                     html = Download(request, newCookie);
                 }
                 if (html == null)
@@ -138,25 +122,16 @@ namespace VALNOTRA.CrawlerEngine.Service
 
         private string GetCookie(long accountId)
         {
-            string cookie;
-            lock (cookies)
+            BaiduAccountCookie cookie = CookieManager.GetCookie(accountId);
+            if (cookie == null && GetCookieHandler != null && GetCookieHandler(accountId))
             {
-                if (cookies.TryGetValue(accountId, out cookie))
-                {
-                    return cookie;
-                }
+                cookie = CookieManager.GetCookie(accountId);
             }
-            if (GetCookieHandler != null && GetCookieHandler(accountId))
+            if (cookie == null)
             {
-                lock (cookies)
-                {
-                    if (cookies.TryGetValue(accountId, out cookie))
-                    {
-                        return cookie;
-                    }
-                }
+                throw new CrawlException("20003", "账户未登录");
             }
-            throw new CrawlException("20003", "账户未登录");
+            return cookie.Cookie;
         }
 
         /// <summary>

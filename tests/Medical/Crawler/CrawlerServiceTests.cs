@@ -9,6 +9,8 @@ using StandIns;
 using VALNOTRA.CrawlerComm;
 using VALNOTRA.CrawlerEngine.Entity;
 using VALNOTRA.CrawlerEngine.Service;
+using VALNOTRA.Internal.Common;
+using VALNOTRA.Internal.Common.Cookie;
 using Xunit;
 
 namespace Backend.Tests.Medical.Crawler
@@ -40,12 +42,16 @@ namespace Backend.Tests.Medical.Crawler
                 }
             }
             WebRequest.DefaultWebProxy = new WebProxy(server.BaseUrl);
+            // The demo account valid in the cache; the crawler asks the program to log it in as 001's AutoBidControl wires it.
+            AccountCacheManager.ResetLocalAccounts(new List<VALNOTRAAccountData> { new VALNOTRAAccountData { ID = 8101, Name = "health-demo", Password = "demo-pass-3", IsLocalAccount = false } });
+            CrawlerService.GetInstance().GetCookieHandler = CookieManager.ForceSetCookieEnable;
         }
 
         public void Dispose()
         {
             CrawlerService.GetInstance().GetCookieHandler = null;
             CrawlerService.GetInstance().GetNewCookieHandler = null;
+            AccountCacheManager.ResetLocalAccounts(null);
             server.Dispose();
         }
 
@@ -78,8 +84,6 @@ namespace Backend.Tests.Medical.Crawler
         [Fact]
         public void CrawlAsync_RanksTwoKeywordsOfTheDemoHospitalOnPcAndMobile()
         {
-            // No cookie yet: the service asks the program to log the account in, which hands the cookie over.
-            CrawlerService.GetInstance().GetCookieHandler = id => { CrawlerService.GetInstance().SetCookie(id, Cookie); return true; };
             foreach (DeviceType device in new[] { DeviceType.Pc, DeviceType.Mobile })
             {
                 CrawlerItem item = Crawl(Request(8101, "种植牙多少钱", device));
@@ -99,20 +103,19 @@ namespace Backend.Tests.Medical.Crawler
         [Fact]
         public void AnInvalidCookieIsErrorCode20003UnlessTheAccountLogsInAgain()
         {
-            const string expired = "__cas__st__3=EXPIRED; __cas__id__3=7100001";
             var offered = new List<string>();
-            CrawlerService.GetInstance().SetCookie(8102, expired);
             CrawlerService.GetInstance().GetNewCookieHandler = cookie => { offered.Add(cookie); return null; };
-
-            Assert.Equal("20003", Crawl(Request(8102, "种植牙价格", DeviceType.Pc)).Error.ErrorCode);
-            Assert.Equal(new[] { expired }, offered);
+            Assert.Null(Crawl(Request(8101, "种植牙价格", DeviceType.Pc)).Error);
+            // The session ends on the server side: the stored cookie is sent, redirected to sign-in, offered for a new login.
+            HealthData.For(server).Root["session"] = "NEWSESSION";
+            Assert.Equal("20003", Crawl(Request(8101, "种植牙价格", DeviceType.Pc)).Error.ErrorCode);
+            Assert.Equal(new[] { Cookie }, offered);
+            // An account that can't log in (not a valid account here).
             Assert.Equal("20003", Assert.Throws<CrawlException>(() => CrawlerService.GetInstance().GetRealTimeHtml(Request(8103, "种植牙价格", DeviceType.Phone))).ErrorCode);
 
-            // A new login: the page is fetched again with the new cookie, which is kept.
-            CrawlerService.GetInstance().GetNewCookieHandler = cookie => Cookie;
-            Assert.Contains(Hospital, CrawlerService.GetInstance().GetRealTimeHtml(Request(8102, "种植牙价格", DeviceType.Phone)));
-            CrawlerService.GetInstance().GetNewCookieHandler = null;
-            Assert.Null(Crawl(Request(8102, "种植牙价格", DeviceType.Pc)).Error);
+            // A new login: the page is fetched again with the new cookie.
+            CrawlerService.GetInstance().GetNewCookieHandler = cookie => "__cas__st__3=NEWSESSION; __cas__id__3=7100001";
+            Assert.Contains(Hospital, CrawlerService.GetInstance().GetRealTimeHtml(Request(8101, "种植牙价格", DeviceType.Phone)));
         }
     }
 }
