@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using VALNOTRA.Common;
-using VALNOTRA.Report.Common;
 
-namespace VALNOTRA.Report.Launch
+namespace VALNOTRA.Common
 {
     /// <summary>
     /// 启动检查窗口：先比较升级服务器上清单的版本和本地 info 文件的版本，有新版本时设置 IsNeedUpdate 并关闭；
     /// 否则逐个执行启动步骤（显示各自的说明），某一步失败时提示错误并退出程序。
+    /// 两个程序（002、001）共用；标题是启动程序的产品名，本地版本文件 info 在程序目录。
     /// </summary>
     public class CheckingForm : Form
     {
@@ -61,7 +61,8 @@ namespace VALNOTRA.Report.Launch
             this.ControlBox = false;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ShowInTaskbar = false;
-            this.Text = "爱玛威数据大师";
+            AssemblyProductAttribute product = Assembly.GetEntryAssembly() == null ? null : (AssemblyProductAttribute)Attribute.GetCustomAttribute(Assembly.GetEntryAssembly(), typeof(AssemblyProductAttribute));
+            this.Text = product == null ? string.Empty : product.Product;
             this.ResumeLayout(false);
         }
 
@@ -114,18 +115,18 @@ namespace VALNOTRA.Report.Launch
             try
             {
                 string localVersion = "0.0.0.0";
-                string path = Path.Combine(LaunchHelper.AppBaseFolder, LaunchHelper.UpdateInfoFileName);
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "info");
                 if (File.Exists(path))
                 {
                     string local = File.ReadAllText(path, Encoding.GetEncoding("GB2312"));
                     if (!string.IsNullOrEmpty(local))
                     {
-                        localVersion = JObject.Parse(local)[LaunchHelper.VersionKey].ToString();
+                        localVersion = JObject.Parse(local)["version"].ToString();
                     }
                 }
 
                 string server = null;
-                CommonCenter.RunRetryAction(() =>
+                RunRetryAction(() =>
                 {
                     using (WebClient webClient = new WebClient())
                     using (StreamReader reader = new StreamReader(webClient.OpenRead(updateUri), Encoding.GetEncoding("GB2312")))
@@ -133,13 +134,37 @@ namespace VALNOTRA.Report.Launch
                         server = reader.ReadToEnd();
                     }
                 }, 3);
-                string serverVersion = JObject.Parse(server)[LaunchHelper.VersionKey].ToString();
+                string serverVersion = JObject.Parse(server)["version"].ToString();
                 return new Version(serverVersion) > new Version(localVersion);
             }
             catch (Exception ex)
             {
                 LogHandlerService.DefaultLogger.WriteLog(ex);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// 执行，失败时记录日志并在 1 秒后重试，最多执行 retryCount 次；最后一次的异常抛给调用者
+        /// </summary>
+        private static void RunRetryAction(Action action, int retryCount)
+        {
+            for (int i = 1; ; i++)
+            {
+                try
+                {
+                    action();
+                    return;
+                }
+                catch (Exception ex)
+                {
+                    if (i >= retryCount)
+                    {
+                        throw;
+                    }
+                    LogHandlerService.DefaultLogger.WriteLog(ex);
+                    Thread.Sleep(1000);
+                }
             }
         }
     }
