@@ -360,7 +360,7 @@ namespace VALNOTRA.Baidu.Medical.UI
 		/// </summary>
 		private void InitializeSkin()
 		{
-			int num = 2;
+			int num = CustomConfig.Instance.Get<int>("AutoBidTool_DefaultSkinSettingIndex", 2);
 			if (num < 0 || num >= CommonCenter.DevSkins.Count<string>())
 			{
 				num = 2;
@@ -1844,11 +1844,10 @@ namespace VALNOTRA.Baidu.Medical.UI
 			// 
 			// ribbonPageGroup3
 			// 
-			this.ribbonPageGroup3.ItemLinks.Add(this.barSubItem1);
+			this.ribbonPageGroup3.ItemLinks.Add(this.barSubItemSkin);
 			this.ribbonPageGroup3.Name = "ribbonPageGroup3";
 			this.ribbonPageGroup3.ShowCaptionButton = false;
 			this.ribbonPageGroup3.Text = "外观设置";
-			this.ribbonPageGroup3.Visible = false;
 			// 
 			// ribbonPageAutoBid
 			// 
@@ -1995,38 +1994,58 @@ namespace VALNOTRA.Baidu.Medical.UI
 			// 
 			// barCheckSkinGray
 			// 
+			this.barCheckSkinGray.Caption = "Office 2010 银色";
 			this.barCheckSkinGray.Id = -1;
 			this.barCheckSkinGray.Name = "barCheckSkinGray";
+			this.barCheckSkinGray.Tag = 3;
 			// 
 			// barCheckSkinBlack
 			// 
+			this.barCheckSkinBlack.Caption = "Office 2010 黑色";
 			this.barCheckSkinBlack.Id = -1;
 			this.barCheckSkinBlack.Name = "barCheckSkinBlack";
+			this.barCheckSkinBlack.Tag = 2;
 			// 
 			// barCheckSkinLilian
 			// 
+			this.barCheckSkinLilian.Caption = "丁香";
 			this.barCheckSkinLilian.Id = -1;
 			this.barCheckSkinLilian.Name = "barCheckSkinLilian";
+			this.barCheckSkinLilian.Tag = 9;
 			// 
 			// barCheckSkinMT
 			// 
+			this.barCheckSkinMT.Caption = "Money Twins";
 			this.barCheckSkinMT.Id = -1;
 			this.barCheckSkinMT.Name = "barCheckSkinMT";
+			this.barCheckSkinMT.Tag = 10;
 			// 
 			// barCheckSkinCaramel
 			// 
+			this.barCheckSkinCaramel.Caption = "焦糖";
 			this.barCheckSkinCaramel.Id = -1;
 			this.barCheckSkinCaramel.Name = "barCheckSkinCaramel";
+			this.barCheckSkinCaramel.Tag = 8;
 			// 
 			// barCheckSkinBlue
 			// 
+			this.barCheckSkinBlue.Caption = "Office 2010 蓝色";
 			this.barCheckSkinBlue.Id = -1;
 			this.barCheckSkinBlue.Name = "barCheckSkinBlue";
+			this.barCheckSkinBlue.Tag = 1;
 			// 
 			// barSubItemSkin
 			// 
 			this.barSubItemSkin.Caption = "皮肤";
+			this.barSubItemSkin.Glyph = global::VALNOTRA.Baidu.Medical.UI.Properties.Resources.skin_colors_32;
 			this.barSubItemSkin.Id = 38;
+			this.barSubItemSkin.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinGray),
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinBlack),
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinLilian),
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinMT),
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinCaramel),
+			new DevExpress.XtraBars.LinkPersistInfo(this.barCheckSkinBlue)});
 			this.barSubItemSkin.Name = "barSubItemSkin";
 			this.barSubItemSkin.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large;
 			// 

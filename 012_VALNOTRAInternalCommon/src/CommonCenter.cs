@@ -36,7 +36,7 @@ namespace VALNOTRA.Internal.Common
         public static readonly string[] DevSkins = new string[]
         {
             "DevExpress Style", "Office 2010 Blue", "Office 2010 Black", "Office 2010 Silver",
-            "Office 2007 Blue", "Office 2007 Black", "Office 2007 Silver", "Seven", "Caramel", "Lilian",
+            "Office 2007 Blue", "Office 2007 Black", "Office 2007 Silver", "Seven", "Caramel", "Lilian", "Money Twins",
         };
 
         /// <summary>

@@ -11,13 +11,8 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using VALNOTRA.Baidu.Medical.Business;
-using VALNOTRA.Baidu.Medical.UI.Controls.AutoBid.AddWords;
-using VALNOTRA.Baidu.Medical.UI.Controls.AutoBid.AutoBidLog;
-using VALNOTRA.Baidu.Medical.UI.Controls.AutoBid.AutoBidWords;
-using VALNOTRA.Baidu.Medical.UI.Controls.AutoBid.TaskProgress;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
 using VALNOTRA.Common;
-using VALNOTRA.Common.ExtendComponent;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Cookie;
 using VALNOTRA.Internal.Common.TaskModel;
@@ -480,7 +475,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
         /// </summary>
         /// <param name="accountId"></param>
         /// <returns></returns>
-        public List<AutoBidTask> GetTasksFromTaskTree(long? accountId)
+        public List<AutoBidTask> GetTasksFromTaskTree(long? accountId = null)
         {
             List<AutoBidTask> result = new List<AutoBidTask>();
             foreach (TreeListNode node in treeListTask.Nodes)

@@ -17,28 +17,16 @@ using VALNOTRA.API.Service;
 using VALNOTRA.Baidu.Medical.Business;
 using VALNOTRA.Baidu.Medical.UI.Forms;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
-using VALNOTRA.Baidu.Service;
-using VALNOTRA.CrawlerEngine.Entity.Models;
 using VALNOTRA.CrawlerEngine.Service;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.KeywordModel;
 using VALNOTRA.Internal.Common.TaskModel;
 using VALNOTRA.Medical.Material;
-using VALNOTRA.Internal.Common.Plan;
-using VALNOTRA.Internal.Common.Unit;
-using VALNOTRA.Medical.Custom;
-using VALNOTRA.Medical.Custom.Word;
-using Task = VALNOTRA.CrawlerEngine.Entity.Models.Task;
-using TaskKeyword = VALNOTRA.CrawlerEngine.Entity.Models.TaskKeyword;
 using VALNOTRA.Baidu.Medical.UI.Properties;
 using VALNOTRA.Common;
 using System.Xml.Serialization;
 using VALNOTRA.AutoBid.Engine;
-using VALNOTRA.Internal.Common.Data;
-using VALNOTRA.Internal.Common.Param;
 using VALNOTRA.Medical.Model;
-using VALNOTRA.Internal.Common.Report;
-using VALNOTRA.Baidu.Medical.UI.Helpers;
 using VALNOTRA.Internal.Permission;
 
 namespace VALNOTRA.Baidu.Medical.UI.Controls

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using VALNOTRA.Baidu.Medical.Business;
-using VALNOTRA.Baidu.Medical.UI.Context;
-using VALNOTRA.Baidu.Medical.UI.Dialog;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Common;
 using VALNOTRA.Internal.Common.KeywordModel;
@@ -15,8 +13,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
 using System.Threading.Tasks;
-using VALNOTRA.Baidu.Medical.UI.Form;
-using VALNOTRA.Internal.Common.Accounts;
 using VALNOTRA.Excel;
 
 namespace VALNOTRA.Baidu.Medical.UI.Controls

@@ -19,13 +19,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
-using VALNOTRA.Baidu.Medical.UI.Form;
-using VALNOTRA.Baidu.Medical.UI.Print;
-using VALNOTRA.Baidu.Medical.UI.Factorys;
-using VALNOTRA.Baidu.Medical.UI.Interface;
 using VALNOTRA.Baidu.Medical.UI.Properties;
-using VALNOTRA.BaiduApiRank.Service.BaiduApiMgr;
-using VALNOTRA.BaiduApiRank.Service.BaiduApiRankService;
 using VALNOTRA.Common;
 using VALNOTRA.CrawlerComm;
 using VALNOTRA.CrawlerEngine.Entity;
@@ -34,8 +28,6 @@ using VALNOTRA.Excel;
 using VALNOTRA.Internal.Common.Common;
 using VALNOTRA.Internal.Common.KeywordModel;
 using VALNOTRA.Internal.Common.TaskModel;
-using VALNOTRA.Medical.Material.Model;
-using VALNOTRA.Medical.Material.Service;
 using VALNOTRA.Baidu.Medical.Business;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 

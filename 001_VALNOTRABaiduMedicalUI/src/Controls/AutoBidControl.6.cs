@@ -15,22 +15,17 @@ using VALNOTRA.Excel;
 using System.IO;
 using DevExpress.XtraBars;
 using System.ServiceModel;
-using VALNOTRA.API.Service.BalanceService;
 using VALNOTRA.Baidu.Medical.Business;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
-using VALNOTRA.Baidu.Medical.Models;
 using DevExpress.XtraGrid;
 using VALNOTRA.Internal.Common.Cookie;
 using VALNOTRA.Baidu.Medical.UI.Forms;
 using DevExpress.Utils;
-using VALNOTRA.Common.TimerControl;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Base.Handler;
-using VALNOTRA.Baidu.Medical.Material;
-using VALNOTRA.Baidu.Medical.UI.TheClass;
 
 namespace VALNOTRA.Baidu.Medical.UI.Controls
 {

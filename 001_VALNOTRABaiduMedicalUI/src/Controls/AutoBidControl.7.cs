@@ -16,12 +16,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
-using VALNOTRA.API.Service.BaiduApiService;
 using VALNOTRA.AutoBid.Engine;
-using VALNOTRA.Baidu.CrawlerCore;
 using VALNOTRA.Baidu.Medical.Business;
-using VALNOTRA.Baidu.Medical.JRWebClient;
-using VALNOTRA.Baidu.Medical.Model;
 using VALNOTRA.Baidu.Medical.UI.Forms;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
 using VALNOTRA.Common;
@@ -30,9 +26,7 @@ using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Common;
 using VALNOTRA.Internal.Common.Cookie;
 using VALNOTRA.Internal.Common.KeywordModel;
-using VALNOTRA.Internal.Common.Model;
 using VALNOTRA.Internal.Common.TaskModel;
-using VALNOTRA.Medical.UI.Base.Controls;
 
 namespace VALNOTRA.Baidu.Medical.UI.Controls
 {

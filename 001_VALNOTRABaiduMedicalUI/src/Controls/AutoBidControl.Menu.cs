@@ -14,12 +14,10 @@ using DevExpress.XtraGrid.Filter;
 using VALNOTRA.Baidu.Medical.Business;
 using VALNOTRA.Baidu.Medical.UI.Forms;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
-using VALNOTRA.BaiduMedical.Common.Internal.Models;
 using VALNOTRA.Common;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Cookie;
 using VALNOTRA.Internal.Common.KeywordModel;
-using VALNOTRA.Internal.Common.Keywords;
 using VALNOTRA.Internal.Common.TaskModel;
 
 

@@ -13,6 +13,7 @@ using VALNOTRA.Internal.Common.TaskModel;
 using VALNOTRA.Medical.Model;
 using DeviceType = VALNOTRA.CrawlerComm.DeviceType;
 using Task = System.Threading.Tasks.Task;
+using KeywordModel = VALNOTRA.Internal.Common.KeywordModel;
 
 namespace VALNOTRA.Baidu.Medical.UI.TheEvent
 {
