@@ -314,9 +314,9 @@ namespace VALNOTRA.Baidu.Medical.Business
                     {
                         // The same keyword can come back from more than one query. The first
                         // occurrence is kept.
-                        if (!keywordInfo.Keys.Contains(k.KeywordId))
+                        if (!keywordInfo.Keys.Contains(k.WinfoId))
                         {
-                            keywordInfo.Add(k.KeywordId,
+                            keywordInfo.Add(k.WinfoId,
                                 new[]
                                 { Convert.ToSingle(k.Bid), k.Status, Convert.ToSingle(k.PauseStatus), k.MatchType,k.PcQScore.HasValue ? k.PcQScore.Value: 0,k.ExactPhrase,k.MQScore });
                         }
@@ -325,7 +325,7 @@ namespace VALNOTRA.Baidu.Medical.Business
                     // For example, 5 requested and 3 fetched leaves 2 ids under "keyword".
                     if (keywordIds.Count() > keywordInfoTemp.Count)
                     {
-                        var isnotExitKeyword = keywordIds.Except(keywordInfoTemp.Select(p => p.KeywordId));
+                        var isnotExitKeyword = keywordIds.Except(keywordInfoTemp.Select(p => p.WinfoId));
                         {
                             if (isnotExitKeyword != null && isnotExitKeyword.Any())
                             {
