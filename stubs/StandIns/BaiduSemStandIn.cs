@@ -9,9 +9,13 @@
 // Data: stubs/data/baidu/accounts.json (accounts with their campaigns > adgroups > keywords, creatives),
 // stubs/data/baidu/competitors.json (other advertisers of the preview: name, domain, description, bid per keyword).
 // It is read once per server; adds, updates and deletes change the copy in memory only.
+// The medical accounts (health-demo, whose userid is the userId of stubs/data/health/account.json, and health-zero,
+// balance 0) hold no campaigns here: keyword and campaign updates of health-demo change the health.baidu.com
+// stand-in's live data instead (see UpdateHealth).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -179,6 +183,10 @@ namespace StandIns
                     Preview(account, body, answer, failures);
                     return;
             }
+            if (UpdateHealth(account, operation, body, answer, failures))
+            {
+                return;
+            }
             string verb = new[] { "add", "update", "delete" }.FirstOrDefault(v => operation.StartsWith(v));
             Level level;
             if (verb == null || !Levels.TryGetValue(operation.Substring(verb.Length), out level))
@@ -230,6 +238,47 @@ namespace StandIns
                     answer.Add(ToXml(level.Element, target, level.ParentId, ParentOf(target)));
                 }
             }
+        }
+
+        /// <summary>
+        /// 医疗账户（userid 同 health/account.json 的 userId）的关键词和计划修改落在 health.baidu.com 替身的数据上（HealthData）：
+        /// keywordId 即 winfoId（matchType → wmatch，pause → pauseStat），campaignId 即 planId（priceRatio → mPriceFactor）。
+        /// </summary>
+        private bool UpdateHealth(JObject account, string operation, XElement body, List<XElement> answer, List<XElement> failures)
+        {
+            HealthData health = HealthData.For(server);
+            lock (health.SyncRoot)
+            {
+                if ((operation != "updateKeyword" && operation != "updateCampaign") || (string)account["userid"] != (string)health.Root["userId"])
+                {
+                    return false;
+                }
+                string element = operation == "updateKeyword" ? "keywordTypes" : "campaignTypes";
+                var items = body.Elements().Where(e => e.Name.LocalName == element).Select(FromXml).ToList();
+                for (int i = 0; i < items.Count; i++)
+                {
+                    var results = new List<JObject>();
+                    if (items[i]["priceRatio"] != null)
+                    {
+                        results.Add(FengchaoAjaxStandIn.UpdatePlanFactor(health.Root, (string)items[i]["campaignId"], (double)items[i]["priceRatio"]));
+                    }
+                    if (items[i]["matchType"] != null)
+                    {
+                        results.Add(HealthStandIn.Update(health.Root, new NameValueCollection { { "winfoId", (string)items[i]["keywordId"] }, { "wmatch", (string)items[i]["matchType"] } }, "wmatch"));
+                    }
+                    if (items[i]["pause"] != null)
+                    {
+                        results.Add(HealthStandIn.Update(health.Root, new NameValueCollection { { "winfoId", (string)items[i]["keywordId"] }, { "pauseStat", (bool)items[i]["pause"] ? "1" : "0" } }, "pauseStat"));
+                    }
+                    JObject failed = results.FirstOrDefault(r => (int)r["status"] != 0);
+                    if (failed != null)
+                    {
+                        failures.Add(Failure(902, (string)failed["statusInfo"]["errorDesc"], i));
+                    }
+                    answer.Add(ToXml(element, items[i], null, null));
+                }
+            }
+            return true;
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace StandIns
             return true;
         }
 
-        private static bool HasSession(string cookie, JObject root)
+        internal static bool HasSession(string cookie, JObject root)
         {
             string[] pairs = (cookie ?? string.Empty).Split(';').Select(p => p.Trim()).ToArray();
             return pairs.Contains("__cas__st__3=" + (string)root["session"]) && pairs.Contains("__cas__id__3=" + (string)root["userId"]);
@@ -107,7 +107,7 @@ namespace StandIns
             return new JObject { ["status"] = 0, ["data"] = data.DeepClone() };
         }
 
-        private static JObject Failure(string errorDesc)
+        internal static JObject Failure(string errorDesc)
         {
             return new JObject { ["status"] = 1, ["statusInfo"] = new JObject { ["errorDesc"] = errorDesc } };
         }
@@ -139,7 +139,7 @@ namespace StandIns
             return item == null ? Failure(notFound) : Data(item);
         }
 
-        private static JObject Update(JObject root, NameValueCollection form, string field)
+        internal static JObject Update(JObject root, NameValueCollection form, string field)
         {
             List<JObject> words = (form["winfoId"] ?? string.Empty).Split(',')
                 .Select(id => root["words"].OfType<JObject>().FirstOrDefault(w => (string)w["winfoId"] == id))
