@@ -50,9 +50,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Forms
                 return;
             // 多个搜索词用空格、逗号或分号分开；计划为“全部计划”时在所有计划中搜索
             var searchKeywords = textBoxSearch.Text.Split(new[] { ' ', '　', ',', '，', ';', '；' }, StringSplitOptions.RemoveEmptyEntries);
-            var planIds = comboBoxPlan.SelectedIndex > 0
-                ? new[] { _plans[comboBoxPlan.SelectedIndex - 1].ID }
-                : _plans.Select(p => p.ID).ToArray();
+            var planIds = comboBoxPlan.SelectedIndex > 0 ? new[] { _plans[comboBoxPlan.SelectedIndex - 1].ID } : null;
             try
             {
                 _words = LocalDataBLL.Default.GetKeywordsForSearch(_account.ID, planIds, searchKeywords) ?? new List<VALNOTRAWordData>();
