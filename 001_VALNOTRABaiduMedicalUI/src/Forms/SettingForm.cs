@@ -277,7 +277,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Forms
 
         TextBox AddMemo(int y, string[] lines)
         {
-            var memo = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true, Location = new Point(12, y), Size = new Size(444, 230 - y + 60) };
+            var memo = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true, Location = new Point(12, y), Size = new Size(444, 290 - y) };
             memo.Text = lines == null ? string.Empty : string.Join(Environment.NewLine, lines);
             panelSetting.Controls.Add(memo);
             return memo;
