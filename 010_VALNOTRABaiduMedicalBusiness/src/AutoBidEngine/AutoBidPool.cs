@@ -26,7 +26,7 @@ namespace VALNOTRA.AutoBid.Engine
     /// - 排名差于目标（或无展示）：每轮加一个步长，不超过最高限价 LeftMaxBid；超过时按超限价策略：
     ///   卡住当前价格（Rollback）结束；降至最高限价（CeilingPrice）出最高限价再看一轮；
     ///   优化排名（OptimalRank/DoubleOptimal）回到已出过的价格中排名最好的最低价后结束；
-    /// - 首次排名已达到目标：已达排名策略为跳过（等于/高于目标时）则不调价结束，否则每轮降一个步长（不低于最低价），
+    /// - 首次排名已达到目标：已达排名策略为跳过（等于/高于目标时）则不调价结束，否则每轮降一个步长（不低于最低价：启用最低限价时为 MinPrice，否则为 BidData.MemoryMinBid），
     ///   排名掉出目标时回到上一个仍达目标的价格结束；
     /// - 每轮上传后等待调词速度的秒数（InternalConfig.BidFast/BidNormal/BidSlow）；复查时在 BidReviewTime 秒后对已完成的词再竞价一次。
     /// </summary>
@@ -138,6 +138,10 @@ namespace VALNOTRA.AutoBid.Engine
                     }
                     word.BidData.MemoryDesiredPosition = task.LeftDesiredPosition;
                     word.BidData.MemoryMaxBid = word.BidData.MemoryOriginalMaxBid = task.LeftMaxBid;
+                    if (task.IsMinPriceEnable)
+                    {
+                        word.BidData.MemoryMinBid = task.MinPrice;
+                    }
                     word.PcOriginalPrice = word.Keyword.Price;
                     states.Add(new WordState { Word = word });
                 }
@@ -270,7 +274,7 @@ namespace VALNOTRA.AutoBid.Engine
             {
                 s.Started = true;
                 StrategyReachedPosition skip = task.StrategyReachedPosition;
-                if ((reached && rank == target && (skip == StrategyReachedPosition.EqualSkip || skip == StrategyReachedPosition.EqualGreaterSkip))
+                if ((rank == target && (skip == StrategyReachedPosition.EqualSkip || skip == StrategyReachedPosition.EqualGreaterSkip))
                     || (rank < target && (skip == StrategyReachedPosition.GreaterSkip || skip == StrategyReachedPosition.EqualGreaterSkip)))
                 {
                     Finish(s, AutoBidKeywordStatus.Success, DetailInfo.None, LogStatus.Complete);
