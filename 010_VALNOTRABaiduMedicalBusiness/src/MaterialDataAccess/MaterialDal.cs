@@ -119,7 +119,7 @@ namespace VALNOTRA.MaterialDataAccess
         public Dictionary<long, int> GetUnitKeywordCount(long accountId)
         {
             return SystemDataDal.Run(c => c.Query("select ParentID, count(*) as Count from Keywords where AccountId=@accountId group by ParentID", new { accountId })
-                .ToDictionary(r => (long)r.ParentID, r => Convert.ToInt32(r.Count)));
+                .ToDictionary(r => (long)r.ParentID, r => (int)(long)r.Count));
         }
 
         public string[] GetHostHospitalInfo(long accountId)
