@@ -31,14 +31,14 @@ namespace VALNOTRA.API.Service
         }
 
         /// <summary>
-        /// 获取账户的推广地域、余额和消费
+        /// 获取账户的 ID、推广地域、余额和消费
         /// </summary>
         public BaiduApiAccountService.AccountInfoType GetAccountInfo()
         {
             List<ReportApi.BaiduApiError> errors;
             var accountInfo = new ReportApi.BaiduApiAccountService(_apiAuthHeader.UserName, _apiAuthHeader.Password, _apiAuthHeader.Token).GetAccountInfo(out errors);
             ThrowOnErrors(errors);
-            return new BaiduApiAccountService.AccountInfoType { regionTarget = accountInfo.regionTarget, balance = accountInfo.balance, cost = accountInfo.cost };
+            return new BaiduApiAccountService.AccountInfoType { userid = accountInfo.userid, regionTarget = accountInfo.regionTarget, balance = accountInfo.balance, cost = accountInfo.cost };
         }
 
         /// <summary>
@@ -95,6 +95,8 @@ namespace VALNOTRA.API.Service.BaiduApiAccountService
     /// </summary>
     public class AccountInfoType
     {
+        public long userid { get; set; }
+
         public int[] regionTarget { get; set; }
 
         public double balance { get; set; }
