@@ -52,6 +52,12 @@ namespace Backend.Tests.Medical.Crawler
             CrawlerService.GetInstance().GetCookieHandler = null;
             CrawlerService.GetInstance().GetNewCookieHandler = null;
             AccountCacheManager.ResetLocalAccounts(null);
+            BaiduAccountCookie cookie = CookieManager.GetCookie(8101);
+            if (cookie != null)
+            {
+                cookie.Account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
+                cookie.AutoRefresh();
+            }
             server.Dispose();
         }
 
