@@ -143,7 +143,8 @@ namespace Backend.Tests.Medical.Business
         {
             // The SEM stand-in's health-zero has balance 0; the sign-in stand-in knows only health-demo, whose session it borrows.
             const long zeroId = 7100002;
-            Assert.True(CookieManager.EnsureCookie(new VALNOTRAAccountData { ID = zeroId, Name = "health-demo", Password = "demo-pass-3" }));
+            VALNOTRAAccountData borrowed = new VALNOTRAAccountData { ID = zeroId, Name = "health-demo", Password = "demo-pass-3" };
+            Assert.True(CookieManager.EnsureCookie(borrowed));
             VALNOTRAAccountData account = new VALNOTRAAccountData { ID = zeroId, Name = "health-zero", Password = "demo-pass-4", Token = "demo-token-4", AccountBalance = 100 };
             AutoBidTask task = new AutoBidTask { Id = 1, AccountId = zeroId };
             List<AutoBidKeyword> words = new[] { 5100001L, 5100006 }.Select(id => AutoBidKeyword.ConvertFromWord(account, task, new VALNOTRAWordData { ID = id, WinfoId = id })).ToList();
@@ -151,6 +152,8 @@ namespace Backend.Tests.Medical.Business
             Assert.False(TaskBll.Instance.SyncAutoBidInfo(account, task, words, Cookie));
             Assert.Equal(0.0, account.AccountBalance);
             Assert.All(words, w => Assert.Equal(AutoBidKeywordStatus.FailedToBid, w.BidData.Status));
+            borrowed.Password = "wrong";   // drops the borrowed session from the process-wide CookieManager
+            CookieManager.GetCookie(zeroId).AutoRefresh();
         }
     }
 }
