@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime.CompilerServices;
 using StandIns;
-using VALNOTRA.Ajax.Supplier;
-using VALNOTRA.API.Service;
+using VALNOTRA.Baidu.Medical.Business;
+using VALNOTRA.BaiduApiRank;
 using VALNOTRA.Common;
+using VALNOTRA.Internal.Common;
 using VALNOTRA.Medical.Material;
 using VALNOTRA.Medical.Material.Entity;
 using Xunit;
@@ -14,15 +16,17 @@ using Xunit;
 namespace Backend.Tests.Medical.Api
 {
     /// <summary>
-    /// The SEM API service (003's VALNOTRA.API.Service, WCF endpoints of tests/App.config on port 28600) and the
-    /// fengchao Ajax client (014's VALNOTRA.Ajax.Supplier, through the proxy) on the demo medical account: each test
-    /// starts a fresh stand-in server on 28600, and reads the updates back from the health.baidu.com stand-in.
+    /// 010's uploads as 001's menus call them, on the demo medical account: the fengchao Ajax session (014's
+    /// VALNOTRA.Ajax.Supplier, through the proxy) with the SEM API (003's VALNOTRA.API.Service, WCF endpoints of
+    /// tests/App.config) as its fallback. Each test starts a fresh stand-in server on 28600 and reads the updates back
+    /// from the health.baidu.com stand-in (words 5100001 bid 3.2, wmatch 2; 5100006 bid 2.0, wmatch 1; neither paused).
     /// </summary>
     [Collection("MedicalApi")]
     public class MedicalApiTests : IDisposable
     {
         private const string Cookie = "__cas__st__3=DEMOHEALTHSESSION3; __cas__id__3=7100001";   // stubs/data/health/account.json
-        private static readonly ApiAuthHeader Demo = new ApiAuthHeader { UserName = "health-demo", Password = "demo-pass-3", Token = "demo-token-3" };
+        private const string Expired = "__cas__st__3=EXPIRED; __cas__id__3=7100001";
+        private const long AccountId = 7100001;
         private readonly IWebProxy previousProxy = WebRequest.DefaultWebProxy;
         private readonly StandInServer server;
 
@@ -44,6 +48,11 @@ namespace Backend.Tests.Medical.Api
             return Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "data");
         }
 
+        private static VALNOTRAAccountData Demo(string password = "demo-pass-3")
+        {
+            return new VALNOTRAAccountData { ID = AccountId, Name = "health-demo", Password = password, Token = "demo-token-3" };
+        }
+
         private static KeywordProperty Word(long winfoId)
         {
             return new OnlineKeywordProvider(Cookie).GetKeywords("", "", "", "").Single(w => w.WinfoId == winfoId);
@@ -59,45 +68,64 @@ namespace Backend.Tests.Medical.Api
         }
 
         [Fact]
-        public void SemApi_AccountInfoOfTheMedicalAccount()
+        public void UploadKeywordPrice_TwoKeywordsShowTheirNewBids()
         {
-            var info = new BaiduTuiguangApiService(Demo).GetAccountInfo();
-            Assert.Equal(new[] { 1000, 2000 }, info.regionTarget);
-            Assert.Equal(5688.5, info.balance);
-            Assert.Equal(236.4, info.cost);
+            Assert.Empty(TaskBll.Instance.UploadKeywordPrice(Demo(), Cookie, new Dictionary<long, float> { { 5100001, 3.5f }, { 5100006, 2.2f } }, null));
+            Assert.Equal(new[] { "3.5", "2.2" }, new[] { Word(5100001).Bid, Word(5100006).Bid });
         }
 
         [Fact]
-        public void SemApi_MatchTypePauseAndPlanFactorShowInTheHealthData()
+        public void UploadKeywordPrice_InvalidSessionReturnsEveryId()
         {
-            new BaiduTuiguangApiService(Demo).UpdateKeywordMatchType(new long[] { 5100001, 5100002 }, WordMatchType.Broad);
-            new BaiduTuiguangApiService(Demo).UpdateKeywordPauseStatus(new long[] { 5100002 }, true);
-            new BaiduTuiguangApiPlanService(Demo).UplodateMPriceFactor(3100002, 1.5f);
-
-            Assert.Equal(new[] { 3, 3 }, new[] { Word(5100001).MatchType, Word(5100002).MatchType });
-            Assert.Equal(new[] { 0, 1 }, new[] { Word(5100001).PauseStatus, Word(5100002).PauseStatus });
-            Assert.Equal(1.5, PlanFactor(3100002));
+            Assert.Equal(new long[] { 5100001, 5100006 }, TaskBll.Instance.UploadKeywordPrice(Demo(), Expired, new Dictionary<long, float> { { 5100001, 3.5f }, { 5100006, 2.2f } }, null).OrderBy(id => id));
+            Assert.Equal(new[] { "3.2", "2.0" }, new[] { Word(5100001).Bid, Word(5100006).Bid });
         }
 
         [Fact]
-        public void Ajax_MonitorFoldersMatchTypeAndPlanFactor()
+        public void UploadMatchType_ThroughTheAjaxSession()
         {
-            var folders = AjaxServiceFactory.GetIAjaxService().GetMonitorFolder(8101, Cookie);
-            Assert.Equal(new[] { "重点词", "矫正" }, folders.Select(f => f.Name));
-            Assert.Equal(new long[] { 5100001, 5100004 }, folders[0].KeywordIds);
+            // A wrong API password: only the Ajax path can succeed.
+            TaskBll.Instance.UploadMatchType(Demo("wrong"), Cookie, new long[] { 5100001, 5100006 }, WordMatchType.Exact);
+            Assert.Equal(new[] { 1, 1 }, new[] { Word(5100001).MatchType, Word(5100006).MatchType });
+        }
 
-            AjaxServiceFactory.GetIAjaxService().UploadMatchType(Cookie, new long[] { 5100006 }, WordMatchType.PhraseSynonyms);
-            AjaxServiceFactory.GetIAjaxService().UploadMPriceFactor(Cookie, 3100001, 0.8f);
-            Assert.Equal(2, Word(5100006).MatchType);
+        [Fact]
+        public void UploadMPriceFactor_ThroughTheAjaxSession()
+        {
+            TaskBll.Instance.UploadMPriceFactor(Demo("wrong"), Cookie, 3100001, 0.8f);
             Assert.Equal(0.8, PlanFactor(3100001), 5);
         }
 
         [Fact]
-        public void Ajax_InvalidSessionIsReportedAndChangesNothing()
+        public void AjaxInvalidSession_MatchTypeAndFactorFallBackToTheApi()
         {
-            var error = Assert.Throws<OnlineRequestException>(() => AjaxServiceFactory.GetIAjaxService().UploadMatchType("__cas__st__3=EXPIRED; __cas__id__3=7100001", new long[] { 5100006 }, WordMatchType.Exact));
-            Assert.Equal(OnlineRequestErrorCode.Network.AccessDenied, error.ErrorCode);
-            Assert.Equal(1, Word(5100006).MatchType);
+            TaskBll.Instance.UploadMatchType(Demo(), Expired, new long[] { 5100006 }, WordMatchType.Broad);
+            TaskBll.Instance.UploadMPriceFactor(Demo(), Expired, 3100002, 1.5f);
+            Assert.Equal(3, Word(5100006).MatchType);
+            Assert.Equal(1.5, PlanFactor(3100002), 5);
+        }
+
+        [Fact]
+        public void UploadKeywordPauseStatus_ThroughTheApi()
+        {
+            Assert.True(TaskBll.Instance.UploadKeywordPauseStatus(Demo(), new long[] { 5100001, 5100006 }, true));
+            Assert.Equal(new[] { 1, 1 }, new[] { Word(5100001).PauseStatus, Word(5100006).PauseStatus });
+        }
+
+        [Fact]
+        public void UploadKeywordPauseStatus_WrongPasswordThrows()
+        {
+            Assert.True(Assert.Throws<BaiduApiException>(() => TaskBll.Instance.UploadKeywordPauseStatus(Demo("wrong"), new long[] { 5100001 }, true)).IsPasswordInvalid);
+            Assert.Equal(0, Word(5100001).PauseStatus);
+        }
+
+        [Fact]
+        public void MonitorFolders_DownloadedIntoTheLocalDatabase()
+        {
+            new SyncMaterial().DownloadMonitorFolder(AccountId, Cookie);
+            var folders = LocalDataBLL.Default.GetMonitorFolders(AccountId);
+            Assert.Equal(new[] { "重点词", "矫正" }, folders.Select(f => f.Name));
+            Assert.Equal(new long[] { 5100001, 5100004 }, folders[0].KeywordIds);
         }
     }
 }
