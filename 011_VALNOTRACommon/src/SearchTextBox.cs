@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Controls;
-using VALNOTRA.Report.UI.Properties;
+using VALNOTRA.Common.Properties;
 using System.Drawing;
 
-namespace VALNOTRA.Report.UI.Control.Custom
+namespace VALNOTRA.Common
 {
     /// <summary>
     /// Search box with one button that searches while the search icon is shown and clears while the

@@ -64,7 +64,7 @@ namespace VALNOTRA.Report.UI.Control.ReportControl
             this.panelControlIp = new DevExpress.XtraEditors.PanelControl();
             this.label8 = new System.Windows.Forms.Label();
             this.enterNumericTextEditAccessLimit = new VALNOTRA.Report.UI.Control.Custom.EnterNumericTextEdit();
-            this.searchTextBoxIP = new VALNOTRA.Report.UI.Control.Custom.SearchTextBox();
+            this.searchTextBoxIP = new VALNOTRA.Common.SearchTextBox();
             this.xtraTabPage4 = new DevExpress.XtraTab.XtraTabPage();
             this.gridControlURL = new DevExpress.XtraGrid.GridControl();
             this.gridViewUrlDetail = new DevExpress.XtraGrid.Views.Grid.GridView();
@@ -1270,7 +1270,7 @@ namespace VALNOTRA.Report.UI.Control.ReportControl
         private DevExpress.XtraEditors.PanelControl panelControlIp;
         private System.Windows.Forms.Label label8;
         private VALNOTRA.Report.UI.Control.Custom.EnterNumericTextEdit enterNumericTextEditAccessLimit;
-        private VALNOTRA.Report.UI.Control.Custom.SearchTextBox searchTextBoxIP;
+        private VALNOTRA.Common.SearchTextBox searchTextBoxIP;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage4;
         private DevExpress.XtraGrid.GridControl gridControlURL;
         private DevExpress.XtraGrid.Views.Grid.GridView gridViewUrlDetail;
