@@ -1,31 +1,34 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace VALNOTRA.Common
 {
     /// <summary>
-    /// Runs a named action behind the same waiting mask as AsyncMaskRunner (showing text, over the active window) and
-    /// returns when it ends.
+    /// Runs a named action off the UI thread. When isAsync is false the caller waits behind the
+    /// program's mask (AsyncMaskRunner) showing text until the action ends; otherwise it returns at once.
     /// </summary>
     public static class AsyncRunner
     {
-        /// <param name="name">Names the run in the log when it fails.</param>
-        /// <param name="isThrowException">True passes an error of the action on to the caller; false only logs it.</param>
-        public static void Run(Form owner, string name, string text, Action action, bool isThrowException)
+        public static void Run(Form owner, string name, string text, Action action, bool isAsync)
         {
-            AsyncMaskRunner runner = new AsyncMaskRunner { DisplayMessage = text };
-            try
+            if (isAsync)
             {
-                runner.RunAction(action);
-            }
-            catch (Exception ex)
-            {
-                if (isThrowException)
+                new Thread(() =>
                 {
-                    throw;
-                }
-                LogHandlerService.DefaultLogger.WriteLog(name + "：" + ex);
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHandlerService.DefaultLogger.WriteLog(ex);
+                    }
+                }) { Name = name, IsBackground = true }.Start();
+                return;
             }
+            AsyncMaskRunner.TaskRunnerInstance.DisplayMessage = text;
+            AsyncMaskRunner.TaskRunnerInstance.RunAction(action);
         }
     }
 }
