@@ -234,7 +234,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
             this.treeListTask.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
             this.treeListTaskColumnName});
             this.treeListTask.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.treeListTask.Location = new System.Drawing.Point(0, 24);
+            this.treeListTask.Location = new System.Drawing.Point(0, 56);
             this.treeListTask.Name = "treeListTask";
             this.treeListTask.OptionsSelection.EnableAppearanceFocusedCell = false;
             this.treeListTask.OptionsView.ShowColumns = false;
@@ -265,8 +265,8 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
             this.panelControl7.Controls.Add(this.buttonAddTask);
             this.panelControl7.Controls.Add(this.buttonEditTask);
             this.panelControl7.Controls.Add(this.buttonDeleteTask);
-            this.panelControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl7.Location = new System.Drawing.Point(0, 468);
+            this.panelControl7.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelControl7.Location = new System.Drawing.Point(0, 24);
             this.panelControl7.Name = "panelControl7";
             this.panelControl7.Size = new System.Drawing.Size(180, 32);
             this.panelControl7.TabIndex = 2;
