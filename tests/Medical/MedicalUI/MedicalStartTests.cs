@@ -11,11 +11,14 @@ using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using StandIns;
+using VALNOTRA.AutoBid.Engine;
 using VALNOTRA.Baidu.Medical.Business;
+using VALNOTRA.BaiduApiRank.Service;
 using VALNOTRA.Baidu.Medical.UI;
 using VALNOTRA.Baidu.Medical.UI.Controls;
 using VALNOTRA.Baidu.Medical.UI.TheEvent;
 using VALNOTRA.Common;
+using VALNOTRA.CrawlerEngine.Service;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Common;
 using VALNOTRA.Internal.Common.Cookie;
@@ -51,6 +54,12 @@ namespace Backend.Tests.Medical.MedicalUI
 
         public void Dispose()
         {
+            BaiduAccountCookie cookie = CookieManager.GetCookie(7100001);
+            if (cookie != null)
+            {
+                cookie.Account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
+                cookie.AutoRefresh();
+            }
             CommonConfigManager.InternalConfig.RedirectUpdateUrl = string.Empty;
             AccountCacheManager.ResetLocalAccounts(null);
             WebRequest.DefaultWebProxy = previousProxy;
@@ -77,22 +86,40 @@ namespace Backend.Tests.Medical.MedicalUI
         }
 
         /// <summary>
-        /// Closes the window and takes its handlers off the static events it joined (a program has one main window; the
-        /// tests open several).
+        /// Closes the window, takes its and its pages' handlers off the process-wide events and handlers it joined, and
+        /// cancels the power-off and schedule watchers its OnLoad started, so a later start runs fresh ones (a program has
+        /// one main window; the tests open several).
         /// </summary>
         private static void CloseMainForm(MainForm form)
         {
+            HashSet<object> ours = new HashSet<object> { form, Field<AutoBidControl>(form, "autoBidControl1"), Field<HomeControl>(form, "homeControl1") };
             form.Close();
             form.Dispose();
-            foreach (Type type in new[] { typeof(AccountCacheManager), typeof(CookieManager), typeof(CommonConfigManager), typeof(AutoRunTaskManager) })
+            foreach (Type type in new[] { typeof(AccountCacheManager), typeof(CookieManager), typeof(CommonConfigManager), typeof(AutoRunTaskManager), typeof(AutoBidPool), typeof(ApiRankCrawlerService) })
             {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                Detach(null, type, ours);
+            }
+            foreach (object instance in new object[] { GettingPositionManager.Instance, LoggingManager.Instance, CrawlerService.GetInstance() })
+            {
+                Detach(instance, instance.GetType(), ours);
+            }
+            foreach (Type type in new[] { typeof(CommonConfigManager), typeof(AutoRunTaskManager) })
+            {
+                FieldInfo watcher = type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Single(f => f.FieldType == typeof(CustomThread));
+                ((CustomThread)watcher.GetValue(null)).Cancel();
+                watcher.SetValue(null, null);
+            }
+        }
+
+        private static void Detach(object owner, Type type, HashSet<object> targets)
+        {
+            BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (owner == null ? BindingFlags.Static : BindingFlags.Instance);
+            foreach (FieldInfo field in type.GetFields(flags).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                Delegate handlers = (Delegate)field.GetValue(owner);
+                foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => targets.Contains(h.Target)))
                 {
-                    Delegate handlers = (Delegate)field.GetValue(null);
-                    foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => h.Target == form))
-                    {
-                        field.SetValue(null, Delegate.Remove((Delegate)field.GetValue(null), handler));
-                    }
+                    field.SetValue(owner, Delegate.Remove((Delegate)field.GetValue(owner), handler));
                 }
             }
         }
