@@ -68,6 +68,11 @@ namespace Backend.Tests.Medical.Common
         [Fact]
         public void CookieManagerLogsTheDemoAccountIn()
         {
+            // Sessions other tests left in the process-wide CookieManager are dropped first (a failed login clears one).
+            for (BaiduAccountCookie left; (left = CookieManager.FindCookie("__cas__st__3=DEMOHEALTHSESSION3; __cas__id__3=7100001")) != null; left.AutoRefresh())
+            {
+                left.Account.Password = "wrong";
+            }
             VALNOTRAAccountData account = DemoAccount(7100001, "demo-pass-3");
             List<BaiduAccountCookie> refreshed = new List<BaiduAccountCookie>();
             Action<BaiduAccountCookie> handler = c => refreshed.Add(c);
