@@ -1552,7 +1552,8 @@ namespace VALNOTRA.Baidu.Medical.UI
 			this.barButtonGlobalSetting,
 			this.barStaticVersion,
 			this.barEditTaskProgress,
-			this.barEditLeftMaxBid});
+			this.barEditLeftMaxBid,
+			this.barEditIsReview});
 			this.ribbon.Location = new System.Drawing.Point(0, 0);
 			this.ribbon.MaxItemId = 42;
 			this.ribbon.MdiMergeStyle = DevExpress.XtraBars.Ribbon.RibbonMdiMergeStyle.Always;

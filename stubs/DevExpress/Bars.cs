@@ -592,6 +592,8 @@ namespace DevExpress.XtraBars.Ribbon
                 panel.Controls.Add(caption);
                 panel.Paint += (s, e) => e.Graphics.DrawLine(SystemPens.ControlDark, panel.Width - 1, 4, panel.Width - 1, panel.Height - 4);
                 panel.Width = Math.Max(strip.GetPreferredSize(Size.Empty).Width, TextRenderer.MeasureText(g.Text ?? string.Empty, caption.Font).Width) + 8;
+                // an item's caption or editor set later (a task's region, …) widens the group
+                strip.Layout += (s, e) => { int w = Math.Max(panel.Width, strip.GetPreferredSize(Size.Empty).Width + 8); if (w != panel.Width) { panel.Width = w; LayoutGroups(); } };
                 groups.Controls.Add(panel);
             }
             LayoutGroups();

@@ -60,7 +60,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
 
         string mainGridLayoutFolder = "layout";
 
-        BidDevice LastLayoutDevice = BidDevice.Pc;
+        BidDevice LastLayoutDevice = BidDevice.Unknown;
 
         int StartRowHandle = -1;
 

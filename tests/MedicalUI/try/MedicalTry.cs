@@ -10,6 +10,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using VALNOTRA.Baidu.Medical.Business;
 using VALNOTRA.Baidu.Medical.UI;
 using VALNOTRA.Internal.Common;
 using VALNOTRA.Internal.Common.Cookie;
@@ -31,6 +32,11 @@ static class MedicalTry
         // the stored demo account (added on the accounts page) or a new one with its ID at the stand-ins
         VALNOTRAAccountData demo = AccountCacheManager.LocalAccounts.FirstOrDefault(a => a.Name == "health-demo")
             ?? new VALNOTRAAccountData { ID = 7100001, Name = "health-demo", Password = "demo-pass-3", Token = "demo-token-3" };
+        if (!AccountCacheManager.LocalAccounts.Contains(demo))
+        {
+            // stored as an added account is, so its tasks are kept at the next start
+            LocalDataBLL.Default.SaveBaiduTuiguangUser(demo);
+        }
         demo.IsLocalAccount = false;
         demo.IsExpired = false;
         AccountCacheManager.ResetLocalAccounts(AccountCacheManager.LocalAccounts.Where(a => a != demo).Concat(new[] { demo }).ToList());
