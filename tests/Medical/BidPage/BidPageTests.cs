@@ -90,7 +90,12 @@ namespace Backend.Tests.Medical.BidPage
 
         private static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            Type type = owner.GetType();
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private T Bid<T>(string name)
@@ -305,6 +310,44 @@ namespace Backend.Tests.Medical.BidPage
             return value is CustomBarItemModel ? ((CustomBarItemModel)value).Value : value;
         }
 
+        /// <summary>Runs then on the dialog's thread once ready holds (polled), e.g. when a download has finished.</summary>
+        private static void When(Func<bool> ready, Action then)
+        {
+            Timer poll = new Timer { Interval = 100 };
+            poll.Tick += (s, e) =>
+            {
+                if (ready())
+                {
+                    poll.Dispose();
+                    then();
+                }
+            };
+            poll.Start();
+        }
+
+        /// <summary>Answers the save dialog (Mono's managed FileDialog) with a path, as ReportUITests does.</summary>
+        private static void SaveAs(Form f, string path)
+        {
+            FileDialog dialog = (FileDialog)f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+            f.BeginInvoke(new Action(Field<Button>(dialog, "openSaveButton").PerformClick));
+        }
+
+        /// <summary>A setting dialog's check boxes, option buttons, text boxes and number boxes, top to bottom.</summary>
+        private static List<T> Inputs<T>(Form dialog) where T : Control
+        {
+            return Field<Panel>(dialog, "panelSetting").Controls.OfType<T>().OrderBy(c => c.Top).ToList();
+        }
+
+        private void Setting(string button, Action<Form> fill)
+        {
+            WithDialogs(() => Click(Field<BarButtonItem>(main, button)), dialog =>
+            {
+                fill(dialog);
+                Field<Button>(dialog, "simpleButtonSave").PerformClick();
+            });
+        }
+
         #endregion
 
         [Fact]
@@ -370,6 +413,242 @@ namespace Backend.Tests.Medical.BidPage
                 new[] { "barEditSpeed", "barEditDevice", "barEditLeftRank", "barEditLeftMaxBid", "barEditOverLimit", "barEditReached", "barEditIsReview" }.Select(Shown));
             Assert.True(region.Checked);
             Assert.False(Bid<GridView>("gridViewWords").Columns["Impressions"].Visible);
+        }
+
+        [Fact]
+        public void MaterialTree_APlanTickedIntoTheTask_AUnitUntickedOut_FoldersFollow()
+        {
+            Serve();
+            SyncMaterial();
+            OpenBidPage();
+            TreeList tree = Bid<TreeList>("treeListAddingWord");
+            Func<string, string> state = name => Nodes(tree.Nodes).Single(n => ((CustomAddingTreeNode)tree.GetDataRecordByNode(n)).Name == name).CheckState.ToString();
+            Assert.Equal(new[] { "health-demo", "种植牙", "种植牙价格", "种植牙医院", "牙齿矫正", "隐形矫正", "监控文件夹", "重点词", "矫正" },
+                Nodes(tree.Nodes).Select(n => ((CustomAddingTreeNode)tree.GetDataRecordByNode(n)).Name));
+
+            Tick("种植牙");
+            string[] plan = { "北京种牙哪家好", "半口种植牙", "种植牙价格", "种植牙医院", "种植牙多少钱" };
+            Assert.Equal(plan.OrderBy(n => n), StoredWords());
+            Assert.Equal(plan.OrderBy(n => n), GridWords().Select(w => w.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "Checked", "Checked", "Indeterminate" }, new[] { "种植牙医院", "重点词", "health-demo" }.Select(state));
+
+            Tick("种植牙医院");
+            Assert.Equal(new[] { "半口种植牙", "种植牙价格", "种植牙多少钱" }, StoredWords());
+            Assert.Equal(3, GridWords().Count);
+            Assert.Equal(new[] { "Indeterminate", "Unchecked", "Indeterminate" }, new[] { "种植牙", "种植牙医院", "重点词" }.Select(state));
+            Assert.Equal("0/3", Bid<Label>("labelSelectedCount").Text);
+        }
+
+        [Fact]
+        public void WordGrid_SearchSelectsTheMatches_SelectAndRemoveMenus()
+        {
+            Serve();
+            SyncMaterial();
+            OpenBidPage();
+            Tick("种植牙");
+            GridView view = Bid<GridView>("gridViewWords");
+            Func<IEnumerable<string>> selected = () => view.GetSelectedRows().Select(h => ((AutoBidKeyword)view.GetRow(h)).Name).OrderBy(n => n);
+
+            DevExpress.XtraEditors.ButtonEdit search = Field<DevExpress.XtraEditors.ButtonEdit>(Bid<SearchTextBox>("searchTextBoxWordsData"), "buttonEdit");
+            search.EditValue = "种植牙";
+            search.PerformClick(search.Properties.Buttons[0]);
+            Assert.Equal(new[] { "半口种植牙", "种植牙价格", "种植牙医院", "种植牙多少钱" }, selected());
+
+            Click(Bid<BarButtonItem>("barButtonSelectAbroad"));
+            Assert.Equal(new[] { "北京种牙哪家好", "半口种植牙" }, selected());
+            Click(Bid<BarButtonItem>("barButtonRemoveSelection"));
+            Assert.Equal(new[] { "种植牙价格", "种植牙医院", "种植牙多少钱" }, StoredWords());
+            Click(Bid<BarButtonItem>("barButtonRemovePhraseCore"));
+            Assert.Equal(new[] { "种植牙价格" }, StoredWords());
+            Assert.Equal(new[] { "种植牙价格" }, GridWords().Select(w => w.Name));
+            Assert.Equal("0/1", Bid<Label>("labelSelectedCount").Text);
+        }
+
+        [Fact]
+        public void SyncAccount_DownloadsTheDemoAccountPlanByPlan_ThenTheMaterialTreeShowsIt()
+        {
+            Serve();
+            OpenBidPage();
+            TreeList tree = Bid<TreeList>("treeListAddingWord");
+            Assert.Equal(0, tree.Nodes.Count);
+            SyncDataForm sync = null;
+            string[] rows = null;
+            WithDialogs(() => Click(Field<BarButtonItem>(main, "barButtonSyncAccount")), dialog =>
+            {
+                sync = (SyncDataForm)dialog;
+                Button close = Field<Button>(dialog, "simpleButtonClose");
+                When(() => close.Enabled, () =>
+                {
+                    GridView plans = Field<GridView>(dialog, "gridViewPlans");
+                    rows = Enumerable.Range(0, plans.DataRowCount).Select(i => ((SyncPlanData)plans.GetRow(i)).Name + " " + ((SyncPlanData)plans.GetRow(i)).StatusText).ToArray();
+                    close.PerformClick();
+                });
+            });
+            Settle();
+
+            Assert.Equal(new[] { "种植牙 同步完成", "牙齿矫正 同步完成" }, rows);
+            Assert.Equal(new[] { AccountId }, sync.SyncedIds);
+            Assert.Equal(new[] { "health-demo", "种植牙", "种植牙价格", "种植牙医院", "牙齿矫正", "隐形矫正", "监控文件夹", "重点词", "矫正" },
+                Nodes(tree.Nodes).Select(n => ((CustomAddingTreeNode)tree.GetDataRecordByNode(n)).Name));
+        }
+
+        [Fact]
+        public void SyncWords_TheTaskKeywordsStatesRefreshedFromTheAccount()
+        {
+            Serve(true);
+            SyncMaterial();
+            OpenBidPage();
+            Tick("种植牙");
+            string message = null;
+            WithDialogs(() => Bid<Button>("simpleButtonSyncWords").PerformClick(), box => { message = MessageText(box); Answer(box); });
+
+            Assert.Equal("同步竞价关键词成功", message);
+            // 半口种植牙 is paused, 种植牙医院 and 北京种牙哪家好 are in the paused unit
+            Assert.Equal(new[] { "种植牙多少钱", "种植牙价格", "半口种植牙", "种植牙医院", "北京种牙哪家好" }, GridWords().Select(w => w.Name));
+            Assert.Equal(new[] { DetailInfo.None, DetailInfo.None, DetailInfo.KeywordPaused, DetailInfo.UnitPaused, DetailInfo.UnitPaused }, GridWords().Select(w => w.BidData.DetailInfoCode).ToArray());
+            Assert.Equal(GridWords().Select(w => w.StatusText), TaskBll.Instance.GetTaskKeyword(StoredTask(), AccountId).Select(w => w.StatusText));
+        }
+
+        [Fact]
+        public void SearchAndAddWords_TheKeywordsFoundInAPlanAddedToTheTask()
+        {
+            Serve();
+            SyncMaterial();
+            OpenBidPage();
+            WithDialogs(() => Bid<Button>("buttonSearchAddWords").PerformClick(), dialog =>
+            {
+                Field<ComboBox>(dialog, "comboBoxPlan").SelectedItem = "牙齿矫正";
+                Field<TextBox>(dialog, "textBoxSearch").Text = "矫正";
+                Field<Button>(dialog, "simpleButtonSearch").PerformClick();
+                Field<GridView>(dialog, "gridViewWords").SelectAll();
+                Field<Button>(dialog, "simpleButtonAdd").PerformClick();
+            });
+            Settle();
+
+            Assert.Equal(new[] { "成人牙齿矫正", "牙齿矫正费用", "隐形矫正" }, StoredWords());
+            Assert.Equal(3, GridWords().Count);
+            TreeList tree = Bid<TreeList>("treeListAddingWord");
+            Assert.Equal(CheckState.Checked, Nodes(tree.Nodes).Single(n => ((CustomAddingTreeNode)tree.GetDataRecordByNode(n)).Name == "矫正").CheckState);
+        }
+
+        [Fact]
+        public void ForbidWords_SavedToTheTask_AndTheForbiddenKeywordMarkedInTheGrid()
+        {
+            Serve();
+            SyncMaterial();
+            OpenBidPage();
+            Tick("种植牙价格");
+            Setting("barButtonForbidWords", dialog =>
+            {
+                Inputs<CheckBox>(dialog).Take(2).ToList().ForEach(c => c.Checked = true);   // 启用, 在关键词列表中显示
+                Inputs<TextBox>(dialog).Single().Text = "价格";
+            });
+
+            AutoBidTask stored = StoredTask();
+            Assert.Equal(new object[] { "价格", true, true }, new object[] { stored.ForbidKeywords.Single(), stored.IsForbidKeywordFilterEnabled, stored.IsShowForbidKeyword });
+            Assert.Equal(new[] { "种植牙价格 禁止关键词" }, GridWords().Where(w => w.IsBanned).Select(w => w.Name + " " + w.StatusText));
+            Assert.Equal(3, GridWords().Count);
+        }
+
+        [Fact]
+        public void HospitalNamesScheduleGroupAndCommonSettings_EachSavedWhereTheProgramReadsItBack()
+        {
+            Serve();
+            OpenBidPage();
+            CommonConfig common = CommonConfigManager.CommonConfig;
+            PerformanceTimeRange range = common.PerformanceTimeRange;
+            int effect = common.PriceEffectTime;
+            try
+            {
+                Setting("barButtonWebsite", dialog =>
+                {
+                    Inputs<CheckBox>(dialog).Single().Checked = true;
+                    Inputs<TextBox>(dialog).Single().Text = "www.health-demo.example\r\n演示口腔医院";
+                });
+                Setting("barButtonTimer", dialog =>
+                {
+                    Inputs<CheckBox>(dialog).Single().Checked = true;
+                    Inputs<RadioButton>(dialog)[1].Checked = true;   // 指定次数出价
+                    Inputs<NumericUpDown>(dialog).ForEach(n => n.Value = 5);
+                });
+                Setting("barButtonGroup", dialog =>
+                {
+                    Inputs<CheckBox>(dialog).Single().Checked = true;
+                    Inputs<RadioButton>(dialog)[1].Checked = true;   // 跟随竞争
+                    Inputs<TextBox>(dialog).Single().Text = "www.group-a.example";
+                });
+                Setting("barButtonGlobalSetting", dialog =>
+                {
+                    Field<ComboBox>(dialog, "comboTimeRange").SelectedItem = "最近一周";
+                    Inputs<NumericUpDown>(dialog)[0].Value = 120;   // 价格生效时长
+                });
+
+                VALNOTRAAccountData account = LocalDataBLL.Default.GetAllBaiduTuiguangUser().Single();
+                Assert.True(account.IsSpecifiedDomains);
+                Assert.Equal(new[] { "www.health-demo.example", "演示口腔医院" }, account.UserSettingDomain);
+                AutoBidTask task = StoredTask();
+                Assert.Equal(new object[] { true, TaskScheduleType.Circle, 5, 5, true, GroupBidType.Follow, "www.group-a.example" },
+                    new object[] { task.IsAutoBidScheduleEnabled, task.TaskScheduleType, task.IntervalMinuteTime, task.CycleTimes, task.IsGroupAutoBidEnabled, task.GroupBidType, task.GroupDomain.Single() });
+                CommonConfig stored = (CommonConfig)LocalDataBLL.Default.GetSystemConfig(ConfigType.Common);
+                Assert.Equal(new object[] { PerformanceTimeRange.OneWeek, 120 }, new object[] { stored.PerformanceTimeRange, stored.PriceEffectTime });
+                Assert.False(((PowerOffConfig)LocalDataBLL.Default.GetSystemConfig(ConfigType.PowerOff)).IsTimerPowerOffEnabled);
+            }
+            finally
+            {
+                common.PerformanceTimeRange = range;
+                common.PriceEffectTime = effect;
+            }
+        }
+
+        [Fact]
+        public void Export_SelectionAndAll_WrittenThrough007_ReadBackWithTheGridsCaptions()
+        {
+            Serve();
+            SyncMaterial();
+            OpenBidPage();
+            Tick("种植牙");
+            GridView view = Bid<GridView>("gridViewWords");
+            view.ClearSelection();
+            view.SelectRow(0);
+            view.SelectRow(2);
+            string folder = Path.Combine(Path.GetTempPath(), "bid-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string selection = Path.Combine(folder, "selection.xlsx"), all = Path.Combine(folder, "all.csv");
+                WithDialogs(() => Click(Bid<BarButtonItem>("barButtonExportSelection")), f => SaveAs(f, selection));
+                WithDialogs(() => Click(Bid<BarButtonItem>("barButtonExportAll")), f => SaveAs(f, all));
+
+                string[] captions = { "关键词名称", "调价状态", "PC原价", "PC原始排名", "PC现价", "PC当前排名", "PC质量分", "移动质量分", "匹配模式", "展示量", "点击量", "历史消费", "平均点击价格", "广告位分布", "上一位", "下一位", "计划名称", "单元名称", "移动出价比例", "移动原价", "移动原排名", "移动现价", "移动当前排名", "是否禁止词" };
+                DataTable back = ExcelService.Import(selection);
+                Assert.Equal(captions, back.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { GridWords()[0].Name, GridWords()[2].Name }, back.Rows.Cast<DataRow>().Select(r => r["关键词名称"]));
+                DataRow first = back.Rows[0];
+                Assert.Equal(new object[] { "种植牙", "种植牙价格", GridWords()[0].Keyword.Price.ToString() }, new[] { first["计划名称"], first["单元名称"], first["PC原价"] });
+                back = ExcelService.Import(all);
+                Assert.Equal(captions, back.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(GridWords().Select(w => w.Name), back.Rows.Cast<DataRow>().Select(r => r["关键词名称"]));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void HospitalNames_ForNoAccount_RefusedWithAMessage_NothingSaved()
+        {
+            AutoBidTask task = TaskBll.Instance.SaveTask(new AutoBidTask { AccountId = AccountId, Name = "竞价任务_1" });
+            string message = null;
+            bool saved = false;
+            using (SettingForm form = new SettingForm(SettingType.Website, null, task))
+            {
+                form.SettingSaved += (t, type) => saved = true;
+                WithDialogs(() => form.ShowDialog(), setting => { }, box => { message = MessageText(box); Answer(box); });
+            }
+            Assert.Equal("请先选择账户。", message);
+            Assert.False(saved);
+            Assert.False(LocalDataBLL.Default.GetAllBaiduTuiguangUser().Single().IsSpecifiedDomains);
         }
     }
 }
