@@ -38,8 +38,8 @@ namespace Backend.Tests.Medical.BidPage
     /// <summary>
     /// The bid page (竞价) of program 001 as a user works it, from behind the licence check as the try does: the main window
     /// starts as Program.Main starts it (the licence stand-in refuses the stored demo account), then the demo account is put
-    /// into AccountCacheManager as valid and logged in, and the 竞价 page is selected. Fresh local database and stand-in
-    /// server on port 28600 for each test. Demo material (stubs/data/health/account.json): plan 种植牙 with units 种植牙价格
+    /// into AccountCacheManager as valid and logged in, and the 竞价 page is selected. Each test has a fresh local database
+    /// (BaiduTuiguangTaskDB of tests/App.config) and its own stand-in server. Demo material (stubs/data/health/account.json): plan 种植牙 with units 种植牙价格
     /// (3 words) and 种植牙医院 (2), plan 牙齿矫正 with unit 隐形矫正 (3); folders 重点词 (5100001, 5100004) and 矫正.
     /// </summary>
     [Collection("MedicalUI")]
