@@ -20,7 +20,7 @@ namespace VALNOTRA.AutoBid.Engine
 {
     /// <summary>
     /// 自动竞价：每个任务一个后台线程，逐轮为各关键词取排名（CrawlerService）、算新出价、上传（TaskBll.UploadKeywordPrice），
-    /// 直到关键词达到目标排名、触及限价或任务被停止；结束时汇总并通知 PlanCompleted（停止时 PlanCaneled）。
+    /// 直到关键词达到目标排名、触及限价或任务被停止；结束时汇总并通知 PlanCompleted（QuitBid 停止时不通知：调用方自己保存）。
     /// 出价规则：
     /// - 步长：调词速度的最小精度（InternalConfig.BidFast/Normal/SlowMinPrecision）；启用指定精度且更大时用指定精度；
     /// - 排名差于目标（或无展示）：每轮加一个步长，不超过最高限价 LeftMaxBid；超过时按超限价策略：
@@ -44,7 +44,7 @@ namespace VALNOTRA.AutoBid.Engine
         /// </summary>
         public static event PlanCompletedEvent PlanCompleted;
         /// <summary>
-        /// 任务被 QuitBid 停止后结束
+        /// 任务被取消（001 订阅；QuitBid 停止的任务由调用方保存，本引擎不通知）
         /// </summary>
         public static event PlanCaneledEvent PlanCaneled;
         /// <summary>
@@ -97,7 +97,7 @@ namespace VALNOTRA.AutoBid.Engine
         }
 
         /// <summary>
-        /// 停止任务的竞价：不再上传出价，当前一轮结束后通知 PlanCaneled
+        /// 停止任务的竞价：不再上传出价，当前一轮结束后退出（不通知）
         /// </summary>
         public static void QuitBid(AutoBidTask task)
         {
@@ -127,6 +127,9 @@ namespace VALNOTRA.AutoBid.Engine
                 {
                     if (word.BidData.Status == AutoBidKeywordStatus.Failed || word.BidData.Status == AutoBidKeywordStatus.IgnoreBid || task.CheckIsBannedWord(word.Name))
                     {
+                        // 不参与竞价：任务汇总里价格、排名不变
+                        word.PcOriginalPrice = word.Keyword.Price;
+                        word.PcOriginalPosition = word.PcCurrentPosition;
                         continue;
                     }
                     word.BidData.Status = AutoBidKeywordStatus.Bidding;
@@ -190,12 +193,8 @@ namespace VALNOTRA.AutoBid.Engine
                 task.Summary.RefreshSummaryBase(false);
             }
             OnPlanLog(task, run.IsQuit ? "竞价已停止" : "竞价结束");
-            if (run.IsQuit)
-            {
-                PlanCaneledEvent handler = PlanCaneled;
-                if (handler != null) handler(task);
-            }
-            else
+            // QuitBid 的调用方（001 的 CancelAutoBid）自己保存关键词、日志和汇总，停止后不再通知
+            if (!run.IsQuit)
             {
                 PlanCompletedEvent handler = PlanCompleted;
                 if (handler != null) handler(task);

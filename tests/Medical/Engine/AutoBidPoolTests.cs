@@ -56,6 +56,8 @@ namespace Backend.Tests.Medical.Engine
 
         public void Dispose()
         {
+            account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
+            CookieManager.GetCookie(AccountId)?.AutoRefresh();
             CommonConfigManager.InternalConfig.BidSlow = slowSeconds;
             CrawlerService.GetInstance().GetCookieHandler = null;
             AccountCacheManager.ResetLocalAccounts(null);
@@ -92,7 +94,7 @@ namespace Backend.Tests.Medical.Engine
         }
 
         /// <summary>
-        /// Starts the task as 001's RunAutoBid does and waits for its end; returns the count of PlanCompleted and PlanCaneled.
+        /// Starts the task as 001's RunAutoBid does and waits for its end (its last log line); returns the count of PlanCompleted and PlanCaneled.
         /// </summary>
         private (int, int) Run(AutoBidTask task, List<AutoBidKeyword> words, AutoBidPool.WordChangedEvent wordChanged = null)
         {
@@ -100,8 +102,10 @@ namespace Backend.Tests.Medical.Engine
             var ended = new ManualResetEventSlim();
             AutoBidPool.PlanCompletedEvent onCompleted = t => { if (t == task) { completed++; ended.Set(); } };
             AutoBidPool.PlanCaneledEvent onCanceled = t => { if (t == task) { canceled++; ended.Set(); } };
+            AutoBidPool.PlanLogEvent onStopped = (t, log) => { if (t == task && log.EndsWith("竞价已停止")) ended.Set(); };
             AutoBidPool.PlanCompleted += onCompleted;
             AutoBidPool.PlanCaneled += onCanceled;
+            AutoBidPool.PlanLog += onStopped;
             AutoBidPool.WordChanged += wordChanged;
             try
             {
@@ -120,6 +124,7 @@ namespace Backend.Tests.Medical.Engine
             {
                 AutoBidPool.PlanCompleted -= onCompleted;
                 AutoBidPool.PlanCaneled -= onCanceled;
+                AutoBidPool.PlanLog -= onStopped;
                 AutoBidPool.WordChanged -= wordChanged;
             }
         }
@@ -145,11 +150,12 @@ namespace Backend.Tests.Medical.Engine
         }
 
         [Fact]
-        public void QuitBid_MidRunStopsTheUploadsAndEndsWithPlanCaneled()
+        public void QuitBid_MidRunStopsTheUploadsAndEndsWithoutNotifying()
         {
             List<AutoBidKeyword> words;
             AutoBidTask task = NewTask(out words);
-            Assert.Equal((0, 1), Run(task, words, (t, w) => AutoBidPool.QuitBid(t)));
+            // 001's CancelAutoBid, which calls QuitBid, saves the run itself
+            Assert.Equal((0, 0), Run(task, words, (t, w) => AutoBidPool.QuitBid(t)));
 
             // Only the first round reached the stand-in.
             Assert.Equal(new[] { 2.25, 2.55, 3.4 }, WinfoIds.Select(LiveBid));
