@@ -71,7 +71,7 @@ namespace Backend.Tests.Medical.MedicalUI
             return Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "data");
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
@@ -90,7 +90,7 @@ namespace Backend.Tests.Medical.MedicalUI
         /// cancels the power-off and schedule watchers its OnLoad started, so a later start runs fresh ones (a program has
         /// one main window; the tests open several).
         /// </summary>
-        private static void CloseMainForm(MainForm form)
+        internal static void CloseMainForm(MainForm form)
         {
             HashSet<object> ours = new HashSet<object> { form, Field<AutoBidControl>(form, "autoBidControl1"), Field<HomeControl>(form, "homeControl1") };
             form.Close();
@@ -128,7 +128,7 @@ namespace Backend.Tests.Medical.MedicalUI
         /// Runs action while a timer hands each modal dialog that opens to the next handler (posted to the dialog);
         /// a dialog beyond them is closed with Cancel and fails the test.
         /// </summary>
-        private static void WithDialogs(Action action, params Action<Form>[] handlers)
+        internal static void WithDialogs(Action action, params Action<Form>[] handlers)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
