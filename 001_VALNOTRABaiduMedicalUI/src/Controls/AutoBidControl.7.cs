@@ -402,8 +402,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
 
         #region //AutoBidPool
         /// <summary>
-        /// Same persistence sequence as a manual cancel, minus the status map and QuitBid. It also
-        /// serves the cancelled event. If the finished task is not on screen, only the task tree is
+        /// Same persistence sequence as a manual cancel, minus the status map and QuitBid. If the finished task is not on screen, only the task tree is
         /// refreshed.
         /// </summary>
         private void AutoBidPool_PlanCompleted(AutoBidTask plan)
@@ -447,7 +446,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
 
         private void AutoBidPool_PlanCaneled(AutoBidTask plan)
         {
-            AutoBidPool_PlanCompleted(plan);
+            // Only CancelAutoBid quits a run, and it has saved the keywords, logs and summary.
         }
 
         private void AutoBidPool_PlanLog(AutoBidTask plan, string logMsg)

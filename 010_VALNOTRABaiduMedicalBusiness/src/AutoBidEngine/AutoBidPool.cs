@@ -127,6 +127,9 @@ namespace VALNOTRA.AutoBid.Engine
                 {
                     if (word.BidData.Status == AutoBidKeywordStatus.Failed || word.BidData.Status == AutoBidKeywordStatus.IgnoreBid || task.CheckIsBannedWord(word.Name))
                     {
+                        // 不参与竞价：任务汇总里价格、排名不变
+                        word.PcOriginalPrice = word.Keyword.Price;
+                        word.PcOriginalPosition = word.PcCurrentPosition;
                         continue;
                     }
                     word.BidData.Status = AutoBidKeywordStatus.Bidding;

@@ -56,6 +56,8 @@ namespace Backend.Tests.Medical.Engine
 
         public void Dispose()
         {
+            account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
+            CookieManager.GetCookie(AccountId)?.AutoRefresh();
             CommonConfigManager.InternalConfig.BidSlow = slowSeconds;
             CrawlerService.GetInstance().GetCookieHandler = null;
             AccountCacheManager.ResetLocalAccounts(null);
