@@ -32,6 +32,7 @@ using VALNOTRA.Internal.Common.KeywordModel;
 using VALNOTRA.Internal.Common.TaskModel;
 using VALNOTRA.Medical.Material;
 using Xunit;
+using static Backend.Tests.Medical.MedicalUI.MedicalStartTests;
 
 namespace Backend.Tests.Medical.BidPage
 {
@@ -66,12 +67,7 @@ namespace Backend.Tests.Medical.BidPage
         public void Dispose()
         {
             CloseBidPage();
-            BaiduAccountCookie cookie = CookieManager.GetCookie(AccountId);
-            if (cookie != null)
-            {
-                cookie.Account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
-                cookie.AutoRefresh();
-            }
+            DropSession(AccountId);
             CommonConfigManager.InternalConfig.RedirectUpdateUrl = string.Empty;
             AccountCacheManager.ResetLocalAccounts(null);
             WebRequest.DefaultWebProxy = previousProxy;
@@ -82,21 +78,6 @@ namespace Backend.Tests.Medical.BidPage
         }
 
         #region helpers
-
-        private static string DataFolder([CallerFilePath] string source = "")
-        {
-            return Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "data");
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            Type type = owner.GetType();
-            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         private T Bid<T>(string name)
         {
@@ -154,47 +135,18 @@ namespace Backend.Tests.Medical.BidPage
             Settle();
         }
 
-        /// <summary>As MedicalStartTests closes its main windows: off every process-wide event and watcher it joined.</summary>
+        /// <summary>Closes the main window as MedicalStartTests does, and empties the process-wide task caches.</summary>
         private void CloseBidPage()
         {
             if (main == null)
             {
                 return;
             }
-            HashSet<object> ours = new HashSet<object> { main, bid, Field<HomeControl>(main, "homeControl1") };
-            main.Close();
-            main.Dispose();
+            CloseMainForm(main);
             main = null;
-            foreach (Type type in new[] { typeof(AccountCacheManager), typeof(CookieManager), typeof(CommonConfigManager), typeof(AutoRunTaskManager), typeof(AutoBidPool), typeof(ApiRankCrawlerService) })
-            {
-                Detach(null, type, ours);
-            }
-            foreach (object instance in new object[] { GettingPositionManager.Instance, LoggingManager.Instance, CrawlerService.GetInstance() })
-            {
-                Detach(instance, instance.GetType(), ours);
-            }
-            foreach (Type type in new[] { typeof(CommonConfigManager), typeof(AutoRunTaskManager) })
-            {
-                FieldInfo watcher = type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Single(f => f.FieldType == typeof(CustomThread));
-                ((CustomThread)watcher.GetValue(null)).Cancel();
-                watcher.SetValue(null, null);
-            }
             // the task caches are process-wide, and the next test's fresh database numbers its tasks from 1 again
             AutoBidTaskCacheManager.GetTask().ForEach(t => AutoBidTaskCacheManager.RemoveTask(t.AccountId, t));
             AutoBidWordCacheManager.ResetWords(Enumerable.Range(1, 20));
-        }
-
-        private static void Detach(object owner, Type type, HashSet<object> targets)
-        {
-            BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (owner == null ? BindingFlags.Static : BindingFlags.Instance);
-            foreach (FieldInfo field in type.GetFields(flags).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-            {
-                Delegate handlers = (Delegate)field.GetValue(owner);
-                foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => targets.Contains(h.Target)))
-                {
-                    field.SetValue(owner, Delegate.Remove((Delegate)field.GetValue(owner), handler));
-                }
-            }
         }
 
         /// <summary>Pumps messages until the page's material-tree and word loads have finished and their results are shown.</summary>
@@ -251,50 +203,9 @@ namespace Backend.Tests.Medical.BidPage
             return TaskBll.Instance.GetTaskKeyword(StoredTask(), AccountId).Select(w => w.Name).OrderBy(n => n);
         }
 
-        /// <summary>The text of a message box (Mono's MessageBoxForm), else null.</summary>
-        private static string MessageText(Form f)
-        {
-            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            return text == null ? null : (string)text.GetValue(f);
-        }
-
         private static void Answer(Form dialog, DialogResult result = DialogResult.OK)
         {
             dialog.DialogResult = result;
-        }
-
-        /// <summary>
-        /// Runs action while a timer hands each modal dialog that opens to the next handler (posted to the dialog);
-        /// a dialog beyond them is closed with Cancel and fails the test.
-        /// </summary>
-        private static void WithDialogs(Action action, params Action<Form>[] handlers)
-        {
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            List<string> unexpected = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Controls.Count > 0 && !(f.Controls[0] is LoadingControl) && seen.Add(f)).ToList())
-                    {
-                        if (queue.Count > 0)
-                        {
-                            Action<Form> handler = queue.Dequeue();
-                            dialog.BeginInvoke(new Action(() => handler(dialog)));
-                        }
-                        else
-                        {
-                            unexpected.Add(dialog.Text + " " + MessageText(dialog));
-                            dialog.DialogResult = DialogResult.Cancel;
-                        }
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            Assert.Empty(unexpected);
-            Assert.Empty(queue);
         }
 
         /// <summary>Picks the entry with the given value in a ribbon combo box, as the user does.</summary>

@@ -119,21 +119,11 @@ namespace Backend.Tests.Medical.BidRuns
                 AutoRunTaskManager.Reset(task.Id);
             }
             CommonConfigManager.InternalConfig.BidSlow = slowSeconds;
-            BaiduAccountCookie cookie = CookieManager.GetCookie(AccountId);
-            if (cookie != null)
-            {
-                cookie.Account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
-                cookie.AutoRefresh();
-            }
+            DropSession(AccountId);
             CommonConfigManager.InternalConfig.RedirectUpdateUrl = string.Empty;
             AccountCacheManager.ResetLocalAccounts(null);
             WebRequest.DefaultWebProxy = previousProxy;
             server.Dispose();
-        }
-
-        private static string DataFolder([CallerFilePath] string source = "")
-        {
-            return Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "data");
         }
 
         /// <summary>Runs the message loop until done holds (30 s at most).</summary>

@@ -54,26 +54,38 @@ namespace Backend.Tests.Medical.MedicalUI
 
         public void Dispose()
         {
-            BaiduAccountCookie cookie = CookieManager.GetCookie(7100001);
-            if (cookie != null)
-            {
-                cookie.Account.Password = "wrong";   // drops this test's session from the process-wide CookieManager
-                cookie.AutoRefresh();
-            }
+            DropSession(7100001);
             CommonConfigManager.InternalConfig.RedirectUpdateUrl = string.Empty;
             AccountCacheManager.ResetLocalAccounts(null);
             WebRequest.DefaultWebProxy = previousProxy;
             server.Dispose();
         }
 
-        private static string DataFolder([CallerFilePath] string source = "")
+        /// <summary>Drops the account's session from the process-wide CookieManager, so the next test logs in afresh.</summary>
+        internal static void DropSession(long accountId)
+        {
+            BaiduAccountCookie cookie = CookieManager.GetCookie(accountId);
+            if (cookie != null)
+            {
+                cookie.Account.Password = "wrong";
+                cookie.AutoRefresh();
+            }
+        }
+
+        internal static string DataFolder([CallerFilePath] string source = "")
         {
             return Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "data");
         }
 
+        /// <summary>A private field of owner, declared on its type or a base type.</summary>
         internal static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            Type type = owner.GetType();
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>As Program.Main does: the constructor runs the start-up check and its data step, Show runs OnLoad.</summary>
@@ -124,6 +136,13 @@ namespace Backend.Tests.Medical.MedicalUI
             }
         }
 
+        /// <summary>The text of a message box (Mono's MessageBoxForm), else null.</summary>
+        internal static string MessageText(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text == null ? null : (string)text.GetValue(f);
+        }
+
         /// <summary>
         /// Runs action while a timer hands each modal dialog that opens to the next handler (posted to the dialog);
         /// a dialog beyond them is closed with Cancel and fails the test.
@@ -137,7 +156,7 @@ namespace Backend.Tests.Medical.MedicalUI
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Controls.Count > 0 && !(f.Controls[0] is LoadingControl) && seen.Add(f)).ToList())
                     {
                         if (queue.Count > 0)
                         {
@@ -146,7 +165,7 @@ namespace Backend.Tests.Medical.MedicalUI
                         }
                         else
                         {
-                            unexpected.Add(dialog.Text);
+                            unexpected.Add(dialog.Text + " " + MessageText(dialog));
                             dialog.DialogResult = DialogResult.Cancel;
                         }
                     }
