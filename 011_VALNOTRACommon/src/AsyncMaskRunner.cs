@@ -45,9 +45,18 @@ namespace VALNOTRA.Common
 
             if (!Application.MessageLoop)
             {
+                // Without Application.Run (forms driven by a test), a thread with open forms keeps handling its messages
+                // while it waits, as the mask's modal loop does, so the action may call back into the UI.
+                bool pump = Application.OpenForms.Count > 0;
                 Thread worker = new Thread(body) { IsBackground = true };
                 worker.Start();
-                worker.Join();
+                while (!worker.Join(20))
+                {
+                    if (pump)
+                    {
+                        Application.DoEvents();
+                    }
+                }
             }
             else
             {

@@ -144,8 +144,9 @@ namespace Backend.Tests.Medical.BidPage
             }
             CloseMainForm(main);
             main = null;
-            // the task caches are process-wide, and the next test's fresh database numbers its tasks from 1 again
-            AutoBidTaskCacheManager.GetTask().ForEach(t => AutoBidTaskCacheManager.RemoveTask(t.AccountId, t));
+            // the task caches and the schedule's run counts are process-wide, and the next test's fresh database numbers its
+            // tasks from 1 again
+            AutoBidTaskCacheManager.GetTask().ForEach(t => { AutoBidTaskCacheManager.RemoveTask(t.AccountId, t); AutoRunTaskManager.Reset(t.Id); });
             AutoBidWordCacheManager.ResetWords(Enumerable.Range(1, 20));
         }
 

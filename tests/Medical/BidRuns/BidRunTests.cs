@@ -180,7 +180,11 @@ namespace Backend.Tests.Medical.BidRuns
 
         private double LiveBid(long winfoId)
         {
-            return (double)HealthData.For(server).Root["words"].First(w => (long)w["winfoId"] == winfoId)["bid"];
+            HealthData live = HealthData.For(server);
+            lock (live.SyncRoot)   // the stand-in updates the bids under it
+            {
+                return (double)live.Root["words"].First(w => (long)w["winfoId"] == winfoId)["bid"];
+            }
         }
 
         private bool Notified()

@@ -100,12 +100,16 @@ namespace Backend.Tests.Medical.MedicalUI
         /// <summary>
         /// Closes the window, takes its and its pages' handlers off the process-wide events and handlers it joined, and
         /// cancels the power-off and schedule watchers its OnLoad started, so a later start runs fresh ones (a program has
-        /// one main window; the tests open several).
+        /// one main window; the tests open several). A run still going (a test that failed mid-run) is stopped first as
+        /// the power-off does it, so closing asks nothing.
         /// </summary>
         internal static void CloseMainForm(MainForm form)
         {
             HashSet<object> ours = new HashSet<object> { form, Field<AutoBidControl>(form, "autoBidControl1"), Field<HomeControl>(form, "homeControl1") };
+            Field<AutoBidControl>(form, "autoBidControl1").OnAppClosing(true);
             form.Close();
+            Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Handler(typeof(System.Threading.ThreadExceptionEventHandler), form, "Application_ThreadException");
+            AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Handler(typeof(UnhandledExceptionEventHandler), form, "CurrentDomain_UnhandledException");
             form.Dispose();
             foreach (Type type in new[] { typeof(AccountCacheManager), typeof(CookieManager), typeof(CommonConfigManager), typeof(AutoRunTaskManager), typeof(AutoBidPool), typeof(ApiRankCrawlerService) })
             {
@@ -121,6 +125,11 @@ namespace Backend.Tests.Medical.MedicalUI
                 ((CustomThread)watcher.GetValue(null)).Cancel();
                 watcher.SetValue(null, null);
             }
+        }
+
+        private static Delegate Handler(Type type, object owner, string method)
+        {
+            return Delegate.CreateDelegate(type, owner, owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance));
         }
 
         private static void Detach(object owner, Type type, HashSet<object> targets)
