@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using VALNOTRA.BaiduApiRank;
 using VALNOTRA.Common;
 
@@ -12,6 +13,11 @@ namespace VALNOTRA.API.Service
         /// </summary>
         public static T CheckStaticIP<T>(Func<T> apiCall, VALNOTRAAccount account)
         {
+            // Mono's WCF client, called on a UI thread, now and then has its reply posted to that thread's
+            // SynchronizationContext, which the waiting call blocks, and waits out its whole timeout; so the call runs
+            // without it, and the caller's context is put back afterwards.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 return apiCall();
@@ -19,6 +25,10 @@ namespace VALNOTRA.API.Service
             catch (BaiduApiException ex)
             {
                 throw new Exception(string.Format("账户{0}调用百度API失败：{1}", account.Name, ex.Message), ex);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }

@@ -260,7 +260,7 @@ namespace Backend.Tests.Medical.BidRuns
             Click(page, "barButtonGridAutoBidSelection");
             Pump(() => LiveBid(5100006) == 2.25);
             Click(page, "barButtonRunTask");
-            Pump(() => LogText().Contains("竞价已停止"));
+            Pump(() => LogText().Contains("竞价已停止") && LogText().Contains("竞价任务被手动停止"));   // the stop's own line may show after the engine's
 
             Assert.Equal(new[] { 2.25, 2.55, 3.4 }, WinfoIds.Select(LiveBid));
             Assert.Equal(new[] { 2.25f, 2.55f, 3.4f }, Names.Select(n => Stored(n).PcCurrentPrice));

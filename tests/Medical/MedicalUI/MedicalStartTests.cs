@@ -154,7 +154,8 @@ namespace Backend.Tests.Medical.MedicalUI
 
         /// <summary>
         /// Runs action while a timer hands each modal dialog that opens to the next handler (posted to the dialog);
-        /// a dialog beyond them is closed with Cancel and fails the test.
+        /// a dialog beyond them fails the test, and from then on every dialog still open (one that stays open after a
+        /// failure it reports) is closed with Cancel.
         /// </summary>
         internal static void WithDialogs(Action action, params Action<Form>[] handlers)
         {
@@ -175,8 +176,11 @@ namespace Backend.Tests.Medical.MedicalUI
                         else
                         {
                             unexpected.Add(dialog.Text + " " + MessageText(dialog));
-                            dialog.DialogResult = DialogResult.Cancel;
                         }
+                    }
+                    foreach (Form open in seen.Where(f => unexpected.Count > 0 && f.Modal && f.Visible).ToList())
+                    {
+                        open.DialogResult = DialogResult.Cancel;
                     }
                 };
                 timer.Start();
