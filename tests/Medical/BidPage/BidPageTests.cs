@@ -33,6 +33,7 @@ using VALNOTRA.Internal.Common.TaskModel;
 using VALNOTRA.Medical.Material;
 using Xunit;
 using static Backend.Tests.Medical.MedicalUI.MedicalStartTests;
+using Ui = Backend.Tests.ReportUI.Ui;
 
 namespace Backend.Tests.Medical.BidPage
 {
@@ -412,7 +413,7 @@ namespace Backend.Tests.Medical.BidPage
             OpenBidPage();
             Tick("种植牙");
             string message = null;
-            WithDialogs(() => Bid<Button>("simpleButtonSyncWords").PerformClick(), box => { message = MessageText(box); Answer(box); });
+            WithDialogs(() => Bid<Button>("simpleButtonSyncWords").PerformClick(), box => { message = Ui.MessageText(box); Answer(box); });
 
             Assert.Equal("同步竞价关键词成功", message);
             // 半口种植牙 is paused, 种植牙医院 and 北京种牙哪家好 are in the paused unit
@@ -556,7 +557,7 @@ namespace Backend.Tests.Medical.BidPage
             using (SettingForm form = new SettingForm(SettingType.Website, null, task))
             {
                 form.SettingSaved += (t, type) => saved = true;
-                WithDialogs(() => form.ShowDialog(), setting => { }, box => { message = MessageText(box); Answer(box); });
+                WithDialogs(() => form.ShowDialog(), setting => { }, box => { message = Ui.MessageText(box); Answer(box); });
             }
             Assert.Equal("请先选择账户。", message);
             Assert.False(saved);

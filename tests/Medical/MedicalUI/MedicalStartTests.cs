@@ -105,8 +105,9 @@ namespace Backend.Tests.Medical.MedicalUI
         /// </summary>
         internal static void CloseMainForm(MainForm form)
         {
-            HashSet<object> ours = new HashSet<object> { form, Field<AutoBidControl>(form, "autoBidControl1"), Field<HomeControl>(form, "homeControl1") };
-            Field<AutoBidControl>(form, "autoBidControl1").OnAppClosing(true);
+            AutoBidControl page = Field<AutoBidControl>(form, "autoBidControl1");
+            HashSet<object> ours = new HashSet<object> { form, page, Field<HomeControl>(form, "homeControl1") };
+            page.OnAppClosing(true);
             form.Close();
             Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Handler(typeof(System.Threading.ThreadExceptionEventHandler), form, "Application_ThreadException");
             AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Handler(typeof(UnhandledExceptionEventHandler), form, "CurrentDomain_UnhandledException");
@@ -145,13 +146,6 @@ namespace Backend.Tests.Medical.MedicalUI
             }
         }
 
-        /// <summary>The text of a message box (Mono's MessageBoxForm), else null.</summary>
-        internal static string MessageText(Form f)
-        {
-            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            return text == null ? null : (string)text.GetValue(f);
-        }
-
         /// <summary>
         /// Runs action while a timer hands each modal dialog that opens to the next handler (posted to the dialog);
         /// a dialog beyond them fails the test, and from then on every dialog still open (one that stays open after a
@@ -175,12 +169,15 @@ namespace Backend.Tests.Medical.MedicalUI
                         }
                         else
                         {
-                            unexpected.Add(dialog.Text + " " + MessageText(dialog));
+                            unexpected.Add(dialog.Text + " " + ReportUI.Ui.MessageText(dialog));
                         }
                     }
-                    foreach (Form open in seen.Where(f => unexpected.Count > 0 && f.Modal && f.Visible).ToList())
+                    if (unexpected.Count > 0)
                     {
-                        open.DialogResult = DialogResult.Cancel;
+                        foreach (Form open in seen.Where(f => f.Modal && f.Visible).ToList())
+                        {
+                            open.DialogResult = DialogResult.Cancel;
+                        }
                     }
                 };
                 timer.Start();
