@@ -238,7 +238,7 @@ namespace DevExpress.XtraBars
         public int Width { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
         public event EventHandler EditValueChanged;
-        /// <summary>Set from code or by the user; both raise EditValueChanged.</summary>
+        /// <summary>Set from code or by the user (a text box's when it is left or Enter is pressed); both raise EditValueChanged.</summary>
         public object EditValue
         {
             get { return editValue; }
@@ -277,7 +277,10 @@ namespace DevExpress.XtraBars
             {
                 var text = new TextEdit { Width = Width > 0 ? Width : 80, Height = 21 };
                 if (Edit is RepositoryItemTextEdit) text.UseProperties(Edit);
-                text.EditValueChanged += (s, e) => { if (!syncing) EditValue = text.EditValue; };
+                // as DevExpress posts an in-place editor's value: when the box is left or Enter is pressed, not at each keystroke
+                EventHandler post = (s, e) => { if (!syncing) EditValue = text.EditValue; };
+                text.Leave += post;
+                text.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) post(s, e); };
                 editor = text;
             }
             panel.Controls.Add(editor);

@@ -296,7 +296,13 @@ namespace VALNOTRA.Baidu.Medical.UI.Forms
 
         NumericUpDown AddNumeric(int x, int y, decimal min, decimal max, int decimals, decimal value)
         {
-            var numeric = new NumericUpDown { Minimum = min, Maximum = max, DecimalPlaces = decimals, Location = new Point(x, y), Width = 100 };
+            var numeric = new NumericUpDown { Minimum = min, Maximum = max, Location = new Point(x, y), Width = 100 };
+            // Mono's NumericUpDown takes the next change of its text after a DecimalPlaces that leaves the text as it was
+            // (0, the default) for its own, not typed, so a typed value would be lost; it is set only where it changes the text
+            if (decimals > 0)
+            {
+                numeric.DecimalPlaces = decimals;
+            }
             numeric.Value = Math.Min(max, Math.Max(min, value));
             panelSetting.Controls.Add(numeric);
             return numeric;

@@ -209,6 +209,13 @@ namespace VALNOTRA.Baidu.Medical.UI.TheEvent
         /// <param name="device">排名设备</param>
         public void RefreshPosiiton(VALNOTRAAccountData account, AutoBidTask task, IEnumerable<AutoBidKeyword> words, BidDevice device)
         {
+            // 全部：电脑端和移动端的排名各取一次
+            if (device == BidDevice.All)
+            {
+                RefreshPosiiton(account, task, words, BidDevice.PC);
+                RefreshPosiiton(account, task, words, BidDevice.MOBILE);
+                return;
+            }
             // Registration and queuing happen under infoLocker, so the fetching thread never sees
             // a half-added task.
             lock (infoLocker)

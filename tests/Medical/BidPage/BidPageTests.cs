@@ -252,6 +252,12 @@ namespace Backend.Tests.Medical.BidPage
             return Field<Panel>(dialog, "panelSetting").Controls.OfType<T>().OrderBy(c => c.Top).ToList();
         }
 
+        /// <summary>Types a number into a number box's text, as the user does.</summary>
+        private static void Type(NumericUpDown box, string text)
+        {
+            box.Controls.OfType<TextBox>().Single().Text = text;
+        }
+
         private void Setting(string button, Action<Form> fill)
         {
             WithDialogs(() => Click(Field<BarButtonItem>(main, button)), dialog =>
@@ -313,7 +319,11 @@ namespace Backend.Tests.Medical.BidPage
             Choose("barEditDevice", BidDevice.PC);
             Assert.False(view.Columns["Impressions"].Visible);
             Choose("barEditLeftRank", 3);
-            Field<BarEditItem>(main, "barEditLeftMaxBid").EditValue = "12.5";
+            // 限价 typed as a user does (emptied, then a new price): nothing is stored until Enter
+            DevExpress.XtraEditors.TextEdit maxBid = (DevExpress.XtraEditors.TextEdit)((ToolStripControlHost)Field<List<ToolStripItem>>(Field<BarEditItem>(main, "barEditLeftMaxBid"), "views").Single()).Control.Controls[1];
+            new[] { "", "1", "12.5" }.ToList().ForEach(text => Field<TextBox>(maxBid, "Box").Text = text);
+            Assert.Equal(50f, StoredTask().LeftMaxBid);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<TextBox>(maxBid, "Box"), new object[] { new KeyEventArgs(Keys.Enter) });
             Choose("barEditOverLimit", StrategyOverlimitedPrice.CeilingPrice);
             Choose("barEditReached", StrategyReachedPosition.EqualSkip);
             Field<BarEditItem>(main, "barEditIsReview").EditValue = true;
@@ -482,7 +492,7 @@ namespace Backend.Tests.Medical.BidPage
                 {
                     Inputs<CheckBox>(dialog).Single().Checked = true;
                     Inputs<RadioButton>(dialog)[1].Checked = true;   // 指定次数出价
-                    Inputs<NumericUpDown>(dialog).ForEach(n => n.Value = 5);
+                    Inputs<NumericUpDown>(dialog).ForEach(n => Type(n, "5"));
                 });
                 Setting("barButtonGroup", dialog =>
                 {
@@ -493,7 +503,7 @@ namespace Backend.Tests.Medical.BidPage
                 Setting("barButtonGlobalSetting", dialog =>
                 {
                     Field<ComboBox>(dialog, "comboTimeRange").SelectedItem = "最近一周";
-                    Inputs<NumericUpDown>(dialog)[0].Value = 120;   // 价格生效时长
+                    Type(Inputs<NumericUpDown>(dialog)[0], "120");   // 价格生效时长
                 });
 
                 VALNOTRAAccountData account = LocalDataBLL.Default.GetAllBaiduTuiguangUser().Single();

@@ -218,6 +218,19 @@ namespace Backend.Tests.Medical.BidRuns
         }
 
         [Fact]
+        public void GetRank_FromTheGridMenuOnATaskForBothDevices_PcAndMobileRanksShownAndStored()
+        {
+            task.BidDevice = BidDevice.All;   // 调词设备 全部
+            string[] names = { "种植牙价格", "种植牙多少钱" };
+            SelectWords(names);
+            Click(page, "barButtonGridGetPosition");
+            Pump(() => LogText().Contains("获取排名结束"));
+
+            Assert.Equal(new[] { "第 2 位", "顶2", "第 3 位", "顶3" }, names.Select(Word).SelectMany(w => new[] { w.PcOriginalPositionText, w.MobileOriginalPositionText }));
+            Assert.Equal(new[] { 2, 2, 3, 3 }, names.Select(Stored).SelectMany(w => new[] { w.PcCurrentPosition, w.MoblieCurrentPosition }));
+        }
+
+        [Fact]
         public void AutoBid_ThreeKeywordsAndAPausedOne_EndAtTheStandInsBidsAndRanks_SummaryLogAndHistorySaved()
         {
             CommonConfigManager.InternalConfig.BidSlow = 0;
