@@ -320,10 +320,11 @@ namespace Backend.Tests.Medical.BidPage
             Assert.False(view.Columns["Impressions"].Visible);
             Choose("barEditLeftRank", 3);
             // 限价 typed as a user does (emptied, then a new price): nothing is stored until Enter
-            DevExpress.XtraEditors.TextEdit maxBid = (DevExpress.XtraEditors.TextEdit)((ToolStripControlHost)Field<List<ToolStripItem>>(Field<BarEditItem>(main, "barEditLeftMaxBid"), "views").Single()).Control.Controls[1];
-            new[] { "", "1", "12.5" }.ToList().ForEach(text => Field<TextBox>(maxBid, "Box").Text = text);
+            Control maxBidEdit = ((ToolStripControlHost)Field<List<ToolStripItem>>(Field<BarEditItem>(main, "barEditLeftMaxBid"), "views").Single()).Control.Controls[1];
+            TextBox maxBid = Field<TextBox>(maxBidEdit, "Box");
+            new[] { "", "1", "12.5" }.ToList().ForEach(text => maxBid.Text = text);
             Assert.Equal(50f, StoredTask().LeftMaxBid);
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<TextBox>(maxBid, "Box"), new object[] { new KeyEventArgs(Keys.Enter) });
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(maxBid, new object[] { new KeyEventArgs(Keys.Enter) });
             Choose("barEditOverLimit", StrategyOverlimitedPrice.CeilingPrice);
             Choose("barEditReached", StrategyReachedPosition.EqualSkip);
             Field<BarEditItem>(main, "barEditIsReview").EditValue = true;
