@@ -101,7 +101,7 @@ namespace DevExpress.XtraBars
             v.Tag = new LinkView { Link = link, Place = place };
             views.Add(v);
             v.Disposed += (s, e) => views.Remove(v);
-            if (!(v is ToolStripControlHost)) v.Click += (s, e) => { OnItemClick(link); ReopenIfKept(v); };
+            if (!(v is ToolStripControlHost)) v.Click += (s, e) => { if (BarEditItem.editing != null) BarEditItem.editing(v, e); OnItemClick(link); ReopenIfKept(v); };
             Apply(v);
             return v;
         }
@@ -234,11 +234,13 @@ namespace DevExpress.XtraBars
     {
         object editValue;
         bool syncing;
+        /// <summary>Posts the text box with a typed value not yet posted; a click on a bar item runs it before the item's ItemClick.</summary>
+        internal static EventHandler editing;
         public RepositoryItem Edit { get; set; }
         public int Width { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
         public event EventHandler EditValueChanged;
-        /// <summary>Set from code or by the user (a text box's when it is left or Enter is pressed); both raise EditValueChanged.</summary>
+        /// <summary>Set from code or by the user (a text box's when it is left by Enter, Tab or a click elsewhere); both raise EditValueChanged.</summary>
         public object EditValue
         {
             get { return editValue; }
@@ -277,10 +279,12 @@ namespace DevExpress.XtraBars
             {
                 var text = new TextEdit { Width = Width > 0 ? Width : 80, Height = 21 };
                 if (Edit is RepositoryItemTextEdit) text.UseProperties(Edit);
-                // as DevExpress posts an in-place editor's value: when the box is left or Enter is pressed, not at each keystroke
-                EventHandler post = (s, e) => { if (!syncing) EditValue = text.EditValue; };
+                // as DevExpress posts an in-place editor's value: when the box is left (Enter, Tab, a click elsewhere or on another bar item), not at each keystroke
+                EventHandler post = (s, e) => { editing = null; if (!syncing) EditValue = text.EditValue; };
+                text.EditValueChanged += (s, e) => { if (!syncing) editing = post; };
                 text.Leave += post;
                 text.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) post(s, e); };
+                text.Box.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Tab) post(s, e); };
                 editor = text;
             }
             panel.Controls.Add(editor);

@@ -57,9 +57,10 @@ namespace Backend.Tests.Medical.BidPage
         public BidPageTests()
         {
             string taskFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + ConfigurationManager.AppSettings["BaiduTuiguangTaskDB"];
-            if (Directory.Exists(taskFolder))
+            // the grid layouts (layout/<device>.layout beside the tests) of an earlier run are not this test's either
+            foreach (string folder in new[] { taskFolder, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "layout") }.Where(Directory.Exists))
             {
-                Directory.Delete(taskFolder, true);
+                Directory.Delete(folder, true);
             }
             AccountCacheManager.ResetLocalAccounts(null);
             LocalDataBLL.Default.SaveBaiduTuiguangUser(new VALNOTRAAccountData { ID = AccountId, Name = "health-demo", Password = "demo-pass-3", Token = "demo-token-3" });
@@ -309,6 +310,8 @@ namespace Backend.Tests.Medical.BidPage
         public void TaskSettings_ChosenOnTheRibbon_SavedAndShownAgainAfterARestart_TheDeviceWithItsOwnGridLayout()
         {
             Serve();
+            SyncMaterial();
+            TaskBll.Instance.SyncHospitalInfo(AccountId, Cookie);   // as 同步账户 leaves it, so that 开始调词 checks the price
             OpenBidPage();
             GridView view = Bid<GridView>("gridViewWords");
             Choose("barEditSpeed", BidSpeed.Fast);
@@ -319,12 +322,16 @@ namespace Backend.Tests.Medical.BidPage
             Choose("barEditDevice", BidDevice.PC);
             Assert.False(view.Columns["Impressions"].Visible);
             Choose("barEditLeftRank", 3);
-            // 限价 typed as a user does (emptied, then a new price): nothing is stored until Enter
-            Control maxBidEdit = ((ToolStripControlHost)Field<List<ToolStripItem>>(Field<BarEditItem>(main, "barEditLeftMaxBid"), "views").Single()).Control.Controls[1];
-            TextBox maxBid = Field<TextBox>(maxBidEdit, "Box");
-            new[] { "", "1", "12.5" }.ToList().ForEach(text => maxBid.Text = text);
+            // 限价 typed as a user does (emptied, then a new price): nothing is stored until Enter, or Tab
+            Func<string, ToolStripItem> view1 = item => Field<List<ToolStripItem>>(Field<BarItem>(main, item), "views").Single();
+            Func<TextBox> maxBid = () => Field<TextBox>(((ToolStripControlHost)view1("barEditLeftMaxBid")).Control.Controls[1], "Box");
+            new[] { "", "1", "12" }.ToList().ForEach(text => maxBid().Text = text);
             Assert.Equal(50f, StoredTask().LeftMaxBid);
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(maxBid, new object[] { new KeyEventArgs(Keys.Enter) });
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(maxBid(), new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Equal(12f, StoredTask().LeftMaxBid);
+            maxBid().Text = "12.5";
+            Message tab = Message.Create(maxBid().Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);   // WM_KEYDOWN
+            maxBid().PreProcessControlMessage(ref tab);
             Choose("barEditOverLimit", StrategyOverlimitedPrice.CeilingPrice);
             Choose("barEditReached", StrategyReachedPosition.EqualSkip);
             Field<BarEditItem>(main, "barEditIsReview").EditValue = true;
@@ -337,6 +344,14 @@ namespace Backend.Tests.Medical.BidPage
                 new[] { "barEditSpeed", "barEditDevice", "barEditLeftRank", "barEditLeftMaxBid", "barEditOverLimit", "barEditReached", "barEditIsReview" }.Select(Shown));
             Assert.True(region.Checked);
             Assert.False(Bid<GridView>("gridViewWords").Columns["Impressions"].Visible);
+
+            // 1000 typed, then 开始调词 on the ribbon clicked at once: the price is posted first and refused, nothing starts
+            Tick("种植牙");
+            maxBid().Text = "1000";
+            string refusal = null;
+            WithDialogs(() => view1("barButtonRun").PerformClick(), box => { refusal = Ui.MessageText(box); Answer(box); });
+            Assert.Equal("目标排名的最高限价超出限制范围。(1.0~999.0)", refusal);
+            Assert.Equal(TaskStatus.NotRunning, bid.CurrentTask.TaskStatus);
         }
 
         [Fact]
