@@ -323,8 +323,8 @@ namespace Backend.Tests.Medical.BidPage
             Assert.False(view.Columns["Impressions"].Visible);
             Choose("barEditLeftRank", 3);
             // 限价 typed as a user does (emptied, then a new price): nothing is stored until Enter, or Tab
-            Func<string, ToolStripItem> view1 = item => Field<List<ToolStripItem>>(Field<BarItem>(main, item), "views").Single();
-            Func<TextBox> maxBid = () => Field<TextBox>(((ToolStripControlHost)view1("barEditLeftMaxBid")).Control.Controls[1], "Box");
+            Func<string, ToolStripItem> barView = item => Field<List<ToolStripItem>>(Field<BarItem>(main, item), "views").Single();
+            Func<TextBox> maxBid = () => Field<TextBox>(((ToolStripControlHost)barView("barEditLeftMaxBid")).Control.Controls[1], "Box");
             new[] { "", "1", "12" }.ToList().ForEach(text => maxBid().Text = text);
             Assert.Equal(50f, StoredTask().LeftMaxBid);
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(maxBid(), new object[] { new KeyEventArgs(Keys.Enter) });
@@ -349,7 +349,7 @@ namespace Backend.Tests.Medical.BidPage
             Tick("种植牙");
             maxBid().Text = "1000";
             string refusal = null;
-            WithDialogs(() => view1("barButtonRun").PerformClick(), box => { refusal = Ui.MessageText(box); Answer(box); });
+            WithDialogs(() => barView("barButtonRun").PerformClick(), box => { refusal = Ui.MessageText(box); Answer(box); });
             Assert.Equal("目标排名的最高限价超出限制范围。(1.0~999.0)", refusal);
             Assert.Equal(TaskStatus.NotRunning, bid.CurrentTask.TaskStatus);
         }
