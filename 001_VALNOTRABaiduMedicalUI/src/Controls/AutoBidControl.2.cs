@@ -157,7 +157,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
 
             //如果没有找到节点，则Fire两个事件
             var isNodeFound = SelectFirstTaskNode(true);
-            if (!isNodeFound)
+            if (!isNodeFound && !GetTasksFromTaskTree(null).Any())
             {
                 // CreateTask reads CurrentAccount, which needs a focused row, so some row must
                 // hold focus after rebinding.
