@@ -57,13 +57,18 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                 dicAddingTreeSourse.Add(lastTreeAccountId, new List<CustomAddingTreeNode>());
             }
 
-            // The grid's bound list is emptied here, while the new content is filled in on the
-            // worker thread.
+            // The grid's bound list is emptied here, and the new content is copied into it when
+            // the load completes.
             this.accountTreeSource.Clear();
 #pragma warning disable
             // Copy of the account id for the completion callback. If lastTreeAccountId has changed
             // by then, a newer load owns the tree and this result is dropped.
             var currentAccountId = lastTreeAccountId;
+            var currentAccount = CurrentAccount;
+            var cachedNodes = dicAddingTreeSourse[currentAccountId];
+            // Nodes are built in a list owned by this load and are copied into the bound list on
+            // completion.
+            var loadedNodes = new List<CustomAddingTreeNode>();
             this.accountTreeThread = 
                 CustomThread.Start(
                 "load account tree",
@@ -71,18 +76,21 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                 {
                     // Reuse the account's cached nodes unless a refresh was forced. An empty cache
                     // always triggers a full build.
-                    if (!isForeRefresh && dicAddingTreeSourse[lastTreeAccountId].Any())
+                    lock (cachedNodes)
                     {
-                        this.accountTreeSource.AddRange(dicAddingTreeSourse[lastTreeAccountId]);
-                        return;
+                        if (!isForeRefresh && cachedNodes.Any())
+                        {
+                            loadedNodes.AddRange(cachedNodes);
+                            return;
+                        }
                     }
 
-                    var Planlist = LocalDataBLL.Default.GetAllPlan(lastTreeAccountId);
+                    var Planlist = LocalDataBLL.Default.GetAllPlan(currentAccountId);
                     // The account node and all plan and unit nodes are added only when the account
                     // has at least one plan. Units are read only in that case.
                     if (Planlist != null && Planlist.Any())
                     {
-                        this.accountTreeSource.Add(new CustomAddingTreeNode(CurrentAccount,0));
+                        loadedNodes.Add(new CustomAddingTreeNode(currentAccount,0));
                         foreach (var plan in Planlist)
                         {
                             // Plan state: Paused, and any status not listed below, give 1.
@@ -100,11 +108,11 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                                     break;
                             }
 
-                            this.accountTreeSource.Add(new CustomAddingTreeNode(plan, status));
+                            loadedNodes.Add(new CustomAddingTreeNode(plan, status));
                         }
 
-                        var unitList = LocalDataBLL.Default.GetAllUnit(lastTreeAccountId);
-                        var dicWordsCount = LocalDataBLL.Default.GetUnitKeywordCount(lastTreeAccountId);
+                        var unitList = LocalDataBLL.Default.GetAllUnit(currentAccountId);
+                        var dicWordsCount = LocalDataBLL.Default.GetUnitKeywordCount(currentAccountId);
                         if (unitList != null && unitList.Any())
                         {
                             foreach (var unit in unitList)
@@ -133,7 +141,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                                 {
                                     unitNode.WordsCount = dicWordsCount[unit.ID];
                                 }
-                                this.accountTreeSource.Add(unitNode);
+                                loadedNodes.Add(unitNode);
                             }
                         }
 
@@ -142,26 +150,29 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                     var monitorRoot = new VALNOTRAMonitorFolderRoot();
                     // The root's id is the negated account id, and each folder node below uses it
                     // as its parent id. For example, account 1024 gives a root id of -1024.
-                    monitorRoot.Id = -lastTreeAccountId;
+                    monitorRoot.Id = -currentAccountId;
                     monitorRoot.Name = "监控文件夹";
 
-                    var lstMonitorFolder = LocalDataBLL.Default.GetMonitorFolders(lastTreeAccountId);
+                    var lstMonitorFolder = LocalDataBLL.Default.GetMonitorFolders(currentAccountId);
                     // The monitor-folder root is added only when the account has at least one
                     // folder, so an account without folders shows no such branch.
                     if (lstMonitorFolder != null && lstMonitorFolder.Any())
                     {
                         CustomAddingTreeNode monitorRootNode = new CustomAddingTreeNode(monitorRoot, 0, 5);
-                        this.accountTreeSource.Add(monitorRootNode);
+                        loadedNodes.Add(monitorRootNode);
                         foreach (var monitorfolder in lstMonitorFolder)
                         {
-                            this.accountTreeSource.Add(new CustomAddingTreeNode(monitorfolder, monitorRootNode.ID, 6));
+                            loadedNodes.Add(new CustomAddingTreeNode(monitorfolder, monitorRootNode.ID, 6));
                         }
                     }
 
                     // The cache is replaced only after a full build. A build that throws leaves
                     // the previous cached content in place.
-                    dicAddingTreeSourse[lastTreeAccountId].Clear();
-                    dicAddingTreeSourse[lastTreeAccountId].AddRange(this.accountTreeSource);
+                    lock (cachedNodes)
+                    {
+                        cachedNodes.Clear();
+                        cachedNodes.AddRange(loadedNodes);
+                    }
 
             }, arg => 
                 {
@@ -169,6 +180,8 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                     {
                         if (arg.Exception == null)
                         {
+                            this.accountTreeSource.Clear();
+                            this.accountTreeSource.AddRange(loadedNodes);
                             treeListAddingWord.DataSource = this.accountTreeSource;
                             treeListAddingWord.RefreshDataSource();
                             // Only the top-level nodes are expanded, which shows the plans and
@@ -721,9 +734,6 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                     AutoBidWordCacheManager.SetTaskWords(currentTask.Id, words);
                 }
 
-                if (words != null && words.Any())
-                    wordSource.AddRange(words);
-
                 // This waits for the account tree load so that the check-state refresh after
                 // loading sees the finished tree. It polls every 3 seconds, so it may add up to 3
                 // seconds of delay.
@@ -740,6 +750,10 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                 {
                     if (arg.Exception == null)
                     {
+                        var loadedWords = AutoBidWordCacheManager.GetTaskWords(currentTask.Id);
+                        wordSource.Clear();
+                        if (loadedWords != null && loadedWords.Any())
+                            wordSource.AddRange(loadedWords);
                         gridControlWords.DataSource = wordSource;
                         gridControlWords.RefreshDataSource();
                         if (wordSource.Any())
