@@ -269,7 +269,7 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
             using (MemoryStream layoutStream = new MemoryStream())
             {
                 gridViewWords.SaveLayoutToStream(layoutStream);
-                byte[] buffer = layoutStream.GetBuffer();
+                byte[] buffer = layoutStream.ToArray();
                 int length = buffer.Length;
 
                 //前4个字节保存长度
