@@ -462,14 +462,14 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                 List<CurrentPositionInfo> data = new List<CurrentPositionInfo>(obj.Count());
                 foreach (AutoBidKeyword word in obj)
                 {
-                    // The PC row takes its position type from BidData.PositionType.
+                    // The PC row takes its position type from PcCurrentPositionType.
                     data.Add(new CurrentPositionInfo()
                     {
                         AdDistribution=word.PcAdDistribution,
                         CompetitorDomain=word.PcCompetitorDomain,
                         CurrentPosition = word.PcCurrentPosition,
                         KeywordId = word.KeywordId,
-                        PositionType = word.BidData.PositionType,
+                        PositionType = word.PcCurrentPositionType,
                         PcOriginalPrice = word.PcOriginalPrice,
                         Status = word.BidData.Status,                        
                         PcCompetitorDomain = word.PcCompetitorDomain,
@@ -537,6 +537,10 @@ namespace VALNOTRA.Baidu.Medical.UI.Controls
                             exError = ex;
                         }
                     }, false);
+            }
+            if (!isValid)
+            {
+                return;
             }
             if (exError == null)
             {
