@@ -165,12 +165,12 @@ namespace VALNOTRA.Baidu.Medical.UI.TheEvent
                                 word.PcCurrentPosition = KeywordModel.PositionValue.NoShow;
                             }
                         }
-                        if (device == BidDevice.PC || device == BidDevice.PCandMobile)
+                        if (result != null && (device == BidDevice.PC || device == BidDevice.PCandMobile))
                         {
                             // For PC, the order is left, top, right.
                             word.PcAdDistribution = new int[3] { result.LeftCount, result.TopCount, result.RightCount };
                         }
-                        if (device == BidDevice.MobilePhone || device == BidDevice.PCandMobile)
+                        if (result != null && (device == BidDevice.MobilePhone || device == BidDevice.PCandMobile))
                         {
                             word.PcAdDistribution = new int[2] { result.TopCount, result.RightCount };
                         }
