@@ -130,6 +130,10 @@ namespace VALNOTRA.Baidu.Medical.UI.TheEvent
                         return;
                     }
                     info = dicGettingPositionInfo[info1.Task.Id];
+                    lock (runningCountLocker)
+                    {
+                        currentRunningWordCount -= keywords.Count;
+                    }
                 }
                 // Monitor locks are reentrant, so taking timesLocker again on the same thread does
                 // not block.
