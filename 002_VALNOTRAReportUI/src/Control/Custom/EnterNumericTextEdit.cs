@@ -87,7 +87,9 @@ namespace VALNOTRA.Report.UI.Control.Custom
                 {
                     // A null bound is not checked, so either limit can be left open. For example,
                     // with MinValue 0 and MaxValue 100, both "101" and "-1" are cancelled.
-                    if ((MinValue is double && intValue < MinValue)
+                    // A non-negative value below the minimum is kept while typing, since further
+                    // digits can still bring it into range.
+                    if ((MinValue is double && intValue < MinValue && intValue < 0)
                         || (MaxValue is double && intValue > MaxValue))
                     {
                         e.Cancel = true;
@@ -105,7 +107,7 @@ namespace VALNOTRA.Report.UI.Control.Custom
                 // previous value in the editor.
                 if (double.TryParse(value, out doubleValue))
                 {
-                    if ((MinValue is double && doubleValue < MinValue)
+                    if ((MinValue is double && doubleValue < MinValue && doubleValue < 0)
                         || (MaxValue is double && doubleValue > MaxValue))
                     {
                         e.Cancel = true;
