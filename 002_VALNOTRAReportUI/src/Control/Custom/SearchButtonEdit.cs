@@ -199,7 +199,10 @@ namespace VALNOTRA.Report.UI.Control.Custom
                     new ButtonPressedEventArgs(this.Properties.Buttons[0]));
             }
             //取消换行
-            e.Handled = true;
+            if (e.KeyData == Keys.Return)
+            {
+                e.Handled = true;
+            }
         }
         #endregion
 
