@@ -519,7 +519,7 @@ namespace VALNOTRA.Report.UI.Control.Project
         }
 
         private List<VALNOTRA.Report.Model.VALNOTRAObjectBase> planSource = new List<Model.VALNOTRAObjectBase>();
-        private Dictionary<long, List<VALNOTRA.Report.Model.VALNOTRAPlanBase>> planCache = new Dictionary<long, List<VALNOTRA.Report.Model.VALNOTRAPlanBase>>();
+        private Dictionary<string, List<VALNOTRA.Report.Model.VALNOTRAPlanBase>> planCache = new Dictionary<string, List<VALNOTRA.Report.Model.VALNOTRAPlanBase>>();
 
         private void LoadPlans(bool isSetDefault = false)
         {
@@ -537,26 +537,28 @@ namespace VALNOTRA.Report.UI.Control.Project
                 mloader.ShowLoading();
             }
             simpleButtonOK.Enabled = false;
+            List<VALNOTRA.Report.Model.VALNOTRAAccountBase> accounts = SelectedAccounts;
             planThread = VALNOTRA.Common.CustomThread.Start("load plans",
                 () =>
                 {
                     // 平台计划数据
-                    if (SelectedAccounts != null && SelectedAccounts.Any())
+                    if (accounts != null && accounts.Any())
                     {
-                        foreach (VALNOTRA.Report.Model.VALNOTRAAccountBase account in SelectedAccounts)
+                        foreach (VALNOTRA.Report.Model.VALNOTRAAccountBase account in accounts)
                         {
                             planSource.Add(account);
                             List<VALNOTRA.Report.Model.VALNOTRAPlanBase> accountPlans = new List<Model.VALNOTRAPlanBase>();
-                            if (planCache.ContainsKey(account.ID))
+                            string cacheKey = account.SeachEngineType + ":" + account.ID;
+                            if (planCache.ContainsKey(cacheKey))
                             {
-                                accountPlans = planCache[account.ID];
+                                accountPlans = planCache[cacheKey];
                             }
                             else
                             {
                                 accountPlans = VALNOTRA.Report.BLL.MaterialDataFactory.GetIMaterialBll().GetOnlinePlans(account);
                                 if (accountPlans != null && accountPlans.Any())
                                 {
-                                    planCache.Add(account.ID, accountPlans);
+                                    planCache.Add(cacheKey, accountPlans);
                                 }
                             }
                             if (accountPlans != null)
