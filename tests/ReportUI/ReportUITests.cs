@@ -360,6 +360,11 @@ namespace Backend.Tests.ReportUI
                         Assert.Equal("广泛", row["匹配类型"]);
                         Assert.Equal("0.9", row["花费"].ToString());
                     }
+                    // a column hidden in the grid is left out, the rest still exported
+                    Ui.Get<DevExpress.XtraGrid.Columns.GridColumn>(report, "colOriginalProvince").Visible = false;
+                    string hidden = Path.Combine(folder, "原始数据-省份隐藏.csv");
+                    Assert.DoesNotContain(Ui.Run(() => Ui.Get<Button>(report, "simpleButtonExport").PerformClick(), f => Ui.SaveAs(f, hidden)), m => m.StartsWith("导出失败"));
+                    Assert.Equal(ExportColumns.Where(c => c != "省份"), ExcelService.Import(hidden).Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 }
             }
             finally

@@ -251,24 +251,24 @@ namespace VALNOTRA.Report.UI.Control.ReportControl
                 foreach (var model in list)
                 {
                     DataRow row = dt.NewRow();
-                    row["账户名称"] = model.UserName;
-                    row["推广计划名称"] = model.CampaignName;
-                    row["推广单元名称"] = model.AdGroupName;
-                    row["关键词"] = model.KeywordName;
-                    row["匹配类型"] = model.MatchTypeText;
-                    row["搜索词"] = model.SearchKeyword;
-                    row["平均点击价格"] = model.CPC;
-                    row["点击时间"] = model.ClickTime;
-                    row["IP地址"] = model.ClientIp;
-                    row["省份"] = model.Province;
-                    row["城市"] = model.City;
-                    row["来源网址"] = model.RefUrl;
-                    row["跳转网址"] = model.RedirectUrl;
-                    row["浏览器类型"] = model.BrowserType;
-                    row["出价"] = model.Price;
-                    row["展示"] = model.Impression;
-                    row["点击"] = model.Clicks;
-                    row["花费"] = model.Cost;
+                    SetCellIfPresent(row, "账户名称", model.UserName);
+                    SetCellIfPresent(row, "推广计划名称", model.CampaignName);
+                    SetCellIfPresent(row, "推广单元名称", model.AdGroupName);
+                    SetCellIfPresent(row, "关键词", model.KeywordName);
+                    SetCellIfPresent(row, "匹配类型", model.MatchTypeText);
+                    SetCellIfPresent(row, "搜索词", model.SearchKeyword);
+                    SetCellIfPresent(row, "平均点击价格", model.CPC);
+                    SetCellIfPresent(row, "点击时间", model.ClickTime);
+                    SetCellIfPresent(row, "IP地址", model.ClientIp);
+                    SetCellIfPresent(row, "省份", model.Province);
+                    SetCellIfPresent(row, "城市", model.City);
+                    SetCellIfPresent(row, "来源网址", model.RefUrl);
+                    SetCellIfPresent(row, "跳转网址", model.RedirectUrl);
+                    SetCellIfPresent(row, "浏览器类型", model.BrowserType);
+                    SetCellIfPresent(row, "出价", model.Price);
+                    SetCellIfPresent(row, "展示", model.Impression);
+                    SetCellIfPresent(row, "点击", model.Clicks);
+                    SetCellIfPresent(row, "花费", model.Cost);
                     dt.Rows.Add(row);
                 }
                 // Needs currentData and its DateRange to be set. The file name carries the start
@@ -304,6 +304,14 @@ namespace VALNOTRA.Report.UI.Control.ReportControl
                 {
                     MessageBox.Show(this, errorInfo, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+            }
+        }
+
+        private static void SetCellIfPresent(DataRow row, string columnName, object value)
+        {
+            if (row.Table.Columns.Contains(columnName))
+            {
+                row[columnName] = value;
             }
         }
 
