@@ -36,12 +36,11 @@ namespace VALNOTRA.BaiduApiRank
             {
                 ApiAdResult apiAdResult = new ApiAdResult();
 
-                // A parse failure stops the whole loop, so later keywords get no result rather
-                // than being skipped one by one.
+                // A parse failure skips only that keyword; later keywords are still processed.
                 var resultData = GetAdDetail(html.Key, html.Value,request.Device);
                 if (resultData == null)
                 {
-                    break;
+                    continue;
                 }
                 apiAdResult.AllAdItems = resultData.AdList;
                 apiAdResult.Keyword = resultData.Keyword;
