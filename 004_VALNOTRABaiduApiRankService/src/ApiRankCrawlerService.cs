@@ -172,7 +172,13 @@ namespace VALNOTRA.BaiduApiRank.Service
                         {
                             // The callback runs on success and on every failure; clearing
                             // rankRequest afterwards makes the worker pop a new request next time.
-                            GetRankByApiCallBack(rankRequest);
+                            try
+                            {
+                                GetRankByApiCallBack(rankRequest);
+                            }
+                            catch (Exception)
+                            {
+                            }
                             rankRequest = null;
                         }
                     }
