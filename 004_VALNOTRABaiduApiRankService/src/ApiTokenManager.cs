@@ -89,6 +89,7 @@ namespace VALNOTRA.BaiduApiRank.Service
                             // A freshly loaded token starts idle and is stored before use; it is
                             // returned without an IsValid or interval check.
                             resultInfo.LastUsedTime = DateTime.MinValue;
+                            resultInfo.IntervalTime = GetApiIntervalTime(resultInfo);
                             dicApiTokens.Add(resultInfo.AccountId, resultInfo);
                         }
                     }
