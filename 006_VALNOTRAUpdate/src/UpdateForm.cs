@@ -817,7 +817,7 @@ namespace VALNOTRA.Update {
 
         private void SaveUpdateInfo(string jasonString)
         {
-            string oldVersionPath = Path.Combine(CommonHelper.AppBaseFolder, CommonHelper.UpdateInfoKey);
+            string oldVersionPath = Path.Combine(CommonHelper.AppBaseFolder, CommonHelper.UpdateInfoFileName);
             using (var fs = File.Open(oldVersionPath, FileMode.Create))
             {
                 using (var sw = new StreamWriter(fs, Encoding.GetEncoding("GB2312")))
