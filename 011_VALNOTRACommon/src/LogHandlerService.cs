@@ -58,6 +58,7 @@ namespace VALNOTRA.Common
                 // files are left in place.
                 string olddate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log\\{0}" + DateTime.Now.AddMonths(-1).ToString("yyyyMM") + ".log"); //删除上个月的日志文件。
                 olddate = string.Format(olddate, logName);
+                LogName = string.Format(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log\\{0}" + DateTime.Now.ToString("yyyyMM") + ".log"), logName);
                 string Dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
                 if (!Directory.Exists(Dir))
                 {
