@@ -414,6 +414,10 @@ namespace VALNOTRA.Excel
         /// <returns>Excel表格</returns>
         private static Excel.Workbook OpenWorkbook(string workBookName)
         {
+            if (!File.Exists(workBookName))
+            {
+                throw new FileNotFoundException("File not found.", workBookName);
+            }
             if (IsNotOpenWorkbook(workBookName))
             {
                 // Uses the backing field directly, so ExcelApp must have been created before this
