@@ -413,13 +413,14 @@ namespace VALNOTRA.Excel
 				if (Path.GetExtension(filePath).ToLowerInvariant().Equals(".txt"))
 				{
 					FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs.Dispose();
 					DataTable readTable = ImportTxt.ReadCsv(filePath, null);
 					return readTable;
 				}
 
 				// 读取Excel
-				string sheetName = "temp";
 				List<string> sheets = ExcelHelper.GetSheets(filePath);
+				string sheetName = sheets.Count > 0 ? sheets[0] : string.Empty;
 				if (sheets.Count > 0 && !string.IsNullOrEmpty(sheetName))
 				{
 					// 如果是.xlsx格式的Excel，使用linq进行数据读取
@@ -429,6 +430,7 @@ namespace VALNOTRA.Excel
 						DataTable readTable = ImportXlsx.ReadExcel(sheetName,
 							fs,
 							null);
+						fs.Dispose();
 						return readTable;
 					}
 					//否则使用默认机制进行读取
@@ -466,6 +468,7 @@ namespace VALNOTRA.Excel
 				if (Path.GetExtension(filePath).ToLowerInvariant().Equals(".csv"))
 				{
 					FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fs.Dispose();
 					DataTable readTable = ImportTxt.ReadCsv(filePath, null);
 					return readTable;
 				}
@@ -527,12 +530,14 @@ namespace VALNOTRA.Excel
 					if (Path.GetExtension(openFileDialog.FileName).ToLowerInvariant().Equals(".txt"))
 					{
 						FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+						fs.Dispose();
 						DataTable readTable = ImportTxt.ReadCsv(openFileDialog.FileName, needColumns);
 						return readTable;
 					}
 					else if (Path.GetExtension(openFileDialog.FileName).ToLowerInvariant().Equals(".csv"))
 					{
 						FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+						fs.Dispose();
 						return ImportTxt.ReadCsv(openFileDialog.FileName, needColumns);
 					}
 
@@ -749,8 +754,7 @@ namespace VALNOTRA.Excel
 					switch (ExcelHelper.GetFileType(saveDialog.FileName))
 					{
 						// An existing file is deleted first so the copied template does not clash
-						// with it. A failed copy is ignored, and writing then goes ahead against
-						// whatever file exists at that path.
+						// with it. A failed copy is reported as an export error.
 						case ExportFileType.XLSX:
 							if (File.Exists(saveDialog.FileName)) File.Delete(saveDialog.FileName);
 							try
@@ -760,7 +764,7 @@ namespace VALNOTRA.Excel
 								FileStream fs = new FileStream(saveDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 								fs.Dispose();
 							}
-							catch { }
+							catch { throw; }
 							ExportExcel2007(data, saveDialog.FileName);
 							break;
 						// For every type other than XLSX, this overload writes nothing and shows
@@ -848,7 +852,7 @@ namespace VALNOTRA.Excel
 				}
 				catch (Exception)
 				{
-
+					throw;
 				}
 				index++;
 			}
