@@ -97,8 +97,16 @@ namespace VALNOTRA.Excel
                     starIndex += tbs[sheetIndex].Rows.Count + 2;
                 }
 
-                // The workbook is neither saved nor closed before Quit, and owner and defaultName
-                // are not used.
+                // The user picks the target file; the workbook is saved there and closed before Quit.
+                using (SaveFileDialog dialog = new SaveFileDialog())
+                {
+                    dialog.FileName = defaultName;
+                    if (dialog.ShowDialog(owner) == DialogResult.OK)
+                    {
+                        workbook.SaveAs(dialog.FileName, Nothing, Nothing, Nothing, Nothing, Nothing, Excel.XlSaveAsAccessMode.xlNoChange, Nothing, Nothing, Nothing, Nothing, Nothing);
+                    }
+                }
+                workbook.Close(false, Nothing, Nothing);
                 xlApp.Quit();
             }
 
