@@ -45,9 +45,9 @@ namespace VALNOTRA.Excel
                           //按行读取 并写入到dt 中  
                 while ((strline1 = tr.ReadLine()) != null)
                 {
-                    // Empty fields are dropped by the split, so a line with an empty cell yields
-                    // fewer values and later values shift left into the wrong columns.
-                    aryline = strline1.Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
+                    // Empty fields are kept by the split, so each value stays in its own column;
+                    // the tab that ends every exported line is trimmed first.
+                    aryline = strline1.TrimEnd('\t').Split(new string[] { "\t" }, StringSplitOptions.None);
                     coulumsCounts = aryline.Length;
                     // Only the first line defines columns; the column count is taken again from
                     // every line, so a data line with more values than there are columns throws

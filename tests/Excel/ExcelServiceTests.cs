@@ -26,6 +26,7 @@ namespace Backend.Tests.Excel
             t.Columns.Add("消费", typeof(decimal));
             t.Rows.Add("北京 医院", 1203, "含,逗号与\"引号\"", 45.67m);
             t.Rows.Add("上海", 0, "普通文本", 0.5m);
+            t.Rows.Add("广州", 7, "", 2m);
             return t;
         }
 
