@@ -323,7 +323,7 @@ namespace VALNOTRA.Baidu.Medical.Business
                     }
                     // Missing keywords are the requested ids that are absent from the fetched set.
                     // For example, 5 requested and 3 fetched leaves 2 ids under "keyword".
-                    if (keywordIds.Count() > keywordInfoTemp.Count)
+                    if (keywordIds.Count() > keywordInfoTemp.Select(p => p.WinfoId).Intersect(keywordIds).Count())
                     {
                         var isnotExitKeyword = keywordIds.Except(keywordInfoTemp.Select(p => p.WinfoId));
                         {

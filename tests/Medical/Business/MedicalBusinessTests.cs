@@ -139,6 +139,20 @@ namespace Backend.Tests.Medical.Business
         }
 
         [Fact]
+        public void SyncAutoBidInfo_KeepsTheTaskRegionAndReportsAMissingKeywordBesideUnrequestedOnes()
+        {
+            // Region 2000 (上海) is not among plan 3100001's regions; plan 3100002 follows the account's regions 1000 and 2000.
+            AutoBidTask task = new AutoBidTask { Id = 1, AccountId = AccountId, RegionParentApiId = 2000 };
+            List<AutoBidKeyword> words = new[] { (5100001L, 3100001L, 4100001L), (5100006, 3100002, 4100003), (5199999, 3100002, 4100003) }
+                .Select(w => AutoBidKeyword.ConvertFromWord(Demo(), task, new VALNOTRAWordData { ID = w.Item1, WinfoId = w.Item1, PlanID = w.Item2, ParentID = w.Item3 })).ToList();
+
+            Assert.True(TaskBll.Instance.SyncAutoBidInfo(Demo(), task, words, Cookie, false));
+            Assert.Equal(2000, task.RegionParentApiId);
+            Assert.Equal(new[] { (AutoBidKeywordStatus.BidNormal, DetailInfo.None), (AutoBidKeywordStatus.FailedToBid, DetailInfo.MedicalKeywordStatusAuditAgainToFixed) },
+                words.Skip(1).Select(w => (w.BidData.Status, w.BidData.DetailInfoCode)));
+        }
+
+        [Fact]
         public void SyncAutoBidInfo_BalanceZeroFailsEveryKeyword()
         {
             // The SEM stand-in's health-zero has balance 0; the sign-in stand-in knows only health-demo, whose session it borrows.
