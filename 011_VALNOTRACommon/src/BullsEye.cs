@@ -499,8 +499,12 @@ namespace VALNOTRA.Common
             set
             {
                 // Stored as given, without clamping; the text offset in OnPaint moves with it.
-                rOuterCircle = value;
-                this.Invalidate();
+                if (rOuterCircle != value)
+                {
+                    rOuterCircle = value;
+                    this.Invalidate();
+                    OnOuterCircleRadiusChanged(EventArgs.Empty);
+                }
             }
         }
 
