@@ -28,7 +28,6 @@ namespace VALNOTRA.Medical.Material
         private OnlineHospitalInfoProvider onlineHospitalInfoProvider;
         private OnlinePlanProvider onlinePlanProvider;
         private OnlineUnitProvider onlineUnitProvider;
-        private OnlineKeywordProvider onlineKeywordProvider;
         public event Action DownloadCompleted;
         public BaiduHealthOnlineDownloadManager(long accountId, string baiduHealthCookie)
         {
@@ -70,13 +69,17 @@ namespace VALNOTRA.Medical.Material
                                 unit = this.NeedDownloadkeywordUnitList[0];
                                 this.NeedDownloadkeywordUnitList.RemoveAt(0);
                             }
-                            // Every worker writes this shared field. Each worker uses the provider
-                            // it just created, because the value is read straight back in the same
-                            // statement.
-                            this.onlineKeywordProvider = new OnlineKeywordProvider(this.BaiduHealthCookie);
-                            // An exception here ends only this thread. That thread's event is then
-                            // never set.
-                            keywordList = this.onlineKeywordProvider.GetKeywords("", "", unit.PlanId.ToString(), unit.Id.ToString());
+                            // Each worker creates and uses its own provider in a local variable.
+                            OnlineKeywordProvider onlineKeywordProvider = new OnlineKeywordProvider(this.BaiduHealthCookie);
+                            // A failed request leaves this unit with no keywords; the worker goes on.
+                            try
+                            {
+                                keywordList = onlineKeywordProvider.GetKeywords("", "", unit.PlanId.ToString(), unit.Id.ToString());
+                            }
+                            catch (Exception)
+                            {
+                                keywordList = new List<KeywordProperty>();
+                            }
                             lock (this.DownloadLockObj)
                             {
                                 // KeywordList is shared by all workers, so appends must happen
