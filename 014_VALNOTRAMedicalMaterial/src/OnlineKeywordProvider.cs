@@ -29,8 +29,7 @@ namespace VALNOTRA.Medical.Material
         }
 
         /// <summary>
-        /// Shared across calls: every GetKeywords call adds to this same list and returns it, so a
-        /// second call on one instance also returns the keywords from the first.
+        /// Each GetKeywords call starts this list afresh, adds its pages to it and returns it.
         /// </summary>
         private List<KeywordProperty> KeywordList = new List<KeywordProperty>();
         /// <summary>
@@ -49,6 +48,7 @@ namespace VALNOTRA.Medical.Material
         /// <returns></returns>
         public List<KeywordProperty> GetKeywords(string startTime, string endTime, string planId, string uniteId)
         {
+            KeywordList = new List<KeywordProperty>();
             // An empty or missing date means today, in the local clock, as yyyy-MM-dd.
             startTime = string.IsNullOrEmpty(startTime) ? DateTime.Now.ToString("yyyy-MM-dd") : startTime;
             endTime = string.IsNullOrEmpty(endTime) ? DateTime.Now.ToString("yyyy-MM-dd") : endTime;
@@ -108,7 +108,7 @@ namespace VALNOTRA.Medical.Material
                     // Set before any worker starts, so a worker that finishes early cannot take
                     // the count below zero before the wait begins.
                     runningThreads = num - 1;
-                    for (int i = 0; i < runningThreads; i++)
+                    for (int i = 0; i < num - 1; i++)
                     {
                         ThreadPool.QueueUserWorkItem(obj =>
                         {
@@ -329,9 +329,14 @@ namespace VALNOTRA.Medical.Material
                     var response = DoRetryFunction(() => webUtility.SendHttpRequest(AjaxRequestUploadPrice, postData));
                     CheckResponseResult(response);
                     JObject json = JObject.Parse(response);
-                    // A non-zero status is read but never recorded here, so only exceptions reach
-                    // errorList.
+                    // A non-zero status is recorded in errorList with the server's message.
                     int status = int.Parse(json["status"].ToString());
+                    if (status != 0)
+                    {
+                        OnlineResultStatusInfo info =
+                            JsonConvert.DeserializeObject<OnlineResultStatusInfo>(json["statusInfo"].ToString());
+                        errorList.Add(keywordBidPair.Key, info.errorDesc);
+                    }
                 }
                 catch (Exception exception)
                 {

@@ -94,6 +94,7 @@ namespace Backend.Tests.Medical.Material
             var errors = new OnlineKeywordProvider(Cookie).UploadKeywordBid(new Dictionary<long, float> { { 5100007, 3.5f } });
 
             Assert.Empty(errors);
+            Assert.Equal("word is not found", new OnlineKeywordProvider(Cookie).UploadKeywordBid(new Dictionary<long, float> { { 5199999, 1.5f } })[5199999]);
             var words = new OnlineKeywordProvider(Cookie).GetKeywords("", "", "3100002", "");
             Assert.Equal("3.5", words.Single(w => w.WinfoId == 5100007).Bid);
             Assert.Equal("2.0", words.Single(w => w.WinfoId == 5100006).Bid);
