@@ -127,10 +127,9 @@ namespace VALNOTRA.Medical.Material
                         if (statusInfo.errorDesc == "plan is not found")
                         {
                             isnotexit.Add(planId);
-                            // Any non-zero status ends the loop, leaving later ids unchecked.
-                            break;
                         }
-                        break;
+                        // A non-zero status skips only this id; later ids are still fetched.
+                        continue;
                     }
                     JToken data = obj1["data"];
                     PlanEntity planEntity = JsonConvert.DeserializeObject<PlanEntity>(data.ToString());
