@@ -81,7 +81,7 @@ namespace VALNOTRA.Medical.Material
                     // Set before any worker is queued, so a fast worker cannot bring the count to
                     // zero early.
                     runningThreads = pageCount - 1;
-                    for (int i = 0; i < runningThreads; i++)
+                    for (int i = 0; i < pageCount - 1; i++)
                     {
                         if (method == null)
                         {
@@ -100,7 +100,7 @@ namespace VALNOTRA.Medical.Material
                                 }
                             });
                         }
-                        ThreadPool.QueueUserWorkItem(method, new string[] { (i + 2).ToString(), planId });
+                        ThreadPool.QueueUserWorkItem(method, new string[] { (i + 2).ToString(), planId, startTime, endTime });
                     }
                     lock (locker)
                     {
@@ -122,23 +122,20 @@ namespace VALNOTRA.Medical.Material
         }
         /// <summary>
         /// Fetches one extra page: obj[0] is the page number, obj[1] the plan id or null for the
-        /// whole account.
+        /// whole account, obj[2] and obj[3] the start and end time.
         /// </summary>
         private void GetUnitList(string[] obj)
         {
             List<UnitProperty> list = new List<UnitProperty>();
             try
             {
-                string nowdate;
                 try
                 {
-                    // Later pages use today's date for both ends, not the startTime and endTime
-                    // given to GetUnits.
-                    nowdate = DateTime.Now.ToString("yyyy-MM-dd");
+                    // Later pages use the startTime and endTime given to GetUnits (obj[2], obj[3]).
                     var postData = new Dictionary<string, string>();
                     postData.Add("userId", userId);
-                    postData.Add("startTime", nowdate);
-                    postData.Add("endTime", nowdate);
+                    postData.Add("startTime", obj[2]);
+                    postData.Add("endTime", obj[3]);
                     if (!string.IsNullOrEmpty(obj[1]))
                     {
                         postData.Add("navLevel", "plan");
@@ -212,11 +209,9 @@ namespace VALNOTRA.Medical.Material
                         if (statusInfo.errorDesc == "unit is not found")
                         {
                             isnotexit.Add(unitid);
-                            // Any non-zero status stops the whole loop, so ids after the first
-                            // failure are neither fetched nor reported.
-                            break;
                         }
-                        break;
+                        // A non-zero status skips only this id; later ids are still fetched.
+                        continue;
                     }
                     JToken data = obj1["data"];
 
