@@ -38,13 +38,14 @@ namespace VALNOTRA.Report.API.Qihu
                 var resultString = QihuHttpRequestHelper.GetHttpResponseString(httpResponse);
                 ApiFailure apiFailure = QihuJsonHelper.JsonDeserialize<ApiFailure>(resultString);
                 // The body is parsed as a map of lists, and the first value is taken. An error
-                // body with no lists makes First() throw before any failure is recorded.
-                var resultObj = QihuJsonHelper.JsonDeserialize<Dictionary<string, List<QihuKeywodPerf>>>(resultString).Values;
+                // body, or one with no lists, yields an empty list.
+                var resultObj = (QihuJsonHelper.JsonDeserialize<Dictionary<string, List<QihuKeywodPerf>>>(resultString) ?? new Dictionary<string, List<QihuKeywodPerf>>()).Values;
                 if (apiFailure != null && apiFailure.failures != null)
                 {
                     error.Add(apiFailure);
+                    return new List<QihuKeywodPerf>();
                 }
-                return resultObj.First();
+                return resultObj.FirstOrDefault() ?? new List<QihuKeywodPerf>();
             }
         }
 
@@ -112,14 +113,15 @@ namespace VALNOTRA.Report.API.Qihu
                 QihuHttpRequestHelper.GetApiHeader(httpResponse);
                 var resultString = QihuHttpRequestHelper.GetHttpResponseString(httpResponse);
                 ApiFailure apiFailure = QihuJsonHelper.JsonDeserialize<ApiFailure>(resultString);
-                // Same single-key map parsing as the keyword report, with the same risk when the
+                // Same single-key map parsing as the keyword report, with the same handling when the
                 // body is empty.
-                var resultObj = QihuJsonHelper.JsonDeserialize<Dictionary<string, List<QihuCreativePerf>>>(resultString).Values;
+                var resultObj = (QihuJsonHelper.JsonDeserialize<Dictionary<string, List<QihuCreativePerf>>>(resultString) ?? new Dictionary<string, List<QihuCreativePerf>>()).Values;
                 if (apiFailure != null && apiFailure.failures != null)
                 {
                     error.Add(apiFailure);
+                    return new List<QihuCreativePerf>();
                 }
-                return resultObj.First();
+                return resultObj.FirstOrDefault() ?? new List<QihuCreativePerf>();
             }
         }
 
