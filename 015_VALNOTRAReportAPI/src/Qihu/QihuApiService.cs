@@ -138,6 +138,8 @@ namespace VALNOTRA.Report.API.Qihu
                             using (HttpWebResponse inRresponse = QihuHttpRequestHelper.GetHttpResponse(QihuApiConfig.GetCreativeInfoById, apikey, accessToken, inreqParams))
                             {
                                 string infoJsonString = QihuHttpRequestHelper.GetHttpResponseString(inRresponse);
+                                ApiFailure infoFailure = QihuJsonHelper.JsonDeserialize<ApiFailure>(infoJsonString);
+                                ThrowException(infoFailure);
                                 var creativeInfoResult = QihuJsonHelper.JsonDeserialize<Dictionary<string, List<QihuAdInfo>>>(infoJsonString).Values;
                                 // First() throws when the info response holds no entries, and that
                                 // exception propagates to the caller.
