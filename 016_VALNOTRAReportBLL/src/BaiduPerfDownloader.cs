@@ -19,8 +19,8 @@ namespace VALNOTRA.Report.BLL
     {
         public void DownLoadFile(BaiduApiAuthHeader apiAuthHeader, long accoutId, DateTime startDate, DateTime endDate)
         {
-            // Every exception is swallowed, so a failure at any step is silent, no download record
-            // is written, and temp files created so far stay on disk.
+            // Every exception is rethrown to the caller, so on a failure at any step no download
+            // record is written, and temp files created so far stay on disk.
             try
             {
                 API.Baidu.BaiduApiReportService baiduApiReportService = new API.Baidu.BaiduApiReportService(apiAuthHeader);
@@ -89,7 +89,7 @@ namespace VALNOTRA.Report.BLL
             }
             catch(Exception)
             {
-
+                throw;
             }
         }
 
