@@ -199,9 +199,10 @@ namespace VALNOTRA.Report.BLL
                 var plans = new List<VALNOTRAPlanBase>();
                 foreach (var campaign in campaigns)
                 {
-                    // An empty status string maps to Normal, and any other value maps to Pause.
+                    // An empty or "enable" status string maps to Normal, and any other value maps
+                    // to Pause.
                     var status = QihuPlanStatus.Pause;
-                    if (campaign.status == "")
+                    if (campaign.status == "" || campaign.status == "enable")
                     {
                         status = QihuPlanStatus.Normal;
                     }
@@ -211,7 +212,7 @@ namespace VALNOTRA.Report.BLL
                         ID = campaign.id,
                         Name = campaign.name,
                         Status = status,
-                        Paused = status == QihuPlanStatus.Normal ? true : false
+                        Paused = status == QihuPlanStatus.Normal ? false : true
                     });
 
                 }

@@ -135,6 +135,8 @@ namespace Backend.Tests.ReportApi
             Assert.Equal(new long[] { 5001, 5002 }, campaigns.Select(c => c.id));
             Assert.Equal(new[] { "种植牙", "牙齿矫正" }, campaigns.Select(c => c.name));
             Assert.Equal(new[] { "enable", "pause" }, campaigns.Select(c => c.status));
+            // the project editor's plan list: the paused campaign alone shows as paused
+            Assert.Equal(new[] { false, true }, VALNOTRA.Report.BLL.MaterialDataFactory.GetIMaterialBll().GetOnlinePlans(new VALNOTRA.Report.Model.QihuAccount { AccsessToken = QihuToken(), APIKey = QihuKey }).Select(p => p.Paused));
         }
 
         [Fact]
