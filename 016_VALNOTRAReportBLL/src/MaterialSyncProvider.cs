@@ -1184,10 +1184,10 @@ namespace VALNOTRA.Report.BLL
                             }
                         }
                     }
-                    else
+                    else if (vilidateResults.Count == 0)
                     {
-                        // The account is marked Fresh only when the exclude-IP call reported no
-                        // failures.
+                        // The account is marked Fresh only when neither the budget call nor the
+                        // exclude-IP call reported failures.
                         qihuAccount.LocalStatus = LocalStatus.Fresh;
                         DataAccessFactory.GetIMaterialDal().UpdateObjectsLocalStatus(new VALNOTRAObjectBase[] { account }, LocalStatus.Fresh);
                     }
@@ -1691,10 +1691,11 @@ namespace VALNOTRA.Report.BLL
 
             // 新增要删除的
             var needDeleteKeywords = qihuKeywords.Where(p => p.LocalStatus == LocalStatus.Delete);
+            var keywordValidateResults = tmpresults;
             // These are deferred queries. needUpdateKeywords is narrowed further below by chaining
             // more Where calls.
-            var needUpdateKeywords = qihuKeywords.Where(p => p.LocalStatus == LocalStatus.Changed).Where(p => !tmpresults.Any(r => r.ValidateObject.ID == p.ID));
-            var needAddKeywords = qihuKeywords.Where(p => p.LocalStatus == LocalStatus.New).Where(p => !tmpresults.Any(r => r.ValidateObject.ID == p.ID));
+            var needUpdateKeywords = qihuKeywords.Where(p => p.LocalStatus == LocalStatus.Changed).Where(p => !keywordValidateResults.Any(r => r.ValidateObject.ID == p.ID));
+            var needAddKeywords = qihuKeywords.Where(p => p.LocalStatus == LocalStatus.New).Where(p => !keywordValidateResults.Any(r => r.ValidateObject.ID == p.ID));
             
             try
             {
