@@ -1318,8 +1318,8 @@ namespace VALNOTRA.Report.Common
         }
 
         /// <summary>
-        /// Only four of the plan statuses are handled here. Any status not listed, including the
-        /// date and time-slot ones in DicQihuPlanStatusText, throws NotSupportedException.
+        /// Six of the plan statuses are handled here, including the date and time-slot ones in
+        /// DicQihuPlanStatusText. Any status not listed throws NotSupportedException.
         /// </summary>
         public static string GetVALNOTRAQihuPlanStatusText(QihuPlanStatus status)
         {
@@ -1333,6 +1333,10 @@ namespace VALNOTRA.Report.Common
                     return "暂停";
                 case QihuPlanStatus.推广计划预算不足:
                     return "超出推广计划预算";
+                case QihuPlanStatus.不在推广日期:
+                    return "不在推广日期";
+                case QihuPlanStatus.不在推广时段:
+                    return "不在推广时段";
 
                 default:
                     throw new NotSupportedException(status.ToString());
