@@ -97,9 +97,10 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                 // The query starts from the mappings, so a project with no mapping rows is not
                 // returned. A mapping whose project row is gone gets an empty Name.
                 string sql = @"select tblProjects.Name, tblProjectmapping.*  from tblProjectmapping left join tblProjects on tblProjectmapping.ProjectId= tblProjects.Id ;";
-                var reader = SqlLiteHelper.ExecuteReader(sql);
                 var projectList = new List<DataProject>();
                 var projectAccountPlanList = new List<ProjectAccountPlan>();
+                using (var reader = SqlLiteHelper.ExecuteReader(sql))
+                {
                 while (reader.Read())
                 {
                     int projectId = int.Parse(reader["ProjectId"].ToString());
@@ -117,6 +118,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                     {
                         projectList.Add(new DataProject { Id = projectId, Name = projectName });
                     }
+                }
                 }
                 foreach (var projectData in projectList)
                 {
