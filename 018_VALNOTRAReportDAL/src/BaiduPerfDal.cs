@@ -517,8 +517,7 @@ namespace VALNOTRA.Report.DAL
 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal, * from tblPerfDownloadRecord";
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, accountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, accountId, null))
                 while (data.Read())
                 {
                     // DateNormal is text in "yyyy-MM-dd HH:mm:ss" form. Convert.ToDateTime parses
@@ -553,8 +552,7 @@ namespace VALNOTRA.Report.DAL
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfAccount where " + this.GetDateFilterText(startDate, endDate);
                 // Each account has its own database, chosen from the engine type and
                 // account.AccountId. Passing a null account throws before the query runs.
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -596,8 +594,7 @@ namespace VALNOTRA.Report.DAL
                 // An empty or null list throws ArgumentException before any query is built.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfAccount where " + GetDateFilterText(dates);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -637,8 +634,7 @@ namespace VALNOTRA.Report.DAL
                 // here is the plan id.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfPlan where " + this.GetDateFilterText(startDate, endDate);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -677,8 +673,7 @@ namespace VALNOTRA.Report.DAL
 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfPlan where " + GetDateFilterText(dates);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -719,8 +714,7 @@ namespace VALNOTRA.Report.DAL
                 // the result.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfUnit where " + this.GetDateFilterText(startDate, endDate);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -757,8 +751,7 @@ namespace VALNOTRA.Report.DAL
 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfUnit where " + GetDateFilterText(dates);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -798,8 +791,7 @@ namespace VALNOTRA.Report.DAL
                 // AveragePosition. Account, plan and unit rows have no such column.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfKeyword where " + this.GetDateFilterText(startDate, endDate);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -837,8 +829,7 @@ namespace VALNOTRA.Report.DAL
 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfKeyword where " + GetDateFilterText(dates);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -881,8 +872,7 @@ namespace VALNOTRA.Report.DAL
                 // result.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfCreative where " + this.GetDateFilterText(startDate, endDate);
 
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()
@@ -920,8 +910,7 @@ namespace VALNOTRA.Report.DAL
                 List<VALNOTRAPerformanceObject> perfList = new List<VALNOTRAPerformanceObject>();
 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfCreative where " + GetDateFilterText(dates);
-                var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null);
-
+                using (var data = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Baidu, account.AccountId, null))
                 while (data.Read())
                 {
                     VALNOTRAPerformanceObject obj = new VALNOTRAPerformanceObject()

@@ -239,7 +239,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                 // datetime(...,'unixepoch') turns the stored seconds back into "yyyy-MM-dd
                 // HH:MM:SS" text, which Convert.ToDateTime parses.
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfKeyword where " + GetDateFilterText(startDate, endDate);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -273,7 +273,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             {
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfKeyword where " + GetDateFilterText(dates);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -305,7 +305,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             {
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfCreative where " + GetDateFilterText(startDate, endDate);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -339,7 +339,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             {
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfCreative where " + GetDateFilterText(dates);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -372,7 +372,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             {
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfAccount where " + GetDateFilterText(dates);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -399,7 +399,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             { 
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfPlan where " + GetDateFilterText(dates);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -426,7 +426,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
             {
                 List<VALNOTRAPerformanceObject> perfs = new List<VALNOTRAPerformanceObject>();
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,*  from tblPerfUnit where " + GetDateFilterText(dates);
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader(sql, SearchEngineType.Qihu, account.AccountId))
                 while (sqlDataReader.Read())
                 {
                     VALNOTRAPerformanceObject perf = new VALNOTRAPerformanceObject()
@@ -486,7 +486,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                  
                 List<DateTime> hasDownloadDtas = new List<DateTime>(); 
                 string sql = "select datetime(Date,'unixepoch') AS DateNormal,* from tblPerfDownloadRecord"; 
-                SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader( sql, SearchEngineType.Qihu, accountId);
+                using (SQLiteDataReader sqlDataReader = SqlLiteHelper.ExecuteReader( sql, SearchEngineType.Qihu, accountId))
                 while (sqlDataReader.Read())
                 { 
                     hasDownloadDtas.Add(Convert.ToDateTime(sqlDataReader["DateNormal"].ToString())); 

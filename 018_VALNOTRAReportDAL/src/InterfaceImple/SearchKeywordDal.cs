@@ -134,7 +134,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                     string[] planArray = planIds.Select(p => p.ToString()).ToArray();
                     cmd += " and  PlanId  in (" + (string.Join(",", planArray)) + ")";
                 }
-                SQLiteDataReader dr = SqlLiteHelper.ExecuteReader(cmd, searchEngineType, accountId);
+                using (SQLiteDataReader dr = SqlLiteHelper.ExecuteReader(cmd, searchEngineType, accountId))
                 while (dr.Read())
                 {
                     ACTrackData para = new ACTrackData
@@ -251,7 +251,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
 
                 List<DateTime> listDate = new List<DateTime>();
                 string cmd = "select datetime(Date,'unixepoch') AS DateNormal, * from " + TableName;
-                SQLiteDataReader dr = SqlLiteHelper.ExecuteReader(cmd, searchEngineType, accountId);
+                using (SQLiteDataReader dr = SqlLiteHelper.ExecuteReader(cmd, searchEngineType, accountId))
                 while (dr.Read())
                 {
                     // Each returned value is a stored day at 00:00.
