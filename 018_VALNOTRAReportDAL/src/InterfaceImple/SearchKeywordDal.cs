@@ -68,9 +68,9 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                     listParas.Add(new SQLiteParameter("@SearchKeyword", DbType.String) { Value = searckKeyword.SearchWord });
                     listParas.Add(new SQLiteParameter("@Price", DbType.Decimal) { Value = searckKeyword.Price });
 
-                    // The match type is bound as an int for Baidu and as text for Qihu. No other
-                    // engine binds @MatchType.
-                    if (searchEngineType == SearchEngineType.Baidu)
+                    // The match type is bound as text for Qihu and as an int for every other
+                    // engine, which uses the Baidu tables.
+                    if (searchEngineType != SearchEngineType.Qihu)
                     {
                         listParas.Add(new SQLiteParameter("@MatchType", DbType.Int32) { Value = searckKeyword.Matchtype });
                     }
