@@ -162,7 +162,7 @@ namespace VALNOTRA.Report.DAL
                     return null;
                 }
                 var sbSql = new StringBuilder();
-                sbSql.Append("select * from tblValnotraTuiguangKeyword  where 1=1");
+                sbSql.Append("select * from tblValnotraTuiguangKeyword  where 1=1 ");
                 // planIds must not be null, because Any() is called on it directly.
                 if (planIds.Any())
                 {
