@@ -346,12 +346,13 @@ namespace VALNOTRA.Report.DAL
                 }
                 catch (SQLiteException ex)
                 {
-                    // Only SQLiteException is caught. It is logged and rolled back but not
-                    // rethrown, so callers cannot tell that nothing was stored. Other exceptions
+                    // Only SQLiteException is caught. It is logged, rolled back and then
+                    // rethrown, so callers can tell that nothing was stored. Other exceptions
                     // propagate out of the using block.
                     DbHelper.DbRecordLog(ex);
 
                     tx.Rollback();
+                    throw;
                 }
             }
         }
@@ -392,6 +393,7 @@ namespace VALNOTRA.Report.DAL
                     DbHelper.DbRecordLog(ex);
 
                     tx.Rollback();
+                    throw;
                 }
             }
         }
@@ -434,6 +436,7 @@ namespace VALNOTRA.Report.DAL
                     DbHelper.DbRecordLog(ex);
 
                     tx.Rollback();
+                    throw;
                 }
             }
         }
@@ -475,6 +478,7 @@ namespace VALNOTRA.Report.DAL
                     DbHelper.DbRecordLog(ex);
 
                     tx.Rollback();
+                    throw;
                 }
             }
         }

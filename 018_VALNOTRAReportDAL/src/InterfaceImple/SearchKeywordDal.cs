@@ -27,8 +27,8 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
         public bool SaveSearyKeyword(SearchEngineType searchEngineType, long accountId, DateTime date, object data)
         {
             // Null data returns false without opening the file. Otherwise true is returned once
-            // the batch has been handed to ExecuteSqlTran, which logs and rolls back on
-            // SQLiteException without rethrowing.
+            // ExecuteSqlTran has committed the batch; on a SQLiteException it logs, rolls back
+            // and rethrows.
             if (data == null)
             {
                 return false;
