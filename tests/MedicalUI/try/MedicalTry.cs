@@ -1,4 +1,4 @@
-// A try of program 001's bid page (竞价) from behind the licence check (issue 16), not a test and
+// A try of program 001's bid page (竞价) from behind the licence check, not a test and
 // not part of the test project. It starts the program as Program.Main does and lets the main
 // window's start-up check run against the stand-ins (the licence stand-in refuses every account,
 // so none is valid); then, as if the check had passed, it puts the health.baidu.com stand-in's demo

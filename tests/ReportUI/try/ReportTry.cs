@@ -1,4 +1,4 @@
-// A try of program 002's report tab from behind the licence check (issue 9), not a test and not
+// A try of program 002's report tab from behind the licence check, not a test and not
 // part of the test project. It starts the program as Program.Main does and lets the main window's
 // start-up check run against the stand-ins (the licence stand-in refuses every account); then, as
 // if the check had passed, it puts two valid accounts (the Baidu and 360 stand-ins' demo accounts)
