@@ -412,8 +412,6 @@ namespace VALNOTRA.Excel
 				// 读取csv
 				if (Path.GetExtension(filePath).ToLowerInvariant().Equals(".txt"))
 				{
-					FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-					fs.Dispose();
 					DataTable readTable = ImportTxt.ReadCsv(filePath, null);
 					return readTable;
 				}
@@ -467,8 +465,6 @@ namespace VALNOTRA.Excel
 				// 读取csv
 				if (Path.GetExtension(filePath).ToLowerInvariant().Equals(".csv"))
 				{
-					FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-					fs.Dispose();
 					DataTable readTable = ImportTxt.ReadCsv(filePath, null);
 					return readTable;
 				}
@@ -529,15 +525,11 @@ namespace VALNOTRA.Excel
 					// 读取csv
 					if (Path.GetExtension(openFileDialog.FileName).ToLowerInvariant().Equals(".txt"))
 					{
-						FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-						fs.Dispose();
 						DataTable readTable = ImportTxt.ReadCsv(openFileDialog.FileName, needColumns);
 						return readTable;
 					}
 					else if (Path.GetExtension(openFileDialog.FileName).ToLowerInvariant().Equals(".csv"))
 					{
-						FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-						fs.Dispose();
 						return ImportTxt.ReadCsv(openFileDialog.FileName, needColumns);
 					}
 
