@@ -120,20 +120,19 @@ namespace VALNOTRA.Baidu.Medical.UI.TheEvent
             lock (timesLocker)
             {
                 GetingPositionInfo info = null;
+                // The batch's words leave the running count whether or not the task is still tracked.
+                lock (runningCountLocker)
+                {
+                    currentRunningWordCount -= keywords.Count;
+                }
                 lock (infoLocker)
                 {
-                    // The task is no longer tracked, so the batch's words are released from the
-                    // running count and their results are dropped.
+                    // The task is no longer tracked, so the batch's results are dropped.
                     if (!dicGettingPositionInfo.Keys.Contains(info1.Task.Id))
                     {
-                        currentRunningWordCount -= keywords.Count;
                         return;
                     }
                     info = dicGettingPositionInfo[info1.Task.Id];
-                    lock (runningCountLocker)
-                    {
-                        currentRunningWordCount -= keywords.Count;
-                    }
                 }
                 // Monitor locks are reentrant, so taking timesLocker again on the same thread does
                 // not block.
