@@ -41,12 +41,11 @@ namespace VALNOTRA.Common
     {
         private string logName = null;
         private bool LogEnable = true;
-        private string LogName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log\\{0}" + DateTime.Now.ToString("yyyyMM") + ".log");
+        private string LogName;
 
         public LogHandler(string logName)
         {
             this.logName = logName;
-            LogName = string.Format(LogName, logName);
         }
 
         public void WriteLog(string message)
