@@ -74,7 +74,7 @@ namespace VALNOTRA.Report.DAL.InterfaceImple
                     {
                         listParas.Add(new SQLiteParameter("@MatchType", DbType.Int32) { Value = searckKeyword.Matchtype });
                     }
-                    else if (searchEngineType == SearchEngineType.Qihu)
+                    else
                     {
                         listParas.Add(new SQLiteParameter("@MatchType", DbType.String) { Value = searckKeyword.QihuMatchType });
                     }
