@@ -24,10 +24,11 @@ namespace VALNOTRA.Baidu.Medical.UI.TheEvent
             lock (obj)
             {
                 if (dicTaskWords.ContainsKey(taskId))
-                    results = dicTaskWords[taskId];
+                    results = new List<AutoBidKeyword>(dicTaskWords[taskId]);
             }
-            // The stored list itself, not a copy, so changes to it alter the cache. Null when the
-            // task has no entry.
+            // A copy of the stored list taken under the lock, so words added or removed later do
+            // not change it; it holds the same word objects as the cache. Null when the task has
+            // no entry.
             return results;
         }
         /// <summary>
