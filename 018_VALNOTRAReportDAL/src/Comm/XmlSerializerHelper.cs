@@ -52,26 +52,23 @@ namespace VALNOTRA.Report.DAL.Comm
         {
             XmlSerializer result;
 
-            // Checks once without the lock and again after taking it, so only one thread creates
-            // and stores the serializer for a type.
-            if (!serializerLookup.TryGetValue(type, out result))
+            // Every read and write of the lookup is made under its lock, so only one thread
+            // creates and stores the serializer for a type, and no read meets a write.
+            lock (serializerLookup)
             {
-                lock (serializerLookup)
+                if (!serializerLookup.TryGetValue(type, out result))
                 {
-                    if (!serializerLookup.TryGetValue(type, out result))
+                    result = new XmlSerializer(type);
+                    try
                     {
-                        result = new XmlSerializer(type);
-                        try
-                        {
-                            serializerLookup.Add(type, result);
-                        }
-                        catch
-                        {
-                            // If the add fails but another entry is already present, that entry is
-                            // used. Otherwise the exception is rethrown.
-                            if (!serializerLookup.TryGetValue(type, out result))
-                                throw;
-                        }
+                        serializerLookup.Add(type, result);
+                    }
+                    catch
+                    {
+                        // If the add fails but another entry is already present, that entry is
+                        // used. Otherwise the exception is rethrown.
+                        if (!serializerLookup.TryGetValue(type, out result))
+                            throw;
                     }
                 }
             }
