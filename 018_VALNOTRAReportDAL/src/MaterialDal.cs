@@ -418,6 +418,7 @@ namespace VALNOTRA.Report.DAL
             obj.Price = float.Parse(reader["Price"].ToString());
             obj.LocalStatus = (LocalStatus)int.Parse(reader["LocalStatus"].ToString());
             obj.Status = (QihuWordStatus)int.Parse(reader["Status"].ToString());
+            obj.Paused = reader["Pause"].ToString() == "1" ? true : false;
             res.Add(obj);
           }
         }
@@ -989,9 +990,9 @@ namespace VALNOTRA.Report.DAL
         {
           BaiduAccount baidu = account as BaiduAccount;
           // REPLACE removes any row with the same key and inserts a new one. Columns missing from
-          // this list, such as RegDomain, take their default value again on every save.
-          sql = @"replace into [tblBaiduTuiguangAccount](LocalStatus,Id,UserName,Password,Token,Balance,Cost,Payment,BudgetType,Budget,RegionTarget,ExcludeIp,OpenDomains,BudgetOfflineTime,WeeklyBudget,LastUpdateTime)
-values(@LocalStatus,@Id,@UserName,@Password,@Token,@Balance,@Cost,@Payment,@BudgetType,@Budget,@RegionTarget,@ExcludeIp,@OpenDomains,@BudgetOfflineTime,@WeeklyBudget,strftime('%s','now','localtime'));";
+          // this list take their default value again on every save.
+          sql = @"replace into [tblBaiduTuiguangAccount](LocalStatus,Id,UserName,Password,Token,Balance,Cost,Payment,BudgetType,Budget,RegionTarget,ExcludeIp,OpenDomains,RegDomain,BudgetOfflineTime,WeeklyBudget,LastUpdateTime)
+values(@LocalStatus,@Id,@UserName,@Password,@Token,@Balance,@Cost,@Payment,@BudgetType,@Budget,@RegionTarget,@ExcludeIp,@OpenDomains,@RegDomain,@BudgetOfflineTime,@WeeklyBudget,strftime('%s','now','localtime'));";
           prams.Add(new SQLiteParameter("@LocalStatus", DbType.Int32) { Value = baidu.LocalStatus });
           prams.Add(new SQLiteParameter("@Id", DbType.Int64) { Value = baidu.ID });
           prams.Add(new SQLiteParameter("@UserName", DbType.String) { Value = baidu.Name });
@@ -1006,6 +1007,7 @@ values(@LocalStatus,@Id,@UserName,@Password,@Token,@Balance,@Cost,@Payment,@Budg
           prams.Add(new SQLiteParameter("@RegionTarget", DbType.String) { Value = ObjectUtility.GetStringFrom(baidu.RegionTarget) });
           prams.Add(new SQLiteParameter("@ExcludeIp", DbType.String) { Value = ObjectUtility.GetStringFrom(baidu.ExcludeIp) });
           prams.Add(new SQLiteParameter("@OpenDomains", DbType.String) { Value = ObjectUtility.GetStringFrom(baidu.OpenDomains) });
+          prams.Add(new SQLiteParameter("@RegDomain", DbType.String) { Value = baidu.RegDomain });
           prams.Add(new SQLiteParameter("@BudgetOfflineTime", DbType.String) { Value = XmlSerializerHelper.Serialize(baidu.BudgetOfflineTime) });
           prams.Add(new SQLiteParameter("@WeeklyBudget", DbType.String) { Value = ObjectUtility.GetStringFrom(baidu.WeeklyBudget) });
 
@@ -1850,7 +1852,7 @@ values(@LocalStatus,@Id,@UnitId,@PlanId,@Status,@Pause,@Title,@Description1,@Des
         while (reader.Read())
         {
           QihuKeyword obj = new QihuKeyword();
-          // This branch does not set AccountId or LocalStatus on the objects it returns.
+          obj.AccountId = account.ID;
           obj.ID = long.Parse(reader["Id"].ToString());
           obj.Name = reader["Keyword"].ToString();
           obj.ParentID = long.Parse(reader["UnitId"].ToString());
@@ -1862,6 +1864,9 @@ values(@LocalStatus,@Id,@UnitId,@PlanId,@Status,@Pause,@Title,@Description1,@Des
           obj.PcQScore = !string.IsNullOrEmpty(reader["PcQScore"].ToString()) ? int.Parse(reader["PcQScore"].ToString()) : 0;
           obj.MQScore = int.Parse(reader["MQScore"].ToString());
           obj.Price = float.Parse(reader["Price"].ToString());
+          obj.LocalStatus = (LocalStatus)int.Parse(reader["LocalStatus"].ToString());
+          obj.Status = (QihuWordStatus)int.Parse(reader["Status"].ToString());
+          obj.Paused = reader["Pause"].ToString() == "1" ? true : false;
           res.Add(obj);
         }
       }
@@ -1937,8 +1942,11 @@ values(@LocalStatus,@Id,@UnitId,@PlanId,@Status,@Pause,@Title,@Description1,@Des
           obj.ParentID = long.Parse(reader["PlanId"].ToString());
           obj.Name = reader["Name"].ToString();
           obj.Status = (QihuUnitStatus)int.Parse(reader["Status"].ToString());
-          // Only identity, parent, name, status and pause are filled for this engine.
           obj.Paused = reader["Pause"].ToString() == "1" ? true : false;
+          obj.NegativeWords = ObjectUtility.GetArray<string>(reader["NegativeWords"].ToString());
+          obj.ExactNegativeWords = ObjectUtility.GetArray<string>(reader["ExactNegativeWords"].ToString());
+          obj.Price = float.Parse(reader["UnitPrice"].ToString());
+          obj.LocalStatus = (LocalStatus)int.Parse(reader["LocalStatus"].ToString());
           res.Add(obj);
         }
       }

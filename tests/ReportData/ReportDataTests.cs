@@ -165,6 +165,7 @@ namespace Backend.Tests.ReportData
             readBaidu = all.OfType<BaiduAccount>().Single(a => a.ID == 30001);
             Assert.Equal("百度密码2", readBaidu.Password);
             Assert.Equal(80, readBaidu.Budget);
+            Assert.Equal("example.com", readBaidu.RegDomain);
             Assert.Equal("qh-pass2", all.OfType<QihuAccount>().Single(a => a.ID == 30002).Password);
 
             Assert.True(bll.DelAccount(SearchEngineType.Baidu, 30001));
